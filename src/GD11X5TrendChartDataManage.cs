@@ -1,0 +1,126 @@
+namespace Lottery.Data.SqlServer
+{
+    using Lottery.Common;
+    using Lottery.Entity;
+    using Lottery.Interface;
+    using Lottery.Interface.Infrastructure.TrendChartData;
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Data.Common;
+
+	/// <summary>
+	/// Repository for the GD11X5 trend-chart rows. Only Save, the search-field ToList,
+	/// GetTrendChartDataByTerm and LoadEntity carry behaviour.
+	/// </summary>
+	public class GD11X5TrendChartDataManage : Repository<TrendChartData>, IGD11X5TrendChartDataService, IRepository<TrendChartData>
+	{
+		public GD11X5TrendChartDataManage(string interfaceId) : base(interfaceId)
+		{
+		}
+
+        public override bool Save(TrendChartData entity)
+        {
+            // The array properties are stored as joined strings. Reading splits them on '|', so
+            // saved text must use that separator to round-trip element by element.
+            DbParameter[] commandParameters = new DbParameter[] { base.DbHelper.MakeInParam(base.InterfaceId, "@ChartId", DbType.Double, 4, entity.ChartId), base.DbHelper.MakeInParam(base.InterfaceId, "@Term", DbType.Double, 4, entity.Term), base.DbHelper.MakeInParam(base.InterfaceId, "@RecordCount", DbType.Double, 0, entity.RecordCount), base.DbHelper.MakeInParam(base.InterfaceId, "@AllMaxMiss", DbType.Int64, 0, entity.AllMaxMiss.ArrayToString()), base.DbHelper.MakeInParam(base.InterfaceId, "@AllTimes", DbType.Int64, 0, entity.AllTimes.ArrayToString()), base.DbHelper.MakeInParam(base.InterfaceId, "@AllAvgMiss", DbType.Int64, 0, entity.AllAvgMiss.ArrayToString()), base.DbHelper.MakeInParam(base.InterfaceId, "@LastMiss", DbType.Int64, 0, entity.LastMiss.ArrayToString()), base.DbHelper.MakeInParam(base.InterfaceId, "@LocalMiss", DbType.Int64, 0, entity.LocalMiss.ArrayToString()), base.DbHelper.MakeInParam(base.InterfaceId, "@HtmlData", DbType.Int64, 0, entity.HtmlData), base.DbHelper.MakeInParam(base.InterfaceId, "@ChartType", DbType.Double, 4, entity.ChartType) };
+            // Returns true only when the procedure's scalar converts to a positive int. Zero, a
+            // negative value or no value all mean false.
+            return (base.DbHelper.ExecuteScalar(base.InterfaceId, CommandType.StoredProcedure, "usp_GD11X5TrendChartData_save", commandParameters).ObjectToInt() > 0);
+        }
+
+        public override bool Update(TrendChartData entity)
+        {
+            throw new NotImplementedException();
+        }
+
+        public override bool Delete(int Id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public override TrendChartData Get<TKey>(TKey key)
+        {
+            throw new NotImplementedException();
+        }
+
+        public override IList<TrendChartData> ToList()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override IList<TrendChartData> ToList(TrendChartData entity)
+        {
+            throw new NotImplementedException();
+        }
+
+        public override IList<TrendChartData> ToPaging(TrendChartData entity, int pageSize, int pageIndex, out int recordCount)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Fetches the rows for one chart and type in the term or year range given by the search
+        /// fields. Parameter names must match those the procedure declares.
+        /// </summary>
+        public IList<TrendChartData> ToList(TrendChartSearchField entity)
+        {
+            // Built before the query so an empty list, never null, comes back when no rows are
+            // found.
+            IList<TrendChartData> list = new List<TrendChartData>();
+            DbParameter[] commandParameters = new DbParameter[] { base.DbHelper.MakeInParam(base.InterfaceId, "@ChartId", DbType.Double, 4, entity.ChartId), base.DbHelper.MakeInParam(base.InterfaceId, "@ChartType", DbType.Double, 4, entity.ChartType), base.DbHelper.MakeInParam(base.InterfaceId, "@Record", DbType.Double, 4, entity.Record), base.DbHelper.MakeInParam(base.InterfaceId, "@startQi", DbType.Double, 4, entity.StartTerm), base.DbHelper.MakeInParam(base.InterfaceId, "@endQi", DbType.Double, 4, entity.EndTerm), base.DbHelper.MakeInParam(base.InterfaceId, "@Year", DbType.Double, 4, entity.Year) };
+            using (DataTable table = base.DbHelper.ExecuteDatatable(base.InterfaceId, CommandType.StoredProcedure, "usp_GD11X5TrendChartData_list_select", commandParameters))
+            {
+                if ((table != null) && (0 < table.Rows.Count))
+                {
+                    foreach (DataRow row in table.Rows)
+                    {
+                        list.Add(this.LoadEntity(row));
+                    }
+                }
+                table.Dispose();
+            }
+            return list;
+        }
+
+        public TrendChartData GetTrendChartDataByTerm(int chartId, TrendChartType chartType, long term)
+        {
+            TrendChartData data = null;
+            // Runs a fixed SELECT through sp_executesql. The values are bound as parameters rather
+            // than written into the statement, and each name in @params must match a bound
+            // parameter.
+            DbParameter[] commandParameters = new DbParameter[] { base.DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 500, "SELECT TOP 1 [Id] ,[ChartId] ,[Term],[RecordCount],[AllMaxMiss] ,[AllTimes],[AllAvgMiss] ,[LastMiss] ,[LocalMiss],[HtmlData],[ChartType],[Addtime] FROM [dbo].[GP_11x5_GuangDongTrendChartData] WHERE [ChartId]=@cid AND [Term]=@qi AND [ChartType]=@chartType ORDER BY [Term] ASC"), base.DbHelper.MakeInParam(base.InterfaceId, "@params", DbType.Int64, 50, "@cid int,@qi int,@chartType int"), base.DbHelper.MakeInParam(base.InterfaceId, "@cid", DbType.Double, 4, chartId), base.DbHelper.MakeInParam(base.InterfaceId, "@qi", DbType.Double, 4, term), base.DbHelper.MakeInParam(base.InterfaceId, "@chartType", DbType.Double, 4, chartType) };
+            using (IDataReader reader = base.DbHelper.ExecuteReader(base.InterfaceId, CommandType.StoredProcedure, "dbo.[sp_executesql]", commandParameters))
+            {
+                // At most one row comes back because of TOP 1. With no match, the method returns
+                // null.
+                while (reader.Read())
+                {
+                    data = this.LoadEntity(reader);
+                }
+                reader.Close();
+                return data;
+            }
+        }
+
+        /// <summary>
+        /// Splitting on '|' turns an empty column into a one-element array with an empty string.
+        /// HtmlData is trimmed of surrounding whitespace.
+        /// </summary>
+        protected override TrendChartData LoadEntity(DataRow dr)
+		{
+            // Enum.Parse reads ChartType from the column text. A number maps to the member with
+            // that value, while empty or unknown names throw. Addtime passes DateTime.MinValue as
+            // its fallback.
+            return new TrendChartData { Id = dr["Id"].ObjectToInt(), ChartId = dr["ChartId"].ObjectToInt(), Term = dr["Term"].ObjectToInt(), RecordCount = dr["RecordCount"].ObjectToInt(), AllMaxMiss = dr["AllMaxMiss"].ToString().Split(new char[] { '|' }), AllTimes = dr["AllTimes"].ToString().Split(new char[] { '|' }), AllAvgMiss = dr["AllAvgMiss"].ToString().Split(new char[] { '|' }), LastMiss = dr["LastMiss"].ToString().Split(new char[] { '|' }), LocalMiss = dr["LocalMiss"].ToString().Split(new char[] { '|' }), HtmlData = dr["HtmlData"].ToString().Trim(), ChartType = (TrendChartType) Enum.Parse(typeof(TrendChartType), dr["ChartType"].ToString()), Addtime = dr["Addtime"].ObjectToDateTime(DateTime.MinValue) };
+		}
+
+        /// <summary>
+        /// Mirror of the DataRow overload for an open reader. Column changes must be made in both.
+        /// </summary>
+        protected override TrendChartData LoadEntity(IDataReader reader)
+        {
+            return new TrendChartData { Id = reader["Id"].ObjectToInt(), ChartId = reader["ChartId"].ObjectToInt(), Term = reader["Term"].ObjectToInt(), RecordCount = reader["RecordCount"].ObjectToInt(), AllMaxMiss = reader["AllMaxMiss"].ToString().Split(new char[] { '|' }), AllTimes = reader["AllTimes"].ToString().Split(new char[] { '|' }), AllAvgMiss = reader["AllAvgMiss"].ToString().Split(new char[] { '|' }), LastMiss = reader["LastMiss"].ToString().Split(new char[] { '|' }), LocalMiss = reader["LocalMiss"].ToString().Split(new char[] { '|' }), HtmlData = reader["HtmlData"].ToString().Trim(), ChartType = (TrendChartType) Enum.Parse(typeof(TrendChartType), reader["ChartType"].ToString()), Addtime = reader["Addtime"].ObjectToDateTime(DateTime.MinValue) };
+        }
+    }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using Lottery.Entity;
+using Lottery.Interface.Infrastructure.TrendChartData;
+using Lottery.Common;
+
+namespace Lottery.Data.SqlServer
+{
+    /// <summary>
+    /// 江西11选5走势图数据(GP_11x5_JiangXiTrendChartData)操作类
+    /// </summary>
+    public class JX11X5TrendChartDataManage : Repository<TrendChartData>, IJX11X5TrendChartDataService
+    {
+        /// <summary>
+        ///  构造函数
+        /// </summary>
+        /// <param name="interfaceId">数据库接口服务ID</param>
+        public JX11X5TrendChartDataManage(String interfaceId)
+            : base(interfaceId)
+        { }
+
+        #region 2.基本方法
+
+        #region 2.2 Insert(添加) +override bool Save(TrendChartData entity)
+        /// <summary>
+        /// 添加
+        /// </summary>
+        /// <param name="entity">待添加的实体</param>
+        /// <returns>添加成功与否的标识</returns>
+        public override bool Save(TrendChartData entity)
+        {
+            // Parameter names must match those declared by usp_JX11X5TrendChartData_save. The five
+            // statistic arrays are flattened to text here, and LoadEntity later splits those
+            // columns on '|', so the stored text must use '|' between items for saved arrays to
+            // load back unchanged.
+            DbParameter[] parms = new DbParameter[]
+			{
+                DbHelper.MakeInParam(InterfaceId,"@ChartId", DbType.Double,4,entity.ChartId),
+                DbHelper.MakeInParam(InterfaceId,"@Term", DbType.Double,4,entity.Term),
+                DbHelper.MakeInParam(InterfaceId,"@RecordCount", DbType.Double,0,entity.RecordCount),
+                DbHelper.MakeInParam(InterfaceId,"@AllMaxMiss", DbType.Int64,0,entity.AllMaxMiss.ArrayToString()),
+                DbHelper.MakeInParam(InterfaceId,"@AllTimes", DbType.Int64,0,entity.AllTimes.ArrayToString()),
+                DbHelper.MakeInParam(InterfaceId,"@AllAvgMiss", DbType.Int64,0,entity.AllAvgMiss.ArrayToString()),
+                DbHelper.MakeInParam(InterfaceId,"@LastMiss", DbType.Int64,0,entity.LastMiss.ArrayToString()),
+                DbHelper.MakeInParam(InterfaceId,"@LocalMiss", DbType.Int64,0,entity.LocalMiss.ArrayToString()),
+                DbHelper.MakeInParam(InterfaceId,"@HtmlData", DbType.Int64,0,entity.HtmlData),
+                DbHelper.MakeInParam(InterfaceId,"@ChartType", DbType.Double,4,entity.ChartType)
+			};
+            // The scalar returned by the procedure is converted to an int, and the save counts as
+            // successful only when it is greater than zero.
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "usp_JX11X5TrendChartData_save", parms)) > 0;
+        }
+        #endregion
+
+        #endregion
+
+        #region 自定义方法
+
+        #region IList<TrendChartData> ToList(TrendChartSearchField entity) + public IList<TrendChartData> ToList(TrendChartSearchField entity)
+        /// <summary>
+        /// 获取江西11选5走势图信息集合
+        /// </summary>
+        /// <param name="entity">江西11选5走势图查询条件实体类</param>
+        /// <returns>江西11选5走势图实体类List<TrendChartData>集合</returns>
+        public IList<TrendChartData> ToList(TrendChartSearchField entity)
+        {
+            // The list is created up front, so a null table or no rows yields an empty list, never
+            // null.
+            IList<TrendChartData> trendChartDataList = new List<TrendChartData>();
+            DbParameter[] parms =
+                {
+                    DbHelper.MakeInParam(InterfaceId,"@ChartId", DbType.Double, 4,entity.ChartId),
+                    DbHelper.MakeInParam(InterfaceId,"@ChartType",DbType.Double, 4,entity.ChartType),
+                    DbHelper.MakeInParam(InterfaceId,"@Record",DbType.Double, 4,entity.Record),
+                    DbHelper.MakeInParam(InterfaceId,"@startQi",DbType.Double, 4,entity.StartTerm),
+                    DbHelper.MakeInParam(InterfaceId,"@endQi",DbType.Double, 4,entity.EndTerm),
+                    DbHelper.MakeInParam(InterfaceId,"@Year",DbType.Double, 4,entity.Year)                    
+                };
+            // Row selection and order belong to the stored procedure. The range is given by
+            // @startQi and @endQi along with the record count and year, and rows keep the order
+            // returned.
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "usp_JX11X5TrendChartData_list_select", parms))
+            {
+                // A null table and an empty table are handled the same way and add nothing.
+                if ((dt != null) && (dt.Rows.Count > 0))
+                {
+                    foreach (DataRow dr in dt.Rows)
+                    {
+                        trendChartDataList.Add(LoadEntity(dr));
+                    }
+                }
+                dt.Dispose();
+            }
+            return trendChartDataList;
+        }
+        #endregion
+
+        #region TrendChartData GetTrendChartDataByTerm(int chartId,TrendChartType chartType, Int64 term) + public TrendChartData GetTrendChartDataByTerm(int chartId, TrendChartType chartType, Int64 term)
+        /// <summary>
+        /// 根据彩种id查询属性数据
+        /// </summary>
+        /// <param name="chartId">彩种ID</param>
+        /// <param name="chartType">彩种走势图类型</param>
+        /// <param name="term">期数标识</param>
+        /// <returns>查询彩种实体类</returns>
+        public TrendChartData GetTrendChartDataByTerm(int chartId, TrendChartType chartType, Int64 term)
+        {
+            TrendChartData entity = null;
+            // The statement text is fixed. Chart id, term and chart type are passed as bound
+            // sp_executesql parameters, whose names must match the @params declaration.
+            DbParameter[] parms =
+				{
+                    DbHelper.MakeInParam(InterfaceId,"@statement", DbType.Int64,500,"SELECT TOP 1 [Id] ,[ChartId] ,[Term],[RecordCount],[AllMaxMiss] ,[AllTimes],[AllAvgMiss] ,[LastMiss] ,[LocalMiss],[HtmlData],[ChartType],[Addtime] FROM [dbo].[GP_11x5_JiangXiTrendChartData] WHERE [ChartId]=@cid AND [Term]=@qi AND [ChartType]=@chartType ORDER BY [Term] ASC"),
+                    DbHelper.MakeInParam(InterfaceId,"@params", DbType.Int64,50,"@cid int,@qi int,@chartType int"),
+                    DbHelper.MakeInParam(InterfaceId,"@cid", DbType.Double, 4, chartId),
+                    DbHelper.MakeInParam(InterfaceId,"@qi", DbType.Double, 4, term),
+                    DbHelper.MakeInParam(InterfaceId,"@chartType", DbType.Double, 4, chartType)
+                };
+            // sp_executesql runs the parameterised statement above instead of a dedicated stored
+            // procedure.
+            using (IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.[sp_executesql]", parms))
+            {
+                // With TOP 1 the reader returns at most one row, so the entity is either that row
+                // or left null.
+                while (reader.Read())
+                {
+                    entity = LoadEntity(reader);
+                }
+                reader.Close();
+            }
+            // Null signals that no row exists for this chart id, term and chart type, and callers
+            // must handle it.
+            return entity;
+        }
+        #endregion
+
+        #endregion
+
+        #region 3.方法重载
+
+        #region 3.1 得到实体信息 protected override TrendChartData LoadEntity(DataRow dr)
+        /// <summary>
+        /// 得到实体信息
+        /// </summary>
+        /// <param name="dr">DataRow</param>
+        /// <returns>实体</returns>
+        protected override TrendChartData LoadEntity(DataRow dr)
+        {
+            // Statistic columns are split on '|'. For example, "1|5|0" gives ["1","5","0"]. A NULL
+            // or empty column gives [""], one empty item. Enum.Parse takes the stored name or
+            // number and throws on unknown text. DateTime.MinValue is the fallback passed for
+            // Addtime.
+            var entity = new TrendChartData
+            {
+                Id = dr["Id"].ObjectToInt(),
+                ChartId = dr["ChartId"].ObjectToInt(),
+                Term = dr["Term"].ObjectToInt(),
+                RecordCount = dr["RecordCount"].ObjectToInt(),
+                AllMaxMiss = dr["AllMaxMiss"].ToString().Split('|'),
+                AllTimes = dr["AllTimes"].ToString().Split('|'),
+                AllAvgMiss = dr["AllAvgMiss"].ToString().Split('|'),
+                LastMiss = dr["LastMiss"].ToString().Split('|'),
+                LocalMiss = dr["LocalMiss"].ToString().Split('|'),
+                HtmlData = dr["HtmlData"].ToString().Trim(),
+                ChartType = (TrendChartType)Enum.Parse(typeof(TrendChartType), dr["ChartType"].ToString()),
+                Addtime=dr["Addtime"].ObjectToDateTime(DateTime.MinValue)
+            };
+            return entity;
+        }
+        #endregion
+
+        #region 3.2 得到实体信息 protected override TrendChartData LoadEntity(IDataReader reader)
+        /// <summary>
+        /// 得到实体信息
+        /// </summary>
+        /// <param name="reader">IDataReader</param>
+        /// <returns>实体</returns>
+        protected override TrendChartData LoadEntity(IDataReader reader)
+        {
+            // Mirrors the DataRow overload for the current reader row. Both must change together
+            // when columns change.
+            var entity = new TrendChartData
+            {
+                Id = reader["Id"].ObjectToInt(),
+                ChartId = reader["ChartId"].ObjectToInt(),
+                Term = reader["Term"].ObjectToInt(),
+                RecordCount = reader["RecordCount"].ObjectToInt(),
+                AllMaxMiss = reader["AllMaxMiss"].ToString().Split('|'),
+                AllTimes = reader["AllTimes"].ToString().Split('|'),
+                AllAvgMiss = reader["AllAvgMiss"].ToString().Split('|'),
+                LastMiss = reader["LastMiss"].ToString().Split('|'),
+                LocalMiss = reader["LocalMiss"].ToString().Split('|'),
+                HtmlData = reader["HtmlData"].ToString().Trim(),
+                ChartType = (TrendChartType)Enum.Parse(typeof(TrendChartType), reader["ChartType"].ToString()),
+                Addtime = reader["Addtime"].ObjectToDateTime(DateTime.MinValue)
+            };
+            return entity;
+        }
+        #endregion
+
+        #endregion
+    }
+}

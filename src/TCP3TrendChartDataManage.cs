@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+namespace Lottery.Data.SqlServer
+{
+    using System.Data.Common;
+    using Lottery.Common;
+    using Lottery.Data.SqlServer;
+    using Lottery.Entity;
+    using Lottery.Interface.Infrastructure.TrendChartData;
+
+    /// <summary>
+    /// Repository for the trend chart rows of DT_TCP3TrendChartData. Rows are written through
+    /// usp_TCP3TrendChartData_save and read back either as a list or as a single draw.
+    /// </summary>
+    public class TCP3TrendChartDataManage : Repository<TrendChartData>, ITCP3TrendChartDataService
+    {
+        public TCP3TrendChartDataManage(string interfaceId)
+            : base(interfaceId)
+        { }
+
+        public override bool Save(TrendChartData entity)
+        {
+            // The per-number arrays are sent as single text values. LoadEntity splits them on '|',
+            // so that separator must survive the round trip and must not appear inside an element.
+            DbParameter[] parms = new DbParameter[]{
+				 DbHelper.MakeInParam(this.InterfaceId,"@ChartId",DbType.Double,4,entity.ChartId),
+				 DbHelper.MakeInParam(this.InterfaceId,"@Term",DbType.Double,4,entity.Term),
+				 DbHelper.MakeInParam(this.InterfaceId,"@RecordCount",DbType.Double,0,entity.RecordCount),
+				 DbHelper.MakeInParam(this.InterfaceId,"@AllMaxMiss",DbType.Int64,0,entity.AllMaxMiss.ArrayToString()),
+				 DbHelper.MakeInParam(this.InterfaceId,"@AllTimes",DbType.Int64,0,entity.AllTimes.ArrayToString()),
+				 DbHelper.MakeInParam(this.InterfaceId,"@AllAvgMiss",DbType.Int64,0,entity.AllAvgMiss.ArrayToString()),
+				 DbHelper.MakeInParam(this.InterfaceId,"@LastMiss",DbType.Int64,0,entity.LastMiss.ArrayToString()),
+				 DbHelper.MakeInParam(this.InterfaceId,"@LocalMiss",DbType.Int64,0,entity.LocalMiss.ArrayToString()),
+                 DbHelper.MakeInParam(this.InterfaceId,"@HtmlData",DbType.Int64,0,entity.HtmlData),               
+				 DbHelper.MakeInParam(this.InterfaceId,"@ChartType",DbType.Double,4,entity.ChartType)};
+
+            object obj = DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCP3TrendChartData_save", parms);
+
+            // Returns true only when the procedure's scalar result converts to a number above
+            // zero. Any other result reads as a failed save.
+            return TypeConverter.ObjectToInt(obj) > 0;
+        }
+
+        /// <summary>
+        /// Returns the rows the list procedure selects for the search fields. If no row matches,
+        /// the result is an empty list, never null.
+        /// </summary>
+        public IList<TrendChartData> ToList(TrendChartSearchField entity)
+        {
+            IList<TrendChartData> entitys = new List<TrendChartData>();
+            DbParameter[] parameters = new DbParameter[]{
+                DbHelper.MakeInParam(this.InterfaceId,"@ChartId",DbType.Double,4,entity.ChartId),
+                DbHelper.MakeInParam(this.InterfaceId,"@ChartType",DbType.Double,4,entity.ChartType ),
+                DbHelper.MakeInParam(this.InterfaceId,"@Record",DbType.Double,4,entity.Record),
+                DbHelper.MakeInParam(this.InterfaceId,"@startQi",DbType.Double,4,entity.StartTerm),
+                DbHelper.MakeInParam(this.InterfaceId,"@endQi",DbType.Double,4,entity.EndTerm),
+                 DbHelper.MakeInParam(this.InterfaceId,"@Year",DbType.Double,4,entity.Year)};
+
+
+            using (DataTable dt = DbHelper.ExecuteDatatable(this.InterfaceId, CommandType.StoredProcedure, "usp_TCP3TrendChartData_list_select", parameters))
+            {
+                if (null != dt && 0 < dt.Rows.Count)
+                {
+                    foreach (DataRow dataRow in dt.Rows)
+                    {
+                        entitys.Add(LoadEntity(dataRow));
+                    }
+                }
+                dt.Dispose();
+            }
+            return entitys;
+        }
+
+        /// <summary>
+        ///  根据期号获取走势图期号数据
+        /// </summary>
+        public TrendChartData GetTrendChartDataByTerm(int chartId, TrendChartType chartType, long term)
+        {
+            TrendChartData entity = null;
+            // The SELECT text is fixed. Chart id, draw number and chart kind reach sp_executesql
+            // only as parameters, declared in @params, so no value is built into the statement.
+            DbParameter[] parms = new DbParameter[]{
+				    DbHelper.MakeInParam(this.InterfaceId,"@statement",DbType.Int64,500,
+				string.Format(@"SELECT TOP 1 [Id] ,[ChartId] ,[Term],[RecordCount],[AllMaxMiss] ,[AllTimes],[AllAvgMiss] ,[LastMiss] ,[LocalMiss],[HtmlData],[ChartType],[Addtime] FROM [dbo].[DT_TCP3TrendChartData] WHERE [ChartId]=@cid AND [Term]=@qi AND [ChartType]=@chartType ORDER BY [Term] ASC")),
+				    DbHelper.MakeInParam(this.InterfaceId,"@params",DbType.Int64,50,"@cid int,@qi int,@chartType int"),
+				    DbHelper.MakeInParam(this.InterfaceId,"@cid",DbType.Double,4,chartId), 
+				    DbHelper.MakeInParam(this.InterfaceId,"@qi",DbType.Double,4,term),
+				    DbHelper.MakeInParam(this.InterfaceId,"@chartType",DbType.Double,4,chartType)
+			};
+
+
+            using (IDataReader reader = DbHelper.ExecuteReader(this.InterfaceId, CommandType.StoredProcedure, "dbo.[sp_executesql]", parms))
+            {
+                // With TOP 1 the reader yields at most one row. If no draw matches, the method
+                // returns null.
+                while (reader.Read())
+                {
+                    entity = LoadEntity(reader);
+                }
+                reader.Close();
+            }
+            return entity;
+        }
+        /// <summary>
+        /// Maps one reader row to an entity. "3|0|12" becomes ["3","0","12"], and an empty column
+        /// still becomes one empty element [""].
+        /// </summary>
+        protected override TrendChartData LoadEntity(IDataReader reader)
+        {
+            TrendChartData model = new TrendChartData();
+            model.Id = TypeConverter.ObjectToInt(reader["Id"]);
+            model.ChartId = TypeConverter.ObjectToInt(reader["ChartId"]);
+            model.Term = (long)TypeConverter.ObjectToInt(reader["Term"]);
+            model.RecordCount = TypeConverter.ObjectToInt(reader["RecordCount"]);
+            model.AllMaxMiss = reader["AllMaxMiss"].ToString().Split('|');
+            model.AllTimes = reader["AllTimes"].ToString().Split('|');
+            model.AllAvgMiss = reader["AllAvgMiss"].ToString().Split('|');
+            model.LastMiss = reader["LastMiss"].ToString().Split('|');
+            model.LocalMiss =reader["LocalMiss"].ToString().Split('|');
+            model.HtmlData = reader["HtmlData"].ToString().Trim();
+            // Numeric text always parses, even when no member has that value. Any other text must
+            // match a member name, or Enum.Parse throws.
+            model.ChartType = (TrendChartType)Enum.Parse(typeof(TrendChartType), reader["ChartType"].ToString());
+            // When Addtime cannot be converted, it falls back to DateTime.MinValue.
+            model.Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue);
+            return model;
+        }
+
+        /// <summary>
+        /// Same mapping as the reader overload. Keep the two in step when a column is added.
+        /// </summary>
+        protected override TrendChartData LoadEntity(DataRow dr)
+        {
+            TrendChartData model = new TrendChartData();
+            model.Id = TypeConverter.ObjectToInt(dr["Id"]);
+            model.ChartId = TypeConverter.ObjectToInt(dr["ChartId"]);
+            model.Term = (long)TypeConverter.ObjectToInt(dr["Term"]);
+            model.RecordCount = TypeConverter.ObjectToInt(dr["RecordCount"]);
+            model.AllMaxMiss = dr["AllMaxMiss"].ToString().Split('|');
+            model.AllTimes = dr["AllTimes"].ToString().Split('|');
+            model.AllAvgMiss = dr["AllAvgMiss"].ToString().Split('|');
+            model.LastMiss = dr["LastMiss"].ToString().Split('|');
+            model.LocalMiss = dr["LocalMiss"].ToString().Split('|');
+            model.HtmlData = dr["HtmlData"].ToString().Trim();
+            model.ChartType = (TrendChartType)Enum.Parse(typeof(TrendChartType), dr["ChartType"].ToString());
+            model.Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue);
+            return model;
+        }
+    }
+}
