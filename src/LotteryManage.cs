@@ -13,7 +13,7 @@ namespace Lottery.Data.SqlServer
 	/// <summary>
 	/// 彩种管理类
 	/// </summary>
-    class LotteryManage : Repository<LotteryInfo>, ILotteryService
+    public class LotteryManage : Repository<LotteryInfo>, ILotteryService
     {
 		public LotteryManage(string interfaceId) : base(interfaceId) { }
 		#region ILotteryService 成员

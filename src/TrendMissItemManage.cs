@@ -111,7 +111,15 @@ namespace Lottery.Data.SqlServer
 
         protected override TrendMissItemInfo LoadEntity(DataRow dr)
         {
-            return null;
+            // ToList loads through a DataTable: the row is read through the IDataReader form,
+            // which holds the column mapping.
+            DataTable table = dr.Table.Clone();
+            table.ImportRow(dr);
+            using (IDataReader reader = table.CreateDataReader())
+            {
+                reader.Read();
+                return LoadEntity(reader);
+            }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Lottery.Data.SqlServer
     /// Repository for trend tools, including parent and child tools; all writes and reads go
     /// through stored procedures.
     /// </summary>
-    internal class TrendToolManage : Repository<TrendToolInfo>, ITrendToolService
+    public class TrendToolManage : Repository<TrendToolInfo>, ITrendToolService
     {
         public TrendToolManage(string interfaceId)
             : base(interfaceId)

@@ -9,7 +9,8 @@ namespace Lottery.Data
     /// <summary>
     /// Runs SQL on the connection that an interfaceId names: an entry of the config file's
     /// connectionStrings whose providerName is a registered DbProviderFactories name. Every call
-    /// opens its own connection; a reader closes its connection when it is disposed.
+    /// opens its own connection; a reader closes its connection when it is disposed. A command
+    /// lets go of its parameters once run, so the same parameters can be passed again.
     /// </summary>
     public class DbHelper
     {
@@ -80,7 +81,10 @@ namespace Lottery.Data
         {
             using (DbConnection connection = Open(interfaceId))
             {
-                return MakeCommand(connection, commandType, commandText, commandParameters).ExecuteNonQuery();
+                DbCommand command = MakeCommand(connection, commandType, commandText, commandParameters);
+                int rows = command.ExecuteNonQuery();
+                command.Parameters.Clear();
+                return rows;
             }
         }
 
@@ -88,7 +92,10 @@ namespace Lottery.Data
         {
             using (DbConnection connection = Open(interfaceId))
             {
-                return MakeCommand(connection, commandType, commandText, commandParameters).ExecuteScalar();
+                DbCommand command = MakeCommand(connection, commandType, commandText, commandParameters);
+                object value = command.ExecuteScalar();
+                command.Parameters.Clear();
+                return value;
             }
         }
 
@@ -97,7 +104,10 @@ namespace Lottery.Data
             DbConnection connection = Open(interfaceId);
             try
             {
-                return MakeCommand(connection, commandType, commandText, commandParameters).ExecuteReader(CommandBehavior.CloseConnection);
+                DbCommand command = MakeCommand(connection, commandType, commandText, commandParameters);
+                DbDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection);
+                command.Parameters.Clear();
+                return reader;
             }
             catch
             {

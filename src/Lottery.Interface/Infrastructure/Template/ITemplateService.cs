@@ -1,0 +1,8 @@
+using Lottery.Entity.Template;
+
+namespace Lottery.Interface.Infrastructure.Template
+{
+    public interface ITemplateService : IRepository<TemplateInfo>
+    {
+    }
+}

@@ -1,0 +1,142 @@
+// A stand-in for SQL Server (SQL Server does not run on these machines): evaluates the scalar
+// expressions of SET, DECLARE and EXEC, where '+' joins strings as in T-SQL.
+using System.Globalization;
+
+namespace SqlServerStandIn;
+
+internal sealed class Evaluator
+{
+    /// <summary>Thrown for what this evaluator does not know; the caller then asks SQLite.</summary>
+    public sealed class Fallback : Exception { }
+
+    static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+    readonly Engine e;
+    readonly Scope s;
+    readonly List<Tok> t;
+    int p;
+
+    public Evaluator(Engine e, Scope s, List<Tok> t) { this.e = e; this.s = s; this.t = t; }
+
+    public bool AtEnd => p == t.Count;
+
+    bool At(string op) => p < t.Count && t[p].IsOp(op);
+
+    public object? Expr()
+    {
+        var l = Term();
+        while (At("+") || At("-")) { var op = t[p++].Text; l = Arith(op, l, Term()); }
+        return l;
+    }
+
+    object? Term()
+    {
+        var l = Unary();
+        while (At("*") || At("/") || At("%")) { var op = t[p++].Text; l = Arith(op, l, Unary()); }
+        return l;
+    }
+
+    object? Unary()
+    {
+        if (At("-")) { p++; return Arith("-", 0L, Unary()); }
+        if (At("+")) p++;
+        return Primary();
+    }
+
+    object? Primary()
+    {
+        if (p >= t.Count) throw new Fallback();
+        var k = t[p++];
+        switch (k.Kind)
+        {
+            case K.Str: return k.Value;
+            case K.Num: return long.TryParse(k.Text, NumberStyles.None, Inv, out var l) ? l : double.Parse(k.Text, NumberStyles.Float, Inv);
+            case K.Var: return s.Get(k.Text);
+            case K.Global: return e.Global(k.Text);
+        }
+        if (k.IsOp("("))
+        {
+            int j = Translator.Match(t, p - 1), a = p;
+            p = j + 1;
+            return t[a].Is("SELECT") ? e.Query(t, a - 1, j + 1, s) : Sub(a, j);
+        }
+        if (k.Is("NULL")) return null;
+        if (k.Kind == K.Word && At("("))
+        {
+            int j = Translator.Match(t, p), a = p + 1;
+            p = j + 1;
+            return Call(k.Text.ToUpperInvariant(), a, j);
+        }
+        throw new Fallback();
+    }
+
+    object? Sub(int a, int b)
+    {
+        var ev = new Evaluator(e, s, t.GetRange(a, b - a));
+        var v = ev.Expr();
+        return ev.AtEnd ? v : throw new Fallback();
+    }
+
+    string TypeText(int a, int b) => string.Concat(t.Skip(a).Take(b - a).Select(x => x.Text));
+
+    object? Call(string name, int a, int b)
+    {
+        var args = Translator.Split(t, a, b);
+        object? A(int n) => n < args.Count ? Sub(args[n].A, args[n].B) : throw new Fallback();
+        string? S(int n) => Values.ToText(A(n));
+        switch (name)
+        {
+            case "CAST":
+                int at = a;
+                for (int d = 0; at < b; at++)
+                {
+                    if (t[at].IsOp("(")) d++;
+                    else if (t[at].IsOp(")")) d--;
+                    else if (d == 0 && t[at].Is("AS")) break;
+                }
+                if (at >= b) throw new Fallback();
+                return Values.Coerce(Sub(a, at), TypeText(at + 1, b));
+            case "CONVERT":
+                return Values.Coerce(A(1), TypeText(args[0].A, args[0].B), args.Count > 2 ? (int?)System.Convert.ToInt32(A(2), Inv) : null);
+            case "LTRIM": return S(0)?.TrimStart(' ');
+            case "RTRIM": return S(0)?.TrimEnd(' ');
+            case "UPPER": return S(0)?.ToUpperInvariant();
+            case "LOWER": return S(0)?.ToLowerInvariant();
+            case "LEN": return S(0) is string x ? (long)x.TrimEnd(' ').Length : null;
+            case "ISNULL": return A(0) ?? A(1);
+            case "REPLACE":
+                string? r0 = S(0), r1 = S(1), r2 = S(2);
+                return r0 == null || r1 == null || r2 == null ? null : r1.Length == 0 ? r0 : r0.Replace(r1, r2, StringComparison.OrdinalIgnoreCase);
+            case "SUBSTRING":
+                if (S(0) is not string str || A(1) is not object st || A(2) is not object ln) return null;
+                int from = Math.Max(System.Convert.ToInt32(st, Inv), 1) - 1, to = System.Convert.ToInt32(st, Inv) - 1 + System.Convert.ToInt32(ln, Inv);
+                return from >= str.Length || to <= from ? "" : str[from..Math.Min(to, str.Length)];
+            case "STR":
+                if (A(0) is not object num) return null;
+                int len = args.Count > 1 ? System.Convert.ToInt32(A(1), Inv) : 10, dec = args.Count > 2 ? System.Convert.ToInt32(A(2), Inv) : 0;
+                string txt = Math.Round(System.Convert.ToDouble(num, Inv), dec, MidpointRounding.AwayFromZero).ToString("F" + dec, Inv);
+                return txt.Length > len ? new string('*', len) : txt.PadLeft(len);
+            case "GETDATE":
+                return DateTime.Now.ToString(Values.DateFormat, Inv);
+            default:
+                throw new Fallback();
+        }
+    }
+
+    static double Num(object v) => v is string x ? double.Parse(x.Trim(), NumberStyles.Float, Inv) : System.Convert.ToDouble(v, Inv);
+
+    static object? Arith(string op, object? l, object? r)
+    {
+        if (l == null || r == null) return null;
+        if (op == "+" && (l is string || r is string)) return Values.ToText(l) + Values.ToText(r);
+        if (l is string ls) l = long.TryParse(ls.Trim(), NumberStyles.Integer, Inv, out var li) ? li : Num(ls);
+        if (r is string rs) r = long.TryParse(rs.Trim(), NumberStyles.Integer, Inv, out var ri) ? ri : Num(rs);
+        if (l is long a && r is long b)
+        {
+            if ((op == "/" || op == "%") && b == 0) throw new SqlServerStandInException("Divide by zero error encountered.");
+            return op switch { "+" => a + b, "-" => a - b, "*" => a * b, "/" => a / b, _ => a % b };
+        }
+        double x = Num(l), y = Num(r);
+        if ((op == "/" || op == "%") && y == 0) throw new SqlServerStandInException("Divide by zero error encountered.");
+        return op switch { "+" => x + y, "-" => x - y, "*" => x * y, "/" => x / y, _ => x % y };
+    }
+}
