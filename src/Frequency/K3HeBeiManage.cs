@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using Lottery.Common;
-using Lottery.Data.SqlServer.SqlHelper;
 using Lottery.Entity;
 using Lottery.Entity.Lottery.LotterySearchField;
 using Lottery.Interface;

@@ -4,7 +4,6 @@ using Lottery.Entity;
 using Lottery.Entity.Lottery.Frequency;
 using Lottery.Entity.Lottery.Frequency.BaseInfo;
 using Lottery.Entity.Lottery.LotterySearchField;
-using Lottery.Entity.Lottery.Search;
 using Lottery.Interface.Infrastructure.Lottery.Frequency;
 using System;
 using System.Collections.Generic;
@@ -161,8 +160,7 @@ namespace Lottery.Data.SqlServer.Frequency
         public Entity.LotteryOpenCode GetLatestOpenCodeForCatch()
         {
             Entity.LotteryOpenCode model = null;
-            // Returns only the highest term, or null when the table is empty; Addtime is filled
-            // from the OpenTime column, not the Addtime column.
+            // Returns only the highest term, or null when the table is empty.
             using (IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, @"SELECT TOP 1 [Term],[OpenTime],[Addtime] FROM [GP_K3_HuBei] ORDER BY [Term] DESC"))
             {
                 if (reader.Read())
@@ -171,7 +169,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         Term = Convert.ToInt64(reader["Term"]),
                         OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
-                        Addtime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue)
+                        Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue)
                     };
                 }
                 reader.Close();

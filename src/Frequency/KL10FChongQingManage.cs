@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.Common;
 
 using Lottery.Common;
-using Lottery.Data.Infrastructure;
 using Lottery.Entity;
 using Lottery.Entity.Lottery;
 using Lottery.Entity.Lottery.Frequency;

@@ -6,15 +6,11 @@ using System.Data.SqlClient;
 
 using Lottery.Data;
 using Lottery.Entity.Lottery.Frequency;
-using Lottery.Interface.IRepository.Lottery.Frequency;
 using Lottery.Entity;
 using Lottery.Entity.Lottery.Frequency.BaseInfo;
 using Lottery.Entity.Lottery.LotterySearchField;
 using Lottery.Data.SqlServer.Frequency;
-using Lottery.Entity.Lottery.Frequency.Analysis;
 using Lottery.Common;
-using Lottery.Interface.IService.Management.Lottery.TrendAnalysis;
-using Lottery.Interface.Infrastructure.Lottery.Frequency.Analysis;
 using Lottery.Entity.Lottery;
 using Lottery.Cache;
 using Lottery.Interface.Infrastructure.Lottery.Frequency;

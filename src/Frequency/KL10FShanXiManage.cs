@@ -194,7 +194,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         Term = Convert.ToInt64(reader["Term"]),
                         OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
-                        Addtime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue)
+                        Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue)
                     };
                 }
                 reader.Close();

@@ -6,5 +6,9 @@ namespace Lottery.Entity.Lottery.LotterySearchField
     public class LotterySearchField
     {
         public int NumRepeat { get; set; }
+
+        public int Week { get; set; }
+
+        public int TopSize { get; set; }
     }
 }

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+
+namespace Lottery.Entity.Lottery.Frequency.BaseInfo
+{
+    /// <summary>
+    /// One draw of a happy-ten (KL10F) lottery: eight numbers. The draws of the regions that
+    /// draw eight share these columns.
+    /// </summary>
+    public class KL10FInfo
+    {
+        public int Id { get; set; }
+
+        public long Term { get; set; }
+
+        public int OpenCode1 { get; set; }
+
+        public int OpenCode2 { get; set; }
+
+        public int OpenCode3 { get; set; }
+
+        public int OpenCode4 { get; set; }
+
+        public int OpenCode5 { get; set; }
+
+        public int OpenCode6 { get; set; }
+
+        public int OpenCode7 { get; set; }
+
+        public int OpenCode8 { get; set; }
+
+        public IList<int> OpenCode { get; set; }
+
+        public DateTime OpenTime { get; set; }
+
+        public DateTime Addtime { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Lottery.Entity.Lottery.Frequency.BaseInfo;
+
+namespace Lottery.Entity.Lottery.Frequency
+{
+    public class K3Info_NeiMengGu : K3Info
+    {
+    }
+}
