@@ -12,7 +12,7 @@ namespace Lottery.Data.SqlServer
     /// <summary>
     /// Repository for this game's trend chart rows, built the same way as the other games' classes.
     /// </summary>
-    class CQKL10TrendChartDataManage : Repository<TrendChartData>, ICQKL10TrendChartDataService, Lottery.Interface.IRepository<TrendChartData>
+    public class CQKL10TrendChartDataManage : Repository<TrendChartData>, ICQKL10TrendChartDataService, Lottery.Interface.IRepository<TrendChartData>
     {
         public CQKL10TrendChartDataManage(string interfaceId)
             : base(interfaceId)

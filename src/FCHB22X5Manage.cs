@@ -14,7 +14,7 @@ namespace Lottery.Data.SqlServer
     /// Repository over the DT_FCHB22X5 table. Every reader builds OpenCode as the five codes in
     /// column order 1 to 5, so code that indexes OpenCode relies on that order.
     /// </summary>
-    class FCHB22X5Manage : Repository<FCHB22X5Info>, Lottery.Interface.Infrastructure.Lottery.IFCHB22X5Service
+    public class FCHB22X5Manage : Repository<FCHB22X5Info>, Lottery.Interface.Infrastructure.Lottery.IFCHB22X5Service
     {
         public FCHB22X5Manage(string interfaceId): base(interfaceId) { }
 

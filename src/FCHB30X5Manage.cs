@@ -7,6 +7,7 @@ using Lottery.Data;
 using Lottery.Entity;
 using Lottery.Entity.Lottery;
 using Lottery.Interface.Infrastructure.Lottery;
+using LotterySearchField = Lottery.Entity.Lottery.LotterySearchField;
 
 namespace Lottery.Data.SqlServer
 {
@@ -14,7 +15,7 @@ namespace Lottery.Data.SqlServer
     /// Each public method maps rows of DT_FCHB30X5 to FCHB30X5Info and also builds OpenCode, a
     /// five-item list of the drawn numbers in column order.
     /// </summary>
-    internal class FCHB30X5Manage : Repository<FCHB30X5Info>, IFCHB30X5Service
+    public class FCHB30X5Manage : Repository<FCHB30X5Info>, IFCHB30X5Service
     {
         public FCHB30X5Manage(string interfaceId)
             : base(interfaceId)

@@ -1,5 +1,4 @@
 using Lottery.Common;
-using Lottery.Common.Infrastructure;
 using Lottery.Entity;
 using Lottery.Entity.Lottery;
 using Lottery.Entity.Lottery.LotterySearchField;

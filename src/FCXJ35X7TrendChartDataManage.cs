@@ -13,7 +13,7 @@ namespace Lottery.Data.SqlServer
 	/// Repository for the FCXJ35X7 trend-chart rows. Only Save, the search-field ToList,
 	/// GetTrendChartDataByTerm and the two LoadEntity overloads do any work.
 	/// </summary>
-	internal class FCXJ35X7TrendChartDataManage : Repository<TrendChartData>, IFCXJ35X7TrendChartDataService, IRepository<TrendChartData>
+	public class FCXJ35X7TrendChartDataManage : Repository<TrendChartData>, IFCXJ35X7TrendChartDataService, IRepository<TrendChartData>
 	{
 		public FCXJ35X7TrendChartDataManage(string interfaceId) : base(interfaceId)
 		{

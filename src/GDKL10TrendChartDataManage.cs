@@ -13,7 +13,7 @@ namespace Lottery.Data.SqlServer
 	/// Repository for the GDKL10 trend-chart rows. Only Save, the search-field ToList,
 	/// GetTrendChartDataByTerm and LoadEntity do real work.
 	/// </summary>
-	internal class GDKL10TrendChartDataManage : Repository<TrendChartData>, IGDKL10TrendChartDataService, IRepository<TrendChartData>
+	public class GDKL10TrendChartDataManage : Repository<TrendChartData>, IGDKL10TrendChartDataService, IRepository<TrendChartData>
 	{
 		public GDKL10TrendChartDataManage(string interfaceId) : base(interfaceId)
 		{

@@ -13,7 +13,7 @@ namespace Lottery.Data.SqlServer
     /// <summary>
     /// 广西快乐10分走势图接口
     /// </summary>
-    internal class GXKL10TrendChartDataManage : Repository<TrendChartData>, IGXKL10TrendChartDataService
+    public class GXKL10TrendChartDataManage : Repository<TrendChartData>, IGXKL10TrendChartDataService
     {
         public GXKL10TrendChartDataManage(string interfaceId) : base(interfaceId)
         {

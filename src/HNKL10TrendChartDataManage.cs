@@ -12,7 +12,7 @@ namespace Lottery.Data.SqlServer
     /// Repository for one game's trend-chart rows, keyed by chart id, draw period and chart type.
     /// Unlike its siblings it is internal, so it is reachable only inside this assembly.
     /// </summary>
-    class HNKL10TrendChartDataManage : Repository<TrendChartData>, IHNKL10TrendChartDataService
+    public class HNKL10TrendChartDataManage : Repository<TrendChartData>, IHNKL10TrendChartDataService
     {
         public HNKL10TrendChartDataManage(string interfaceId) : base(interfaceId)
         {

@@ -12,7 +12,7 @@ namespace Lottery.Data.SqlServer
     /// Repository for the SDQYH trend-chart table. Here Term is sent as an 11-character ANSI string
     /// and read back as a 64-bit integer.
     /// </summary>
-    class SDQYHTrendChartDataManage : Repository<TrendChartData>, ISDQYHTrendChartDataService
+    public class SDQYHTrendChartDataManage : Repository<TrendChartData>, ISDQYHTrendChartDataService
     {
         /// <summary>
         /// Called when [construction].

@@ -407,7 +407,7 @@ namespace Lottery.Data.SqlServer
             // OpenCode1 > -1 drops rows whose first digit is negative; together with DESC and TOP
             // this yields the newest N draws from term on.
             pram = new DbParameter[]{
-			                              DbHelper.MakeInParam(InterfaceId,"@statement", DbType.Int64,400,"SELECT  " + topString + "   [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_TCP3]  WHERE OpenCode1 > -1 AND [Term]>=@qi AND (([OpenCode1] = [OpenCode2] AND [OpenCode1] != [OpenCode3]) OR ([OpenCode1] = [OpenCode3] AND [OpenCode2] != [OpenCode3]) OR ([OpenCode2] = [OpenCode3] AND [OpenCode1] != [OpenCode3]))  " + where + " ORDER BY [Term] DESC"),
+			                              DbHelper.MakeInParam(InterfaceId,"@statement", DbType.Int64,2000,"SELECT  " + topString + "   [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_TCP3]  WHERE OpenCode1 > -1 AND [Term]>=@qi AND (([OpenCode1] = [OpenCode2] AND [OpenCode1] != [OpenCode3]) OR ([OpenCode1] = [OpenCode3] AND [OpenCode2] != [OpenCode3]) OR ([OpenCode2] = [OpenCode3] AND [OpenCode1] != [OpenCode3]))  " + where + " ORDER BY [Term] DESC"),
 			                              DbHelper.MakeInParam(InterfaceId,"@params", DbType.Int64,10,"@qi int"),
 			                              DbHelper.MakeInParam(InterfaceId,"@qi",DbType.Double,4,term)
 										  };

@@ -15,7 +15,7 @@ namespace Lottery.Data.SqlServer
     /// Same store as the other trend managers but against the happy-ten table and procedures;
     /// internal, so only reachable through ITJKL10TrendChartDataService inside this assembly.
     /// </summary>
-    internal class TJKL10TrendChartDataManage : Repository<TrendChartData>, ITJKL10TrendChartDataService
+    public class TJKL10TrendChartDataManage : Repository<TrendChartData>, ITJKL10TrendChartDataService
     {
         public TJKL10TrendChartDataManage(string interfaceId)
             : base(interfaceId)

@@ -47,7 +47,7 @@ namespace Lottery.Data.SqlServer.Frequency
             string sql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_ChongQing] ORDER BY [Term] asc";
             IList<GP11x5Info_ChongQing> list = new List<GP11x5Info_ChongQing>();
 
-            using (DataTable dt = Lottery.Data.SqlServer.DbHelper.ExecuteDatatable(InterfaceId, sql))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, sql))
             {
                 // A null or empty table leaves the list empty instead of failing.
                 if (dt != null && dt.Rows.Count > 0)
@@ -123,7 +123,7 @@ namespace Lottery.Data.SqlServer.Frequency
             // whole table.
             string sql = "SELECT TOP 1 [Term],[OpenTime],[Addtime] FROM [GP_11x5_ChongQing] ORDER BY [Term] DESC";
 
-            using (IDataReader dr = Lottery.Data.SqlServer.DbHelper.ExecuteReader(InterfaceId, System.Data.CommandType.Text, sql))
+            using (IDataReader dr = DbHelper.ExecuteReader(InterfaceId, System.Data.CommandType.Text, sql))
             {
                 if (dr.Read())
                 {

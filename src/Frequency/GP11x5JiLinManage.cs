@@ -168,12 +168,11 @@ namespace Lottery.Data.SqlServer.Frequency
             {
                 if (rdr.Read())
                 {
-                    // Both OpenTime and Addtime are filled from the OpenTime column.
                     newFrequencyInfo = new LotteryOpenCode()
                     {
                         Term = System.Convert.ToInt64(rdr["Term"]),
                         OpenTime = TypeConverter.ObjectToDateTime(rdr["OpenTime"], DateTime.MinValue),
-                        Addtime = TypeConverter.ObjectToDateTime(rdr["OpenTime"], DateTime.MinValue),
+                        Addtime = TypeConverter.ObjectToDateTime(rdr["Addtime"], DateTime.MinValue),
                     };
                 }
                 rdr.Close();

@@ -173,9 +173,8 @@ namespace Lottery.Data.SqlServer.Frequency
             LotteryOpenCode result = null;
             using (IDataReader reader = DbHelper.ExecuteReader(this.InterfaceId, CommandType.Text, "SELECT TOP 1 [Term],[OpenTime],[Addtime] FROM [GP_11x5_JiangSu] ORDER BY [Term] DESC"))
             {
-                // Term comes from the descending sort, so this is the latest stored draw. Both
-                // time fields are read from the OpenTime column.
-                if (reader.Read()) { result = new LotteryOpenCode() { Term = Convert.ToInt64(reader["Term"]), OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue), Addtime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue) }; }
+                // Term comes from the descending sort, so this is the latest stored draw.
+                if (reader.Read()) { result = new LotteryOpenCode() { Term = Convert.ToInt64(reader["Term"]), OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue), Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue) }; }
                 reader.Close();
             }
             return result;

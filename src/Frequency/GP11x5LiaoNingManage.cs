@@ -7,7 +7,6 @@ using Lottery.Interface;
 using System.Data.SqlClient;
 using System.Data.Common;
 using Lottery.Entity.Lottery.Frequency;
-using Lottery.Interface.Infrastructure.Lottery.LotteryInfo;
 using Lottery.Entity.Lottery.Frequency.BaseInfo;
 using Lottery.Entity.Lottery.LotterySearchField;
 using Lottery.Entity;

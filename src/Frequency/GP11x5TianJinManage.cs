@@ -11,7 +11,6 @@ using Lottery.Entity.Lottery.Frequency.BaseInfo;
 using Lottery.Interface;
 using Lottery.Interface.Infrastructure;
 using Lottery.Interface.Infrastructure.Lottery.Frequency;
-using Lottery.Interface.Infrastructure.Logging;
 using System.Data.Common;
 
 namespace Lottery.Data.SqlServer.Frequency
@@ -135,7 +134,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         Term = Convert.ToInt64(reader["Term"]),
                         OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
-                        Addtime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue)
+                        Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue)
                     };
                 }
                 reader.Close();

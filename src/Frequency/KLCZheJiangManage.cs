@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using Lottery.Cache.Infrastructure;
 using Lottery.Entity;
 using Lottery.Entity.Lottery.Frequency;
 using Lottery.Entity.Lottery.LotterySearchField;

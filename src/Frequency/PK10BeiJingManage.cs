@@ -155,7 +155,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         Term = Convert.ToInt64(dataReader["Term"]),
                         OpenTime = TypeConverter.ObjectToDateTime(dataReader["OpenTime"], DateTime.MinValue),
-                        Addtime = TypeConverter.ObjectToDateTime(dataReader["OpenTime"], DateTime.MinValue),
+                        Addtime = TypeConverter.ObjectToDateTime(dataReader["Addtime"], DateTime.MinValue),
                     };
                 }
                 dataReader.Close();

@@ -175,7 +175,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         Term = Convert.ToInt64(dr["Term"]),
                         OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"], DateTime.MinValue),
-                        Addtime = TypeConverter.ObjectToDateTime(dr["OpenTime"], DateTime.MinValue)
+                        Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue)
                     };
                 }
                 dr.Close();

@@ -55,6 +55,7 @@ internal sealed class Engine
         foreach (var sql in new[]
         {
             "PRAGMA synchronous = OFF",
+            "PRAGMA journal_mode = MEMORY",
             "CREATE TABLE IF NOT EXISTS __standin_procedures (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT NOT NULL, body TEXT NOT NULL)",
             "CREATE TABLE IF NOT EXISTS __standin_identity (tbl TEXT PRIMARY KEY COLLATE NOCASE, col TEXT NOT NULL)",
         })
@@ -137,7 +138,6 @@ internal sealed class Engine
         "@@ROWCOUNT" => rowCount,
         "@@IDENTITY" => lastIdentity,
         "@@ERROR" or "@@TRANCOUNT" => 0L,
-        "@@VERSION" => "SqlServerStandIn over SQLite " + raw.sqlite3_libversion().utf8_to_string(),
         _ => throw Err($"{name} is not supported."),
     };
 
@@ -219,15 +219,8 @@ internal sealed class Engine
         switch (t[0].Text.ToUpperInvariant())
         {
             case "CREATE":
-                if (t[1].Is("TABLE")) CreateTable(t, s);
-                else CreateIndex(t, s);
-                return;
-            case "DROP":
-                Drop(t);
-                return;
-            case "TRUNCATE":
-                Translator.DottedName(t, 2, out var tt);
-                Run($"DELETE FROM [{tt}]");
+                if (!t[1].Is("TABLE")) throw Err($"CREATE {t[1].Text} is not supported.");
+                CreateTable(t, s);
                 return;
             case "SELECT":
                 if (AssignSelect(t, s)) return;
@@ -305,7 +298,7 @@ internal sealed class Engine
                 continue;
             }
             if (t[i].Is("FOREIGN") || t[i].Is("CHECK")) continue;
-            string col = t[i++].Ident, type = t[i++].Text;
+            string col = t[i++].Ident, type = t[i++].Ident;
             if (i < b && t[i].IsOp("("))
             {
                 int m = Translator.Match(t, i);
@@ -349,46 +342,9 @@ internal sealed class Engine
             defs.Add((primary && ident == null && pkAt < 0 ? "PRIMARY KEY (" : "UNIQUE (") + string.Join(", ", cols.Select(c => "[" + c + "]")) + ")");
         }
         Run($"CREATE TABLE [{table}] ({string.Join(", ", defs)})", tr.Binds);
-        SetIdentity(table, ident);
-    }
-
-    void SetIdentity(string table, string? col)
-    {
-        var p = new Dictionary<string, object?> { ["@t"] = table, ["@c"] = col };
-        Run("DELETE FROM __standin_identity WHERE tbl = @t", p);
-        if (col != null) Run("INSERT INTO __standin_identity (tbl, col) VALUES (@t, @c)", p);
+        if (ident != null)
+            Run("INSERT OR REPLACE INTO __standin_identity (tbl, col) VALUES (@t, @c)", new Dictionary<string, object?> { ["@t"] = table, ["@c"] = ident });
         identity.Remove(table);
-    }
-
-    /// <summary>CREATE [UNIQUE] [[NON]CLUSTERED] INDEX name ON table (cols); SQLite index names are per file, so the table is prefixed.</summary>
-    void CreateIndex(List<Tok> t, Scope s)
-    {
-        int i = 1;
-        bool unique = t[i].Is("UNIQUE");
-        if (unique) i++;
-        if (t[i].Is("CLUSTERED") || t[i].Is("NONCLUSTERED")) i++;
-        if (!t[i].Is("INDEX")) throw Err($"CREATE {t[1].Text} is not supported.");
-        string name = t[i + 1].Ident;
-        int n = Translator.DottedName(t, i + 3, out var table);
-        int close = Translator.Match(t, n + 1);
-        Run($"CREATE {(unique ? "UNIQUE " : "")}INDEX [{table}_{name}] ON [{table}] ({new Translator(this, s).Range(t, n + 2, close)})");
-    }
-
-    void Drop(List<Tok> t)
-    {
-        bool ifExists = t.Count > 3 && t[2].Is("IF") && t[3].Is("EXISTS");
-        Translator.DottedName(t, ifExists ? 4 : 2, out var name);
-        var p = new Dictionary<string, object?> { ["@n"] = name };
-        if (t[1].Is("TABLE"))
-        {
-            Run($"DROP TABLE {(ifExists ? "IF EXISTS " : "")}[{name}]");
-            SetIdentity(name, null);
-        }
-        else if (t[1].Is("PROC") || t[1].Is("PROCEDURE"))
-        {
-            if (Run("DELETE FROM __standin_procedures WHERE name = @n", p).Changes == 0 && !ifExists) throw Err($"Cannot drop the procedure '{name}', because it does not exist.");
-        }
-        else throw Err($"DROP {t[1].Text} is not supported.");
     }
 
     // ---- EXEC, procedures, sp_executesql ----

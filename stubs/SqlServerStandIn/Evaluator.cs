@@ -99,22 +99,8 @@ internal sealed class Evaluator
                 return Values.Coerce(A(1), TypeText(args[0].A, args[0].B), args.Count > 2 ? (int?)System.Convert.ToInt32(A(2), Inv) : null);
             case "LTRIM": return S(0)?.TrimStart(' ');
             case "RTRIM": return S(0)?.TrimEnd(' ');
-            case "UPPER": return S(0)?.ToUpperInvariant();
-            case "LOWER": return S(0)?.ToLowerInvariant();
             case "LEN": return S(0) is string x ? (long)x.TrimEnd(' ').Length : null;
             case "ISNULL": return A(0) ?? A(1);
-            case "REPLACE":
-                string? r0 = S(0), r1 = S(1), r2 = S(2);
-                return r0 == null || r1 == null || r2 == null ? null : r1.Length == 0 ? r0 : r0.Replace(r1, r2, StringComparison.OrdinalIgnoreCase);
-            case "SUBSTRING":
-                if (S(0) is not string str || A(1) is not object st || A(2) is not object ln) return null;
-                int from = Math.Max(System.Convert.ToInt32(st, Inv), 1) - 1, to = System.Convert.ToInt32(st, Inv) - 1 + System.Convert.ToInt32(ln, Inv);
-                return from >= str.Length || to <= from ? "" : str[from..Math.Min(to, str.Length)];
-            case "STR":
-                if (A(0) is not object num) return null;
-                int len = args.Count > 1 ? System.Convert.ToInt32(A(1), Inv) : 10, dec = args.Count > 2 ? System.Convert.ToInt32(A(2), Inv) : 0;
-                string txt = Math.Round(System.Convert.ToDouble(num, Inv), dec, MidpointRounding.AwayFromZero).ToString("F" + dec, Inv);
-                return txt.Length > len ? new string('*', len) : txt.PadLeft(len);
             case "GETDATE":
                 return DateTime.Now.ToString(Values.DateFormat, Inv);
             default:

@@ -131,32 +131,9 @@ public sealed class SqlServerStandInConnection : DbConnection
     }
 
     protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) =>
-        new SqlServerStandInTransaction(this, (Inner ?? throw new InvalidOperationException("The connection is closed.")).BeginTransaction());
+        throw new NotSupportedException("The stand-in has no transactions: the project's code uses none.");
 
     protected override DbCommand CreateDbCommand() => new SqlServerStandInCommand { Connection = this };
-}
-
-public sealed class SqlServerStandInTransaction : DbTransaction
-{
-    readonly SqlServerStandInConnection connection;
-    readonly SqliteTransaction inner;
-
-    internal SqlServerStandInTransaction(SqlServerStandInConnection connection, SqliteTransaction inner)
-    {
-        this.connection = connection;
-        this.inner = inner;
-    }
-
-    protected override DbConnection DbConnection => connection;
-    public override IsolationLevel IsolationLevel => inner.IsolationLevel;
-    public override void Commit() => inner.Commit();
-    public override void Rollback() => inner.Rollback();
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing) inner.Dispose();
-        base.Dispose(disposing);
-    }
 }
 
 public sealed class SqlServerStandInCommand : DbCommand

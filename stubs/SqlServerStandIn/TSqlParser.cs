@@ -166,7 +166,6 @@ internal sealed class Parser
         {
             case "BEGIN":
                 p++;
-                if (Peek().Is("TRAN") || Peek().Is("TRANSACTION")) { p++; return new Stmt(); }
                 var block = new Stmt { Kind = "BLOCK" };
                 while (true)
                 {
@@ -199,16 +198,6 @@ internal sealed class Parser
                 p++;
                 bool bare = p >= t.Count || t[p].IsOp(";") || (t[p].Kind == K.Word && Starters.Contains(t[p].Text));
                 return new Stmt { Kind = "RETURN", T = bare ? new() : Until(false) };
-            case "PRINT":
-            case "USE":
-                p++;
-                Until(false);
-                return new Stmt();
-            case "COMMIT":
-            case "ROLLBACK":
-                p++;
-                if (Peek().Is("TRAN") || Peek().Is("TRANSACTION")) p++;
-                return new Stmt();
             case "CREATE":
             case "ALTER":
                 int q = p + 1;
@@ -219,8 +208,6 @@ internal sealed class Parser
             case "INSERT":
             case "UPDATE":
             case "DELETE":
-            case "DROP":
-            case "TRUNCATE":
                 return new Stmt { Kind = "SQL", T = Until(true) };
             default:
                 throw Err($"The stand-in does not support the statement starting '{k.Text}'.");

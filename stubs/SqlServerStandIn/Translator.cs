@@ -157,7 +157,7 @@ internal sealed class Translator
             {
                 case K.Var: o.Append(' ').Append(Bind(k.Text, s.Get(k.Text))); continue;
                 case K.Global: o.Append(' ').Append(Bind(k.Text, e.Global(k.Text))); continue;
-                case K.Str: o.Append(" '").Append(k.Value.Replace("'", "''")).Append('\''); continue;
+                case K.Str: o.Append(" '").Append(Values.DateLiteral(k.Value).Replace("'", "''")).Append('\''); continue;
             }
             if (k.IsOp("+") && (Stringy(t, i - 1) || Stringy(t, i + 1))) { o.Append(" ||"); continue; }
             o.Append(' ').Append(k.Text);
@@ -194,7 +194,6 @@ internal sealed class Translator
             case "MONTH": return DatePart("month", A(0));
             case "DAY": return DatePart("day", A(0));
             case "DATEPART": return DatePart(t[args[0].A].Ident, A(1));
-            case "DATEADD": return DateAdd(t[args[0].A].Ident, A(1), A(2));
             case "SCOPE_IDENTITY": return Bind("@@scope_identity", s.Identity);
             case "CAST":
                 int at = a;
@@ -227,24 +226,8 @@ internal sealed class Translator
             case "hh": case "hour": return F("%H");
             case "mi": case "n": case "minute": return F("%M");
             case "ss": case "s": case "second": return F("%S");
-            case "qq": case "q": case "quarter": return $"(({F("%m")} + 2) / 3)";
             default: throw Err($"DATEPART({part}, …) is not supported.");
         }
-    }
-
-    static string DateAdd(string part, string n, string x)
-    {
-        string unit = part.ToLowerInvariant() switch
-        {
-            "yy" or "yyyy" or "year" => "years",
-            "mm" or "m" or "month" => "months",
-            "dd" or "d" or "day" or "dy" or "y" => "days",
-            "hh" or "hour" => "hours",
-            "mi" or "n" or "minute" => "minutes",
-            "ss" or "s" or "second" => "seconds",
-            _ => throw Err($"DATEADD({part}, …) is not supported."),
-        };
-        return $"strftime('%Y-%m-%d %H:%M:%f', {x}, CAST({n} AS INTEGER) || ' {unit}')";
     }
 
     /// <summary>CAST / CONVERT of the SQLite expression x to the T-SQL type in t[a..b).</summary>

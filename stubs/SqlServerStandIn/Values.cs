@@ -14,6 +14,14 @@ internal static class Values
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     static readonly Regex DateText = new(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}\.\d{3}$");
 
+    static readonly Regex IsoDate = new(@"^(?:\d{4}[-/]\d{1,2}[-/]\d{1,2}|\d{1,2}/\d{1,2}/\d{4})(?:[T ]\d{1,2}:\d{2}(?::\d{2}(?:\.\d{1,7})?)?(?: ?[AP]M)?)?$");
+
+    /// <summary>A string literal written as a date ('2015-03-07', '2015-03-07T10:00:00', or
+    /// '03/07/2015 10:00:00', month first as SQL Server's us_english reads it) in the stored form,
+    /// as SQL Server converts it when it meets a datetime.</summary>
+    public static string DateLiteral(string s) =>
+        IsoDate.IsMatch(s) && DateTime.TryParse(s, Inv, DateTimeStyles.None, out var d) ? d.ToString(DateFormat, Inv) : s;
+
     public static object? FromClr(object? v) => v switch
     {
         null or DBNull => null,

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+
+namespace Lottery.Entity.Lottery
+{
+    /// <summary>
+    /// One draw of the welfare HB 30 pick 5: five numbers.
+    /// </summary>
+    public class FCHB30X5Info
+    {
+        public long Term { get; set; }
+
+        public int OpenCode1 { get; set; }
+
+        public int OpenCode2 { get; set; }
+
+        public int OpenCode3 { get; set; }
+
+        public int OpenCode4 { get; set; }
+
+        public int OpenCode5 { get; set; }
+
+        public IList<int> OpenCode { get; set; }
+
+        public DateTime OpenTime { get; set; }
+
+        public string Detail { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Lottery.Entity.Lottery.Frequency.BaseInfo;
+
+namespace Lottery.Entity.Lottery.Frequency
+{
+    public class GP11x5Info_JiLin : GP11x5Info
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Lottery.Entity;
+
+namespace Lottery.Interface.Infrastructure.TrendChartData
+{
+    public interface ITCFJ31X7TrendChartDataService : IRepository<Entity.TrendChartData>
+    {
+        IList<Entity.TrendChartData> ToList(TrendChartSearchField entity);
+
+        Entity.TrendChartData GetTrendChartDataByTerm(int chartId, TrendChartType chartType, long term);
+    }
+}
