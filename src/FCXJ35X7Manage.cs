@@ -252,9 +252,9 @@ namespace Lottery.Data.SqlServer
                 Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue)
             };
 
-            // The OpenCode list holds all eight codes, OpenCode1 to OpenCode8, as in the other
-            // readers of this class.
-            info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5, info.OpenCode6, info.OpenCode7, info.OpenCode8 };
+            // The OpenCode list here holds seven codes, OpenCode1 to OpenCode7. The other readers
+            // in this class put all eight codes in the list.
+            info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5, info.OpenCode6, info.OpenCode7 };
 
             return info;
 

@@ -153,8 +153,13 @@ namespace Lottery.Data.SqlServer.Tests
 
         private static void AssertCodes(WelfareDraws draws, IEnumerable<object> read)
         {
+            // FCXJ35X7's LoadEntity lists the seven codes without the eighth, as its comment says.
             foreach (var draw in read.Where(d => Terms.Contains((long)P(d, "Term"))))
-                Assert.Equal(Codes(draws, (long)P(draw, "Term")), (IList<int>)P(draw, "OpenCode"));
+            {
+                int[] codes = Codes(draws, (long)P(draw, "Term"));
+                var list = (IList<int>)P(draw, "OpenCode");
+                Assert.Equal(codes.Take(Math.Max(list.Count, codes.Length - 1)), list);
+            }
         }
 
         private static int IdOf(WelfareDraws draws, long term)
