@@ -38,12 +38,13 @@ namespace Lottery.Data
         }
 
         /// <summary>
-        /// The DbType carries a SqlDbType code: a SqlParameter takes it as its SqlDbType, other
-        /// providers take the type from the value. A string longer than size is cut to size.
+        /// The files pass a SqlDbType code in the DbType, or a true DbType member; no one mapping
+        /// serves both, so the dbType is not given to the provider: every parameter, a SqlParameter
+        /// too, takes its type from its value. A string longer than size is cut to size.
         /// </summary>
         public DbParameter MakeInParam(string interfaceId, string paramName, DbType dbType, int size, object value)
         {
-            DbParameter parameter = MakeParam(interfaceId, paramName, dbType, size);
+            DbParameter parameter = MakeParam(interfaceId, paramName, size);
             if (value is string text && size > 0 && text.Length > size)
                 value = text.Substring(0, size);
             parameter.Value = value ?? DBNull.Value;
@@ -60,17 +61,15 @@ namespace Lottery.Data
         /// </summary>
         public DbParameter MakeParamByColumn(string interfaceId, string paramName, DbType dbType, int size, string sourceColumn)
         {
-            DbParameter parameter = MakeParam(interfaceId, paramName, dbType, size);
+            DbParameter parameter = MakeParam(interfaceId, paramName, size);
             parameter.SourceColumn = sourceColumn;
             return parameter;
         }
 
-        private DbParameter MakeParam(string interfaceId, string paramName, DbType dbType, int size)
+        private DbParameter MakeParam(string interfaceId, string paramName, int size)
         {
             DbParameter parameter = Factory(interfaceId).CreateParameter();
             parameter.ParameterName = paramName;
-            if (parameter is SqlParameter sqlParameter)
-                sqlParameter.SqlDbType = (SqlDbType)dbType;
             if (size > 0)
                 parameter.Size = size;
             parameter.Direction = ParameterDirection.Input;
