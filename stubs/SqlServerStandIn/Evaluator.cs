@@ -60,12 +60,6 @@ internal sealed class Evaluator
             return t[a].Is("SELECT") ? e.Query(t, a - 1, j + 1, s) : Sub(a, j);
         }
         if (k.Is("NULL")) return null;
-        if (k.Kind == K.Word && At("("))
-        {
-            int j = Translator.Match(t, p), a = p + 1;
-            p = j + 1;
-            return Call(k.Text.ToUpperInvariant(), a, j);
-        }
         throw new Fallback();
     }
 
@@ -74,38 +68,6 @@ internal sealed class Evaluator
         var ev = new Evaluator(e, s, t.GetRange(a, b - a));
         var v = ev.Expr();
         return ev.AtEnd ? v : throw new Fallback();
-    }
-
-    string TypeText(int a, int b) => string.Concat(t.Skip(a).Take(b - a).Select(x => x.Text));
-
-    object? Call(string name, int a, int b)
-    {
-        var args = Translator.Split(t, a, b);
-        object? A(int n) => n < args.Count ? Sub(args[n].A, args[n].B) : throw new Fallback();
-        string? S(int n) => Values.ToText(A(n));
-        switch (name)
-        {
-            case "CAST":
-                int at = a;
-                for (int d = 0; at < b; at++)
-                {
-                    if (t[at].IsOp("(")) d++;
-                    else if (t[at].IsOp(")")) d--;
-                    else if (d == 0 && t[at].Is("AS")) break;
-                }
-                if (at >= b) throw new Fallback();
-                return Values.Coerce(Sub(a, at), TypeText(at + 1, b));
-            case "CONVERT":
-                return Values.Coerce(A(1), TypeText(args[0].A, args[0].B), args.Count > 2 ? (int?)System.Convert.ToInt32(A(2), Inv) : null);
-            case "LTRIM": return S(0)?.TrimStart(' ');
-            case "RTRIM": return S(0)?.TrimEnd(' ');
-            case "LEN": return S(0) is string x ? (long)x.TrimEnd(' ').Length : null;
-            case "ISNULL": return A(0) ?? A(1);
-            case "GETDATE":
-                return DateTime.Now.ToString(Values.DateFormat, Inv);
-            default:
-                throw new Fallback();
-        }
     }
 
     static double Num(object v) => v is string x ? double.Parse(x.Trim(), NumberStyles.Float, Inv) : System.Convert.ToDouble(v, Inv);

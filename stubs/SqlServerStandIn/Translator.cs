@@ -6,8 +6,6 @@ namespace SqlServerStandIn;
 
 internal sealed class Translator
 {
-    static readonly HashSet<string> Hints = new(StringComparer.OrdinalIgnoreCase)
-        { "NOLOCK", "READUNCOMMITTED", "ROWLOCK", "UPDLOCK", "HOLDLOCK", "READPAST", "NOWAIT", "TABLOCK", "TABLOCKX", "PAGLOCK", "XLOCK", "INDEX" };
     static readonly HashSet<string> NotAlias = new(StringComparer.OrdinalIgnoreCase)
         { "ON", "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER", "JOIN", "WHERE", "WITH", "GROUP", "ORDER", "AS" };
 
@@ -142,11 +140,6 @@ internal sealed class Translator
                 }
                 continue;
             }
-            if (k.Is("WITH") && call && i + 2 < b && Hints.Contains(t[i + 2].Text))
-            {
-                i = Match(t, i + 1);
-                continue;
-            }
             if (k.Kind == K.Word && call)
             {
                 int j = Match(t, i + 1);
@@ -180,82 +173,13 @@ internal sealed class Translator
         string A(int n) => n < args.Count ? Range(t, args[n].A, args[n].B) : throw Err($"{name} needs more arguments.");
         switch (name)
         {
-            case "GETDATE":
-            case "SYSDATETIME":
-            case "CURRENT_TIMESTAMP":
-                return Values.NowSql;
-            case "ISNULL": return $"ifnull({A(0)}, {A(1)})";
-            case "LEN": return $"length(rtrim({A(0)}))";
-            case "SUBSTRING": return $"substr({A(0)}, {A(1)}, {A(2)})";
-            case "CHARINDEX": return $"instr({A(1)}, {A(0)})";
-            case "LEFT": return $"substr({A(0)}, 1, {A(1)})";
-            case "RIGHT": return $"substr({A(0)}, -({A(1)}))";
-            case "YEAR": return DatePart("year", A(0));
-            case "MONTH": return DatePart("month", A(0));
-            case "DAY": return DatePart("day", A(0));
-            case "DATEPART": return DatePart(t[args[0].A].Ident, A(1));
+            case "GETDATE": return Values.NowSql;
+            case "DATEPART":
+                if (!t[args[0].A].Is("dw")) throw Err($"DATEPART({t[args[0].A].Text}, …) is not supported.");
+                return $"(CAST(strftime('%w', {A(1)}) AS INTEGER) + 1)";
             case "SCOPE_IDENTITY": return Bind("@@scope_identity", s.Identity);
-            case "CAST":
-                int at = a;
-                for (int d = 0; at < j; at++)
-                {
-                    if (t[at].IsOp("(")) d++;
-                    else if (t[at].IsOp(")")) d--;
-                    else if (d == 0 && t[at].Is("AS")) break;
-                }
-                if (at >= j) throw Err("CAST without AS.");
-                return Convert(t, at + 1, j, Range(t, a, at), null);
-            case "CONVERT":
-                int? style = args.Count > 2 ? int.Parse(t[args[2].A].Text) : null;
-                return Convert(t, args[0].A, args[0].B, A(1), style);
             default:
                 return null;
         }
-    }
-
-    static string DatePart(string part, string x)
-    {
-        string F(string f) => $"CAST(strftime('{f}', {x}) AS INTEGER)";
-        switch (part.ToLowerInvariant())
-        {
-            case "dw": case "weekday": return $"({F("%w")} + 1)";
-            case "yy": case "yyyy": case "year": return F("%Y");
-            case "mm": case "m": case "month": return F("%m");
-            case "dd": case "d": case "day": return F("%d");
-            case "dy": case "y": case "dayofyear": return F("%j");
-            case "hh": case "hour": return F("%H");
-            case "mi": case "n": case "minute": return F("%M");
-            case "ss": case "s": case "second": return F("%S");
-            default: throw Err($"DATEPART({part}, …) is not supported.");
-        }
-    }
-
-    /// <summary>CAST / CONVERT of the SQLite expression x to the T-SQL type in t[a..b).</summary>
-    static string Convert(List<Tok> t, int a, int b, string x, int? style)
-    {
-        string type = t[a].Ident.ToLowerInvariant();
-        int? len = a + 2 < b && t[a + 1].IsOp("(") && t[a + 2].Kind == K.Num ? int.Parse(t[a + 2].Text) : null;
-        if (Values.IsText(type))
-        {
-            string v = style switch
-            {
-                23 => $"substr({x}, 1, 10)",
-                112 => $"replace(substr({x}, 1, 10), '-', '')",
-                102 => $"replace(substr({x}, 1, 10), '-', '.')",
-                111 => $"replace(substr({x}, 1, 10), '-', '/')",
-                108 => $"substr({x}, 12, 8)",
-                _ => $"CAST({x} AS TEXT)",
-            };
-            return len is int l ? $"substr({v}, 1, {l})" : v;
-        }
-        return Values.BaseType(type) switch
-        {
-            "int" => $"CAST({x} AS INTEGER)",
-            "bit" => $"(CASE WHEN ({x}) IS NULL THEN NULL WHEN ({x}) THEN 1 ELSE 0 END)",
-            "float" => $"CAST({x} AS REAL)",
-            "datetime" => $"strftime('%Y-%m-%d %H:%M:%f', {x})",
-            "date" => $"strftime('%Y-%m-%d 00:00:00.000', {x})",
-            _ => x,
-        };
     }
 }

@@ -82,7 +82,7 @@ internal static class Values
     };
 
     /// <summary>Converts a value to a declared T-SQL type, as assigning it to a variable or parameter does.</summary>
-    public static object? Coerce(object? v, string? type, int? style = null)
+    public static object? Coerce(object? v, string? type)
     {
         if (v == null || type == null) return v;
         switch (BaseType(type))
@@ -102,12 +102,6 @@ internal static class Values
                 return (BaseType(type) == "date" ? d.Date : d).ToString(DateFormat, Inv);
             case "text":
                 string s = ToText(v)!;
-                if (style != null && DateText.IsMatch(s))
-                    s = style switch
-                    {
-                        23 => s[..10], 112 => s[..10].Replace("-", ""), 102 => s[..10].Replace('-', '.'),
-                        111 => s[..10].Replace('-', '/'), 108 => s.Substring(11, 8), _ => s,
-                    };
                 return Length(type) is int n && s.Length > n ? s[..n] : s;
             default:
                 return v;
