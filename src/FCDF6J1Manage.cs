@@ -535,7 +535,7 @@ namespace Lottery.Data.SqlServer
                 }
                 dt.Dispose();
             }
-            return list[0];
+            return list.Count > 0 ? list[0] : null;
         }
     }
 }
