@@ -299,9 +299,8 @@ DbHelper.MakeInParam(InterfaceId,"@qi",DbType.Double, 4,term)
                 rs.Dispose();
             }
 
-            // If the table is empty, List stays empty and this index throws instead of returning
-            // null. Callers need at least one drawing stored.
-            return List[0];
+            // If the table is empty, List stays empty and null is returned.
+            return List.Count > 0 ? List[0] : null;
         }
 
         #endregion
