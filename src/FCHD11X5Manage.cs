@@ -431,7 +431,7 @@ namespace Lottery.Data.SqlServer
                 }
                 dt.Dispose();
             }
-            return lis[0];
+            return lis.FirstOrDefault();
         }
     }
 }
