@@ -127,14 +127,11 @@ namespace Lottery.Data.SqlServer
                                     INNER JOIN DT_FCNY36X7 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
              //先清除走势图数据 再清除开奖数据
-             if(TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(this.InterfaceId, CommandType.Text, strSql, paras)) > 0)
-             {
-                 // The second delete runs only when at least one chart row was removed. A draw
-                 // with no chart data is kept, and the method returns false.
-                 strSql = string.Format(@"DELETE DT_FCNY36X7 WHERE Id = @Id");
-                 return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(this.InterfaceId, CommandType.Text, strSql, paras)) > 0 ? true : false;
-             }
-             return false;
+             // The second delete runs whether or not any chart rows were removed, so a
+             // draw with no chart data is deleted too.
+             DbHelper.ExecuteNonQuery(this.InterfaceId, CommandType.Text, strSql, paras);
+             strSql = string.Format(@"DELETE DT_FCNY36X7 WHERE Id = @Id");
+             return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(this.InterfaceId, CommandType.Text, strSql, paras)) > 0 ? true : false;
 
             #endregion
         }
