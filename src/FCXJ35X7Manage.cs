@@ -129,17 +129,12 @@ namespace Lottery.Data.SqlServer
                                     INNER JOIN DT_FCXJ35X7 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
 
-            // The draw row is deleted only when at least one trend-chart row was removed. A draw
-            // with no trend-chart rows stays in place, and the method returns false.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parm)) > 0)
-            {
-                sql = string.Format(@"DELETE DT_FCXJ35X7 WHERE Id = @Id");
+            // The draw row is deleted whether or not any trend-chart rows were removed.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parm);
+            sql = string.Format(@"DELETE DT_FCXJ35X7 WHERE Id = @Id");
 
-                // The same @Id parameter array is reused for the second statement.
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parm)) > 0;
-            }
-
-            return false;
+            // The same @Id parameter array is reused for the second statement.
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parm)) > 0;
         }
 
         /// <summary>
@@ -252,9 +247,9 @@ namespace Lottery.Data.SqlServer
                 Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue)
             };
 
-            // The OpenCode list here holds seven codes, OpenCode1 to OpenCode7. The other readers
-            // in this class put all eight codes in the list.
-            info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5, info.OpenCode6, info.OpenCode7 };
+            // The OpenCode list here holds all eight codes, OpenCode1 to OpenCode8, as the other
+            // readers in this class do.
+            info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5, info.OpenCode6, info.OpenCode7, info.OpenCode8 };
 
             return info;
 
