@@ -97,7 +97,7 @@ namespace Lottery.Data.SqlServer
             DbParameter[] parms = 
             {
                 DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 500, "SELECT TOP 1 [Id] ,[ChartId] ,[Term],[RecordCount],[AllMaxMiss] ,[AllTimes],[AllAvgMiss] ,[LastMiss] ,[LocalMiss],[HtmlData],[ChartType],[Addtime] FROM [dbo].[GP_SDQYHTrendChartData] WHERE [ChartId]=@cid AND [Term]=@qi AND [ChartType]=@chartType ORDER BY [Term] ASC"),
-                DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 50, "@cid int,@qi int,@chartType int"),
+                DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 50, "@cid int,@qi bigint,@chartType int"),
                 DbHelper.MakeInParam(InterfaceId, "@cid", DbType.Double, 4, chartId),
                 DbHelper.MakeInParam(InterfaceId, "@qi", DbType.AnsiString, 11, term),
                 DbHelper.MakeInParam(InterfaceId, "@chartType", DbType.Double, 4, chartType),
