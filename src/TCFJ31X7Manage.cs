@@ -129,15 +129,11 @@ namespace Lottery.Data.SqlServer
                                     DELETE A FROM DT_TCFJ31X7TrendChartData A
                                     INNER JOIN DT_TCFJ31X7 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
-            // The draw row itself is deleted only when at least one chart row was removed. A draw
-            // with no chart data is left in place, and the method returns false.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, commandText, parms)) > 0)
-            {
-                // This reuses the same @Id parameter array as the first statement.
-                commandText = string.Format(@"DELETE DT_TCFJ31X7 WHERE Id = @Id");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, commandText, parms)) > 0;
-            }
-            return false;
+            // The draw row itself is deleted whether or not any chart rows were removed.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, commandText, parms);
+            // This reuses the same @Id parameter array as the first statement.
+            commandText = string.Format(@"DELETE DT_TCFJ31X7 WHERE Id = @Id");
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, commandText, parms)) > 0;
         }
 
         /// <summary>
