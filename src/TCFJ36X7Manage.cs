@@ -103,16 +103,12 @@ namespace Lottery.Data.SqlServer
                                     DELETE A FROM DT_TCFJ36X7TrendChartData A
                                     INNER JOIN DT_TCFJ36X7 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
-            // The draw itself is deleted only if at least one trend row was removed. A draw that
-            // has no trend rows stays in the table, and the method returns false.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parms)) > 0)
-            {
-                // The same parameter array is passed again, so @Id has the same value in both
-                // statements.
-                sql = string.Format("DELETE DT_TCFJ36X7 WHERE Id = @Id");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parms)) > 0;
-            }
-            return false;
+            // The draw itself is deleted whether or not any trend rows were removed.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parms);
+            // The same parameter array is passed again, so @Id has the same value in both
+            // statements.
+            sql = string.Format("DELETE DT_TCFJ36X7 WHERE Id = @Id");
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parms)) > 0;
         }
         /// <summary>
         /// Looks up by the surrogate Id, not by Term. Returns null when no row matches.
@@ -198,8 +194,8 @@ namespace Lottery.Data.SqlServer
                 Detail = dr["Detail"].ToString(),
                 Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue)
             };
-            // Only OpenCode1 to OpenCode7 go into OpenCode here, so the list has 7 entries. The
-            // other readers in this class put all 8 codes in the list.
+            // OpenCode1 to OpenCode8 go into OpenCode here, so the list has 8 entries, as in the
+            // other readers in this class.
             model.OpenCode = new List<int>() {
                 model.OpenCode1,
                 model.OpenCode2,
@@ -207,7 +203,8 @@ namespace Lottery.Data.SqlServer
                 model.OpenCode4,
                 model.OpenCode5,
                 model.OpenCode6,
-                model.OpenCode7
+                model.OpenCode7,
+                model.OpenCode8
             };
             return model;
         }
