@@ -124,18 +124,12 @@ namespace Lottery.Data.SqlServer
                                     INNER JOIN DT_TCJS7WS B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
 
-            // The draw row is removed only when at least one trend row was deleted first. A draw
-            // with no trend data is left in place and the method returns false.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, stringSql, parms)) > 0)
-            {
-                // Reuses the same @Id parameter array as the trend delete.
-                stringSql = string.Format("DELETE DT_TCJS7WS WHERE Id = @Id");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, stringSql, parms)) > 0;
-            }
-            else
-            {
-                return false;
-            }
+            // The draw row is removed once the trend delete has run, whether or not it found any
+            // trend rows. A draw with no trend data is removed as well.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, stringSql, parms);
+            // Reuses the same @Id parameter array as the trend delete.
+            stringSql = string.Format("DELETE DT_TCJS7WS WHERE Id = @Id");
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, stringSql, parms)) > 0;
         }
 
         /// <summary>
