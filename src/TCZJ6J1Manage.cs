@@ -110,15 +110,11 @@ namespace Lottery.Data.SqlServer
                                     DELETE A FROM DT_TCZJ6J1TrendChartData A
                                     INNER JOIN DT_TCZJ6J1 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
-            // The draw row is deleted only if at least one trend row was removed. A draw with no
-            // trend data stays in place, and the method returns false.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlDelete, prams)) > 0)
-            {
-                // The same @Id parameter array is reused for the second statement.
-                sqlDelete = string.Format("DELETE DT_TCZJ6J1 WHERE Id = @Id");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlDelete, prams)) > 0 ? true : false;
-            }
-            return false;
+            // The draw row is deleted whether or not any trend rows were removed.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlDelete, prams);
+            // The same @Id parameter array is reused for the second statement.
+            sqlDelete = string.Format("DELETE DT_TCZJ6J1 WHERE Id = @Id");
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlDelete, prams)) > 0 ? true : false;
         }
 
         /// <summary>
