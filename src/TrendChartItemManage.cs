@@ -236,7 +236,7 @@ namespace Lottery.Data.SqlServer
 			model.IndexStart = TypeConverter.ObjectToInt(dr["IndexStart"]);
 			model.IndexEnd = TypeConverter.ObjectToInt(dr["IndexEnd"]);
 			model.DrawLine = TypeConverter.ObjectToBool(dr["DrawLine"], false);
-			model.FuntionType = (ChartItemType) Enum.Parse(typeof(ChartItemType),dr["ItemType"].ToString());
+			model.FuntionType = (ChartItemType) Enum.Parse(typeof(ChartItemType),dr["FuntionType"].ToString());
 			model.ChartCssId = TypeConverter.ObjectToInt(dr["ChartCssId"]);
 			model.OrderBy = TypeConverter.ObjectToInt(dr["OrderBy"]);
             return model;
