@@ -98,14 +98,10 @@ namespace Lottery.Data.SqlServer
                                     INNER JOIN DT_FCDF6J1 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
 
-            // The draw row is deleted only when at least one trend-chart row was removed. A draw
-            // with no trend data is left in place and false is returned.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(base.InterfaceId, CommandType.Text, sql, paras)) > 0)
-            {
-                sql = string.Format(@"DELETE DT_FCDF6J1 WHERE Id = @Id");
-                return (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(base.InterfaceId, CommandType.Text, sql, paras)) > 0);
-            }
-            return false;
+            // The draw row is deleted whether or not any trend-chart rows were removed.
+            DbHelper.ExecuteNonQuery(base.InterfaceId, CommandType.Text, sql, paras);
+            sql = string.Format(@"DELETE DT_FCDF6J1 WHERE Id = @Id");
+            return (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(base.InterfaceId, CommandType.Text, sql, paras)) > 0);
         }
 
         #region get

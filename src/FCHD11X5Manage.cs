@@ -89,14 +89,10 @@ namespace Lottery.Data.SqlServer
                                     DELETE A FROM DT_FCHD11X5TrendChartData A
                                     INNER JOIN DT_FCHD11X5 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
-            // The draw row is deleted only when at least one trend row for its term was deleted
-            // first. A draw with no trend data is kept, and false is returned.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, dbparams)) > 0)
-            {
-                sql = string.Format(@"DELETE DT_FCHD11X5 WHERE Id = @Id");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, dbparams)) > 0;
-            }
-            return false;
+            // The draw row is deleted whether or not any trend rows for its term were removed.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, dbparams);
+            sql = string.Format(@"DELETE DT_FCHD11X5 WHERE Id = @Id");
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, dbparams)) > 0;
         }
 
         public override FCHD11X5Info Get<TKey>(TKey key)

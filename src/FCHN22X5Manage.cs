@@ -97,15 +97,11 @@ namespace Lottery.Data.SqlServer
                                     DELETE A FROM DT_FCHN22X5TrendChartData A
                                     INNER JOIN DT_FCHN22X5 B ON A.Term = B.Term
                                     WHERE B.Id = @Id");
-            // The draw row is deleted only when at least one trend chart row was removed. A draw
-            // with no trend chart rows stays in the table and the method returns false. An unknown
-            // Id also returns false.
-            if (TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqltext, parm)) > 0)
-            {
-                sqltext = string.Format(@"DELETE DT_FCHN22X5 WHERE Id = @Id");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqltext, parm)) > 0;
-            }
-            return false;  
+            // The draw row is deleted whether or not any trend chart rows were removed. An unknown
+            // Id returns false.
+            DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqltext, parm);
+            sqltext = string.Format(@"DELETE DT_FCHN22X5 WHERE Id = @Id");
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqltext, parm)) > 0;
         }
 
         /// <summary>
