@@ -319,9 +319,8 @@ namespace Lottery.Data.SqlServer
                 }
                 dt.Dispose();
             }
-            // When the table has no rows, the list is empty and this indexer throws
-            // ArgumentOutOfRangeException instead of returning null.
-            return list[0];
+            // This returns null when the table holds no draws.
+            return list.Count > 0 ? list[0] : null;
         }
     }
 }
