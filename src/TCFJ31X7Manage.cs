@@ -240,10 +240,7 @@ namespace Lottery.Data.SqlServer
             entity.OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"], DateTime.MinValue);
             entity.Detail = dr["Detail"].ToString();
             entity.Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue);
-            // This list holds OpenCode1 through OpenCode7. OpenCode8 is kept only in its own
-            // property here, while the other loaders in this class put all eight codes into
-            // OpenCode.
-            entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5, entity.OpenCode6,entity.OpenCode7 };
+            entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5, entity.OpenCode6,entity.OpenCode7, entity.OpenCode8 };
             return entity;
         }
         #endregion
