@@ -108,6 +108,7 @@ namespace Lottery.Data.SqlServer.Tests
             dynamic draw = service.Get(IdOf(service, 2015001));
             Assert.Equal(2015001L, (long)draw.Term);
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, ((IEnumerable<int>)draw.OpenCode).Take(5));
+            Assert.Equal(((object)draw).GetType().GetProperties().Count(p => p.Name.StartsWith("OpenCode") && p.Name != "OpenCode"), ((IEnumerable<int>)draw.OpenCode).Count());
             Assert.Equal(Monday, (DateTime)draw.OpenTime);
             Assert.Equal("detail 2015001", (string)draw.Detail);
             Assert.NotEqual(DateTime.MinValue, (DateTime)draw.Addtime);
@@ -162,11 +163,11 @@ namespace Lottery.Data.SqlServer.Tests
         }
 
         [Theory, MemberData(nameof(Own))]
-        public void DeleteKeepsADrawThatHasNoTrendRows(string name)
+        public void DeleteRemovesADrawThatHasNoTrendRows(string name)
         {
             dynamic service = Save(name, 2015001);
-            Assert.False(service.Delete(IdOf(service, 2015001)));
-            Assert.Equal(new[] { 2015001L }, Terms(service.ToList()));
+            Assert.True(service.Delete(IdOf(service, 2015001)));
+            Assert.Empty(Terms(service.ToList()));
         }
 
         [Theory, MemberData(nameof(All))]
@@ -272,18 +273,11 @@ namespace Lottery.Data.SqlServer.Tests
             Assert.Equal(new[] { 1, 2, 3 }, ((IEnumerable<int>)draw.OpenCode).Take(3));
         }
 
-        [Theory, InlineData("TCFJ31X7"), InlineData("TCJS7WS"), InlineData("TCZJ6J1")]
+        [Theory, MemberData(nameof(Own))]
         public void GetMaxTermInfoOfAnEmptyTableIsNull(string name)
         {
             dynamic service = Services[name]();
             Assert.Null(service.GetMaxTermInfo());
-        }
-
-        [Fact]
-        public void TCFJ36X7GetMaxTermInfoOfAnEmptyTableThrows()
-        {
-            ITCFJ36X7Service service = new TCFJ36X7Manage(Database.InterfaceId);
-            Assert.Throws<ArgumentOutOfRangeException>(() => service.GetMaxTermInfo());
         }
 
         [Theory]

@@ -153,13 +153,8 @@ namespace Lottery.Data.SqlServer.Tests
 
         private static void AssertCodes(WelfareDraws draws, IEnumerable<object> read)
         {
-            // FCXJ35X7's LoadEntity lists the seven codes without the eighth, as its comment says.
             foreach (var draw in read.Where(d => Terms.Contains((long)P(d, "Term"))))
-            {
-                int[] codes = Codes(draws, (long)P(draw, "Term"));
-                var list = (IList<int>)P(draw, "OpenCode");
-                Assert.Equal(codes.Take(Math.Max(list.Count, codes.Length - 1)), list);
-            }
+                Assert.Equal(Codes(draws, (long)P(draw, "Term")), (IList<int>)P(draw, "OpenCode"));
         }
 
         private static int IdOf(WelfareDraws draws, long term)
@@ -235,15 +230,17 @@ namespace Lottery.Data.SqlServer.Tests
             Assert.False(draws.Delete(id));
         }
 
-        // These classes delete a draw only together with its trend rows: a draw without any is kept.
+        // These classes delete a draw together with its trend rows, and a draw without any too.
         [Theory, MemberData(nameof(With), "DeleteWithTrendRows")]
         public void DeleteTakesTheTrendRowsOfTheDrawWithIt(string name)
         {
             var draws = Seeded(name);
+            Assert.True(draws.Save(draws.Make(2018001, Codes(draws, 2018001), OpenTime(2018001))));
+            int bare = IdOf(draws, 2018001);
+            Assert.True(draws.DeleteWithTrendRows(bare));
+            Assert.Null(draws.Get(bare));
             Assert.True(draws.Save(draws.Make(2018002, Codes(draws, 2018002), OpenTime(2018002))));
             int id = IdOf(draws, 2018002);
-            Assert.False(draws.DeleteWithTrendRows(id));
-            Assert.NotNull(draws.Get(id));
 
             string trendTable = "[DT_" + name + "TrendChartData]";
             var term = Db.MakeInParam(Database.InterfaceId, "@Term", DbType.Double, 4, 2018002);
@@ -313,6 +310,13 @@ namespace Lottery.Data.SqlServer.Tests
             var latest = draws.MaxTermInfo();
             Assert.Equal(TermsOf(draws.ToList()).Max(), P(latest, "Term"));
             AssertCodes(draws, new[] { latest });
+        }
+
+        [Theory, MemberData(nameof(With), "MaxTermInfo")]
+        public void GetMaxTermInfoOfAnEmptyTableIsNull(string name)
+        {
+            Db.ExecuteNonQuery(Database.InterfaceId, CommandType.Text, "DELETE FROM [DT_" + name + "]");
+            Assert.Null(All().Single(d => d.Name == name).MaxTermInfo());
         }
 
         [Fact]
