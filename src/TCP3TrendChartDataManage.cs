@@ -35,11 +35,9 @@ namespace Lottery.Data.SqlServer
                  DbHelper.MakeInParam(this.InterfaceId,"@HtmlData",DbType.Int64,0,entity.HtmlData),               
 				 DbHelper.MakeInParam(this.InterfaceId,"@ChartType",DbType.Double,4,entity.ChartType)};
 
-            object obj = DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCP3TrendChartData_save", parms);
-
             // Returns true only when the procedure's scalar result converts to a number above
             // zero. Any other result reads as a failed save.
-            return TypeConverter.ObjectToInt(obj) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCP3TrendChartData_save", parms)) > 0;
         }
 
         /// <summary>

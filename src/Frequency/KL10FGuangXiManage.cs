@@ -524,7 +524,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         // Only this day query also fills Id, so callers can delete or fetch a
                         // listed draw by its key.
-                        var temp = new KL10FInfo_GuangXi
+                        var entity = new KL10FInfo_GuangXi
                         {
                             Id = TypeConverter.ObjectToInt(dr["Id"]),
                             Term = TypeConverter.ObjectToInt(dr["Term"]),
@@ -535,7 +535,6 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
-                        var entity = temp;
                         // The list is built from the fields just set, so it matches OpenCode1 to
                         // OpenCode5 in order.
                         entity.OpenCode = new List<int>

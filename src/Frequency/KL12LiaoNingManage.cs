@@ -38,8 +38,7 @@ namespace Lottery.Data.SqlServer.Frequency
 					 DbHelper.MakeInParam(InterfaceId, "@OpenTime",DbType.Currency,8,entity.OpenTime),
 					 DbHelper.MakeInParam(InterfaceId, "@Addtime",DbType.Currency,8,entity.Addtime)
 									     };
-            object obj = DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_KL12_LiaoNing_save", param);
-            return TypeConverter.ObjectToInt(obj) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_KL12_LiaoNing_save", param)) > 0;
         }
 
         public override bool Delete(int Id)
