@@ -268,14 +268,14 @@ namespace Lottery.Data.SqlServer.Frequency
                 record = fields.Record;
             }
 
-            string _p = "";
+            string top = "";
             // Record stays at 0 only when fields is null. In that case no TOP clause is added and
             // every matching row is returned.
-            if (record > 0) _p = " top (" + record.ToString() + ")";
+            if (record > 0) top = " top (" + record.ToString() + ")";
             System.Data.Common.DbParameter[] parameters = 
                                        {
                                            DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,
-                                           "SELECT " + _p + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_" + Get11x5Tablename() + "] WHERE  OpenCode1 > -1 and [Term]>=@qi " + where + " ORDER BY [Term] DESC"),
+                                           "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_" + Get11x5Tablename() + "] WHERE  OpenCode1 > -1 and [Term]>=@qi " + where + " ORDER BY [Term] DESC"),
                                            DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
                                            DbHelper.MakeInParam(InterfaceId,"@qi",DbType.Double, 4,term)
                                            
