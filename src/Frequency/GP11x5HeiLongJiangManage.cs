@@ -215,7 +215,7 @@ namespace Lottery.Data.SqlServer.Frequency {
         public IList<GP11x5Info_HeiLongJiang> GetListToEnd(long term, TrendChartSearchField fields) {
             IList<GP11x5Info_HeiLongJiang> list = new List<GP11x5Info_HeiLongJiang>();
 
-            string str1 = "";
+            string where = "";
             int TopValue = 0;
             if (fields != null) {
 
@@ -224,14 +224,14 @@ namespace Lottery.Data.SqlServer.Frequency {
                     // inclusive, since BETWEEN includes both ends; for Year 2020 that is 2020000
                     // to 2021000. It overrides any StartTerm/EndTerm and caps the row count at
                     // 1500.
-                    str1 += " and Term between " + (fields.Year * 1000) + " and " + ((fields.Year + 1) * 1000) + " ";
+                    where += " and Term between " + (fields.Year * 1000) + " and " + ((fields.Year + 1) * 1000) + " ";
                     // Record is written back into the caller's fields object, so the caller sees
                     // 1500 after this call.
                     fields.Record = 1500;
                 } else if (fields.StartTerm > 0 && fields.EndTerm > 0) {
                     // The term range is used only when both ends are positive; if either is zero
                     // the method falls back to a record count.
-                    str1 += " and Term between " + fields.StartTerm + " and " + fields.EndTerm + " ";
+                    where += " and Term between " + fields.StartTerm + " and " + fields.EndTerm + " ";
                     fields.Record = 1500;
                 } else if (fields.Record == 0) {
                     // With no year, no full range and no count, only the newest 30 draws are
@@ -240,30 +240,30 @@ namespace Lottery.Data.SqlServer.Frequency {
                 }
                 TopValue = fields.Record;
             }
-            string str2 = "";
+            string top = "";
             // TopValue stays 0 only when fields is null, and then no TOP is added and every row
             // from @qi onward is returned.
             if (TopValue > 0)
-                str2 = " top (" + TopValue + ")";
+                top = " top (" + TopValue + ")";
             // The SQL text is built by concatenation and run through sp_executesql; only @qi is
-            // bound, so str1 and str2 must hold numbers only. Rows with OpenCode1 of -1 or lower
+            // bound, so where and top must hold numbers only. Rows with OpenCode1 of -1 or lower
             // are left out, @qi stays a lower bound on Term, and rows come newest first, unlike
             // the other GetListToEnd overload.
             DbParameter[] parameters = {
-                DbHelper.MakeInParam(InterfaceId, "@statement", (DbType)SqlDbType.NVarChar,2000,"SELECT " + str2 + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_HeiLongJiang] WHERE  OpenCode1 > -1 and [Term]>=@qi " + str1 + " ORDER BY [Term] DESC"),
+                DbHelper.MakeInParam(InterfaceId, "@statement", (DbType)SqlDbType.NVarChar,2000,"SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_HeiLongJiang] WHERE  OpenCode1 > -1 and [Term]>=@qi " + where + " ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", (DbType)SqlDbType.NVarChar,10,"@qi int"),
                 DbHelper.MakeInParam(InterfaceId, "@qi", (DbType)SqlDbType.Int,4,term)
             };
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameters)) {
                 if (dt != null && 0 < dt.Rows.Count) {
-                    foreach (DataRow item in dt.Rows) {
+                    foreach (DataRow dr in dt.Rows) {
                         GP11x5Info_HeiLongJiang entity = new GP11x5Info_HeiLongJiang {
-                            Term = TypeConverter.ObjectToInt(item["Term"]),
-                            OpenCode1 = TypeConverter.ObjectToInt(item["OpenCode1"]),
-                            OpenCode2 = TypeConverter.ObjectToInt(item["OpenCode2"]),
-                            OpenCode3 = TypeConverter.ObjectToInt(item["OpenCode3"]),
-                            OpenCode4 = TypeConverter.ObjectToInt(item["OpenCode4"]),
-                            OpenCode5 = TypeConverter.ObjectToInt(item["OpenCode5"])
+                            Term = TypeConverter.ObjectToInt(dr["Term"]),
+                            OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
+                            OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
+                            OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
+                            OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]),
+                            OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"])
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
                         list.Add(entity);
