@@ -277,7 +277,7 @@ namespace Lottery.Data.SqlServer.Frequency
 
             DbParameter[] parms;
             var times = fields == null ? 0 : fields.NumRepeat;
-            var sqlStr = "";
+            var condition = "";
             var recordCount = 0;
             //  time 表示重复次数
             if (fields != null)
@@ -286,7 +286,7 @@ namespace Lottery.Data.SqlServer.Frequency
                 {
                     // Terms are matched as year*1000 onward, so year 2016 selects 2016000 through
                     // 2017000 inclusive; both ends are included by BETWEEN.
-                    sqlStr += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
+                    condition += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
                   
                     // A year or term span overrides any caller Record with 1500, and the
                     // assignment writes back into the caller's fields object.
@@ -294,7 +294,7 @@ namespace Lottery.Data.SqlServer.Frequency
                 }
                 else if (fields.StartTerm > 0 && fields.EndTerm > 0)
                 {
-                    sqlStr += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
+                    condition += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
                    
                     fields.Record = 1500;
                 }
@@ -306,21 +306,21 @@ namespace Lottery.Data.SqlServer.Frequency
                 }
                 recordCount = fields.Record;
             }
-            var sqlText = "";
+            var top = "";
             // With null fields recordCount stays 0, so no TOP is emitted and every row at or after
             // term is returned.
             if(recordCount>0)
             {
-                sqlText = " top (" + recordCount.ToString() + ")";
+                top = " top (" + recordCount.ToString() + ")";
             }
 
-            // The statement runs through sp_executesql with @qi as a real parameter, but sqlStr
+            // The statement runs through sp_executesql with @qi as a real parameter, but condition
             // and the TOP value are spliced in as text, so they must stay numeric values produced
             // here and never caller strings.
             parms = new[]{
                                    DbHelper.MakeInParam(this.InterfaceId,"@statement",DbType.Int64,2000,
-                                   "SELECT "+sqlText+" [Term],[OpenCode1],[OpenCode2],[OpenCode3]" +
-                                   " FROM [GP_K3_HeBei] WHERE  OpenCode1 > -1 and [Term]>=@qi "+sqlStr+" ORDER BY [Term] DESC") ,
+                                   "SELECT "+top+" [Term],[OpenCode1],[OpenCode2],[OpenCode3]" +
+                                   " FROM [GP_K3_HeBei] WHERE  OpenCode1 > -1 and [Term]>=@qi "+condition+" ORDER BY [Term] DESC") ,
                                    DbHelper.MakeInParam(this.InterfaceId,"@params",DbType.Int64,10,@"@qi int"),
                                    DbHelper.MakeInParam(this.InterfaceId,"@qi",DbType.Double,4,term)
                               };
@@ -407,7 +407,7 @@ namespace Lottery.Data.SqlServer.Frequency
                 {
                     foreach (DataRow row in dt.Rows)
                     {
-                        K3Info_HeBei ssc = new K3Info_HeBei()
+                        K3Info_HeBei k3Info = new K3Info_HeBei()
                         {
                             Term = TypeConverter.ObjectToInt(row["Term"]),
                             OpenCode1 = TypeConverter.ObjectToInt(row["OpenCode1"]),
@@ -415,8 +415,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode3 = TypeConverter.ObjectToInt(row["OpenCode3"]),
                             OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"])
                         };
-                        ssc.OpenCode = new List<int>() { ssc.OpenCode1, ssc.OpenCode2, ssc.OpenCode3 };
-                        entities.Add(ssc);
+                        k3Info.OpenCode = new List<int>() { k3Info.OpenCode1, k3Info.OpenCode2, k3Info.OpenCode3 };
+                        entities.Add(k3Info);
                     }
                 }
                 dt.Dispose();
@@ -449,7 +449,7 @@ namespace Lottery.Data.SqlServer.Frequency
                 {
                     foreach (DataRow row in dt.Rows)
                     {
-                        K3Info_HeBei ssc = new K3Info_HeBei()
+                        K3Info_HeBei k3Info = new K3Info_HeBei()
                         {
                             Id = TypeConverter.ObjectToInt(row["Id"]),
                             Term = TypeConverter.ObjectToInt(row["Term"]),
@@ -458,8 +458,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode3 = TypeConverter.ObjectToInt(row["OpenCode3"]),
                             OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"])
                         };
-                        ssc.OpenCode = new List<int>() { ssc.OpenCode1, ssc.OpenCode2, ssc.OpenCode3 };
-                        entities.Add(ssc);
+                        k3Info.OpenCode = new List<int>() { k3Info.OpenCode1, k3Info.OpenCode2, k3Info.OpenCode3 };
+                        entities.Add(k3Info);
                     }
                 }
                 dt.Dispose();
