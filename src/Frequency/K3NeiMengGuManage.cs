@@ -361,16 +361,16 @@ namespace Lottery.Data.SqlServer.Frequency
                 record = fields.Record;
             }
 
-            string strRow = "";
+            string top = "";
             if (record > 0)
-                strRow = " top (" + record.ToString() + ")";
+                top = " top (" + record.ToString() + ")";
             // The query runs through sp_executesql with @qi declared as int in @params, so term
             // goes in as a parameter. Only the row count and the year or range bounds are built
             // into the text.
             var parms = new[]
             {
                 DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000,
-                    "SELECT " + strRow + " [Term],[OpenCode1],[OpenCode2],[OpenCode3] FROM [GP_K3_NeiMengGu] WHERE  OpenCode1 > -1 and [Term]>=@qi " + condition + " ORDER BY [Term] DESC"),
+                    "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3] FROM [GP_K3_NeiMengGu] WHERE  OpenCode1 > -1 and [Term]>=@qi " + condition + " ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                 DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4,term)
             };
@@ -444,17 +444,17 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<K3Info_NeiMengGu> ToListByYear(DateTime SearchTime)
         {
-            DateTime statdate = SearchTime.Date;
+            DateTime startDate = SearchTime.Date;
             // AddDays runs before Date, so any time of day on SearchTime still gives the next
             // midnight as the end.
-            DateTime enddate = SearchTime.AddDays(1).Date;
+            DateTime endDate = SearchTime.AddDays(1).Date;
             // Both bounds are strict: OpenTime must be after the day's start and before the next
             // midnight.
             string sql = @"SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime] FROM [GP_K3_NeiMengGu] WHERE [OpenTime]>@StartDate AND [Opentime]<@EndDate ORDER BY [Term] asc";
 
             DbParameter[] parms = {
-                DbHelper.MakeInParam(InterfaceId, "@StartDate", DbType.DateTime, 8, statdate),
-                DbHelper.MakeInParam(InterfaceId, "@EndDate", DbType.DateTime, 8, enddate)
+                DbHelper.MakeInParam(InterfaceId, "@StartDate", DbType.DateTime, 8, startDate),
+                DbHelper.MakeInParam(InterfaceId, "@EndDate", DbType.DateTime, 8, endDate)
             };
 
             IList<K3Info_NeiMengGu> list = new List<K3Info_NeiMengGu>();
@@ -493,15 +493,15 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns>指定日期的开奖记录</returns>
         public IList<K3Info_NeiMengGu> GetListByDate(DateTime Date)
         {
-            DateTime statdate = Date.Date;
+            DateTime startDate = Date.Date;
             // The day window is inclusive at both ends. For example, 2013-8-6 covers 2013-8-6
             // 00:00:00 through 2013-8-6 23:59:59.
-            DateTime enddate = Date.Date.AddDays(1).AddSeconds(-1);
+            DateTime endDate = Date.Date.AddDays(1).AddSeconds(-1);
             string sql = @"SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[Addtime] FROM [GP_K3_NeiMengGu] WHERE [OpenTime]>=@StartDate AND [Opentime]<=@EndDate ORDER BY [Term] asc";
 
             DbParameter[] parms = {
-                DbHelper.MakeInParam(InterfaceId, "@StartDate", DbType.DateTime, 8, statdate),
-                DbHelper.MakeInParam(InterfaceId, "@EndDate", DbType.DateTime, 8, enddate)
+                DbHelper.MakeInParam(InterfaceId, "@StartDate", DbType.DateTime, 8, startDate),
+                DbHelper.MakeInParam(InterfaceId, "@EndDate", DbType.DateTime, 8, endDate)
             };
 
             IList<K3Info_NeiMengGu> list = new List<K3Info_NeiMengGu>();
