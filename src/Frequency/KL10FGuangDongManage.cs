@@ -268,7 +268,7 @@ namespace Lottery.Data.SqlServer.Frequency
 
             int numrepeat = fields == null ? 0 : fields.NumRepeat;
             string sqlwhere = "";
-            int num = 0;
+            int record = 0;
             if (fields != null)
             {
                 if (fields.Year > 0)
@@ -294,14 +294,14 @@ namespace Lottery.Data.SqlServer.Frequency
                 {
                     fields.Record = 30;
                 }
-                // num stays 0 only when fields is null. In that case no TOP clause is added and
+                // record stays 0 only when fields is null. In that case no TOP clause is added and
                 // every draw at or after term is returned.
-                num = fields.Record;
+                record = fields.Record;
             }
 
             string strtop = "";
-            if (num > 0)
-                strtop = " top (" + num.ToString() + ")";
+            if (record > 0)
+                strtop = " top (" + record.ToString() + ")";
 
             DbParameter[] parameters = new DbParameter[]{
                 DbHelper.MakeInParam(InterfaceId,	"@statement",        	DbType.Int64,   2000,   @"SELECT " + strtop + @" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8] FROM [GP_KL10F_GuangDong] WHERE  OpenCode1 > -1 and [Term]>=@qi " + sqlwhere + " ORDER BY [Term] DESC"),
@@ -385,13 +385,13 @@ namespace Lottery.Data.SqlServer.Frequency
 
             // Rows are sorted by Term, so the day's draws come back in draw order even if their
             // open times are out of sequence.
-            string strre = @"SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenTime] FROM [GP_KL10F_GuangDong] WHERE [OpenTime]>@timefrom AND [Opentime]<@timeto ORDER BY [Term] asc";
+            string sqlString = @"SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenTime] FROM [GP_KL10F_GuangDong] WHERE [OpenTime]>@timefrom AND [Opentime]<@timeto ORDER BY [Term] asc";
             DbParameter[] parameters = new DbParameter[]{
                 DbHelper.MakeInParam(InterfaceId,	"@timefrom",    		DbType.DateTime,	8,	timefrom),
                 DbHelper.MakeInParam(InterfaceId,	"@timeto",    		DbType.DateTime,	8,	timeto)};
 
             IList<KL10FInfo_GuangDong> entityList = new List<KL10FInfo_GuangDong>();
-            using (DataTable dataTable = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strre, parameters))
+            using (DataTable dataTable = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, sqlString, parameters))
             {
                 if (dataTable != null && dataTable.Rows.Count > 0)
                 {
@@ -433,14 +433,14 @@ namespace Lottery.Data.SqlServer.Frequency
             // falls outside this window.
             DateTime timeto = Date.Date.AddDays(1).AddSeconds(-1);
             // This query also selects Id and Addtime, but only Id is copied into the entity below.
-            string strre = @"SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenTime],[Addtime] FROM [GP_KL10F_GuangDong] WHERE [OpenTime]>=@timefrom AND [Opentime]<=@timeto ORDER BY [Term] asc";
+            string sqlString = @"SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenTime],[Addtime] FROM [GP_KL10F_GuangDong] WHERE [OpenTime]>=@timefrom AND [Opentime]<=@timeto ORDER BY [Term] asc";
             DbParameter[] parameters = new DbParameter[]{
                 DbHelper.MakeInParam(InterfaceId,	"@timefrom",    		DbType.DateTime,	8,	timefrom),
                 DbHelper.MakeInParam(InterfaceId,	"@timeto",    		DbType.DateTime,	8,	timeto)};
 
 
             IList<KL10FInfo_GuangDong> entityList = new List<KL10FInfo_GuangDong>();
-            using (DataTable dataTable = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strre, parameters))
+            using (DataTable dataTable = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, sqlString, parameters))
             {
                 if (dataTable != null && dataTable.Rows.Count > 0)
                 {
