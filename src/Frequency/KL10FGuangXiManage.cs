@@ -354,15 +354,15 @@ namespace Lottery.Data.SqlServer.Frequency
                 }
                 Record = fields.Record;
             }
-            var topl = "";
+            var top = "";
             // Record stays 0 only when fields is null. Then no TOP clause is added and every
             // matching row is returned.
-            if (Record > 0) topl = " top (" + Record + ")";
+            if (Record > 0) top = " top (" + Record + ")";
             // The TOP clause, the range text and @qi are combined. With the DESC order, this
             // yields the newest Record terms at or above term, within any year or term range.
             var dbParameters = new[]
             {
-                DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + topl + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL10F_GuangXi] WHERE  OpenCode1 > -1 and [Term]>=@qi " + strLimit + " ORDER BY [Term] DESC"),
+                DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL10F_GuangXi] WHERE  OpenCode1 > -1 and [Term]>=@qi " + strLimit + " ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                 DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4, term),
             };
