@@ -145,11 +145,11 @@ namespace Lottery.Data.SqlServer.Frequency
         {
             IList<KL12Info_LiaoNing> entityList = new List<KL12Info_LiaoNing>();
             // A null fields object falls back to the 30 newest draws.
-            int toptSize = fields == null ? 30 : fields.TopSize;
+            int topSize = fields == null ? 30 : fields.TopSize;
             var paras = new System.Data.Common.DbParameter[]{
 				     DbHelper.MakeInParam(InterfaceId, "@statement",DbType.Int64,500,"SELECT TOP (@TopSize) [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_KL12_LiaoNing]  ORDER BY [Term] DESC"),
 					 DbHelper.MakeInParam(InterfaceId, "@params",DbType.Int64,15,"@TopSize int"),
-                     DbHelper.MakeInParam(InterfaceId, "@TopSize",DbType.Double,4,toptSize)
+                     DbHelper.MakeInParam(InterfaceId, "@TopSize",DbType.Double,4,topSize)
 									     };
             // sp_executesql takes the statement text, then the declaration string, then the values
             // named in that declaration. The "@TopSize int" text has to match the name used in the
@@ -306,7 +306,7 @@ namespace Lottery.Data.SqlServer.Frequency
             IList<KL12Info_LiaoNing> entityList = new List<KL12Info_LiaoNing>();
             // numAppear is 0 when fields is null.
             var numAppear = fields == null ? 0 : fields.NumRepeat;
-            var sqlBase = string.Empty;
+            var condition = string.Empty;
             // rows stays 0 when fields is null. In that case no TOP is added and every row with
             // Term >= @qi comes back.
             int rows = 0;
@@ -317,8 +317,8 @@ namespace Lottery.Data.SqlServer.Frequency
                     // The year filter assumes terms are the year times 1000 plus a sequence
                     // number. For example, Year 2015 gives "Term between 2015000 and 2016000", and
                     // both ends are inclusive. The bounds are concatenated into the statement
-                    // text, so sqlBase never adds new sp_executesql parameters.
-                    sqlBase += " and Term between " + (fields.Year * 1000) + " and " + ((fields.Year + 1) * 1000) + " ";
+                    // text, so condition never adds new sp_executesql parameters.
+                    condition += " and Term between " + (fields.Year * 1000) + " and " + ((fields.Year + 1) * 1000) + " ";
                     // This writes back into the caller's fields object, so after the call the
                     // caller sees Record = 1500 in place of whatever it passed.
                     fields.Record = 1500;
@@ -328,7 +328,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     // The explicit range applies only when both StartTerm and EndTerm are
                     // positive. If either is zero, it falls through to the Record default, and
                     // Year takes priority over the range.
-                    sqlBase += " and Term between " + fields.StartTerm + " and " + fields.EndTerm + " ";
+                    condition += " and Term between " + fields.StartTerm + " and " + fields.EndTerm + " ";
                     fields.Record = 1500;
                 }
                 else if (fields.Record == 0)
@@ -349,7 +349,7 @@ namespace Lottery.Data.SqlServer.Frequency
             // or above @qi. For example, TOP 30 with @qi = 100 returns the 30 largest terms that
             // are >= 100, not terms 100 to 129.
             var paras = new System.Data.Common.DbParameter[]{
-				     DbHelper.MakeInParam(InterfaceId, "@statement",DbType.Int64,2000,"SELECT " + sqlTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL12_LiaoNing] WHERE  OpenCode1 > -1 and [Term]>=@qi " + sqlBase + " ORDER BY [Term] DESC"),
+				     DbHelper.MakeInParam(InterfaceId, "@statement",DbType.Int64,2000,"SELECT " + sqlTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL12_LiaoNing] WHERE  OpenCode1 > -1 and [Term]>=@qi " + condition + " ORDER BY [Term] DESC"),
 					 DbHelper.MakeInParam(InterfaceId, "@params",DbType.Int64,10,"@qi int"),
                      DbHelper.MakeInParam(InterfaceId, "@qi",DbType.Double,4,term)
 									     };
