@@ -370,8 +370,8 @@ namespace Lottery.Data.SqlServer
             IList<FC3DInfo> list = new List<FC3DInfo>();
             DbParameter[] dbParameter;
             int wherestyle = fields == null ? 0 : fields.NumRepeat;
-            var where1 = "";
-            int num = 0;
+            var where = "";
+            int record = 0;
             if (fields != null)
             {
                 if (fields.Year > 0)
@@ -379,7 +379,7 @@ namespace Lottery.Data.SqlServer
                     // With Year 2015 this limits Term to 2015000 through 2016000 inclusive, since
                     // BETWEEN includes both ends. A Year filter takes precedence over
                     // StartTerm/EndTerm.
-                    where1 += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
+                    where += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
                     // This writes back into the caller's fields object, so the caller sees Record
                     // change to 1500 after the call. Ranged queries are capped at 1500 rows
                     // instead of the default.
@@ -387,7 +387,7 @@ namespace Lottery.Data.SqlServer
                 }
                 else if(fields.StartTerm>0 && fields.EndTerm>0)
                 {
-                    where1 += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
+                    where += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
                     fields.Record = 1500;
                 }
                 else if (fields.Record == 0)
@@ -395,13 +395,13 @@ namespace Lottery.Data.SqlServer
                     // With no year or range and no Record, only the latest 30 draws are returned.
                     fields.Record = 30;
                 }
-                num = fields.Record;
+                record = fields.Record;
             }
-            var num1 = "";
-            // When fields is null, num stays 0 and no TOP clause is added, so every draw from term
+            var top = "";
+            // When fields is null, record stays 0 and no TOP clause is added, so every draw from term
             // onward is returned.
-            if (num > 0)
-                num1 = " top (" + num.ToString() + ")";
+            if (record > 0)
+                top = " top (" + record.ToString() + ")";
             // Case 1 keeps draws where exactly two digits match, such as 1,1,2 or 5,7,5. Each
             // clause requires the third digit to differ, so 3,3,3 is excluded. Case 2 keeps only
             // draws where all three digits match. Any other value, or null fields, applies no
@@ -411,7 +411,7 @@ namespace Lottery.Data.SqlServer
                 case 1:
                     dbParameter = new []
                     {
-                        DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "\r\n                            SELECT " + num1 + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_FC3D] WHERE OpenCode1 > -1 and [Term]>=@qi AND (([OpenCode1] = [OpenCode2] AND [OpenCode1] != [OpenCode3]) OR ([OpenCode1] = [OpenCode3] AND [OpenCode2] != [OpenCode3]) OR ([OpenCode2] = [OpenCode3] AND [OpenCode1] != [OpenCode3])) " + where1 + " ORDER BY [Term] DESC"),
+                        DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "\r\n                            SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_FC3D] WHERE OpenCode1 > -1 and [Term]>=@qi AND (([OpenCode1] = [OpenCode2] AND [OpenCode1] != [OpenCode3]) OR ([OpenCode1] = [OpenCode3] AND [OpenCode2] != [OpenCode3]) OR ([OpenCode2] = [OpenCode3] AND [OpenCode1] != [OpenCode3])) " + where + " ORDER BY [Term] DESC"),
                         DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                         DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4, term),
                     };
@@ -419,7 +419,7 @@ namespace Lottery.Data.SqlServer
                 case 2:
                     dbParameter = new []
                     {
-                        DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + num1 + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_FC3D] WHERE OpenCode1 > -1 and  [Term]>=@qi AND [OpenCode1] = [OpenCode2] AND [OpenCode2] = [OpenCode3] " + where1 + "ORDER BY [Term] DESC"),
+                        DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_FC3D] WHERE OpenCode1 > -1 and  [Term]>=@qi AND [OpenCode1] = [OpenCode2] AND [OpenCode2] = [OpenCode3] " + where + "ORDER BY [Term] DESC"),
                         DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                         DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4, term),
                     };
@@ -427,7 +427,7 @@ namespace Lottery.Data.SqlServer
                 default:
                     dbParameter = new []
                     {
-                        DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + num1 + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_FC3D] WHERE  OpenCode1 > -1 and [Term]>=@qi " + where1 + " ORDER BY [Term] DESC"),
+                        DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime],[ShiJiHao],[KaiJiHao] FROM [DT_FC3D] WHERE  OpenCode1 > -1 and [Term]>=@qi " + where + " ORDER BY [Term] DESC"),
                         DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                         DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4, term),
                     };
