@@ -162,19 +162,19 @@ namespace Lottery.Data.SqlServer
                 Record = fields.Record;
             }
 
-            string strsql = "";
+            string top = "";
             // TOP is combined with ORDER BY Term DESC, so the cap keeps the newest drawings. For
             // example, Record 30 yields the latest 30 terms at or after the given term, newest
             // first.
             if (Record > 0)
-                strsql += " top (" + Record.ToString() + ")";
+                top += " top (" + Record.ToString() + ")";
 
             // The rule OpenCode1 > -1 leaves out rows whose first number is negative. The
             // statement length is declared as 2000 because the filter text makes this query longer
             // than the fixed queries in this file.
             DbParameter[] parms = { 
                                       DbHelper.MakeInParam(this.InterfaceId, "@statement", DbType.Int64, 2000,
-                                                           "SELECT " + strsql + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHB30X5] WHERE  OpenCode1 > -1 and [Term]>=@qi " + swhere + " ORDER BY [Term] DESC"),
+                                                           "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHB30X5] WHERE  OpenCode1 > -1 and [Term]>=@qi " + swhere + " ORDER BY [Term] DESC"),
                                       DbHelper.MakeInParam(this.InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                                       DbHelper.MakeInParam(this.InterfaceId, "@qi", DbType.Double, 4, term)
                                   };
