@@ -51,14 +51,14 @@ namespace Lottery.Data.SqlServer
 
             bool isOk = false;
 
-            DbParameter[] parm1 = new DbParameter[]
+            DbParameter[] termParm = new DbParameter[]
               {
                   DbHelper.MakeInParam(InterfaceId, "@Term", DbType.Double,4,entity.Term)
               };
 
             // The term is the natural key of a draw: Save looks it up here and updates the
             // existing row if one is found, otherwise it inserts a new row.
-            using (IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, @"SELECT TOP 1 Id FROM [DT_FCXJ35X7] WHERE [Term]= @Term", parm1))
+            using (IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, @"SELECT TOP 1 Id FROM [DT_FCXJ35X7] WHERE [Term]= @Term", termParm))
             {
                 if (dr.Read())
                 {
@@ -99,9 +99,9 @@ namespace Lottery.Data.SqlServer
                 // The INSERT names no columns, so the SELECT list must follow the table's physical
                 // column order: Term, the eight codes, OpenTime, AddTime, then Detail. Reordering
                 // either side would put values into the wrong columns.
-                string sql1 = string.Format(@"INSERT INTO DT_FCXJ35X7
+                string insertSql = string.Format(@"INSERT INTO DT_FCXJ35X7
                                                 SELECT @Term,@OpenCode1,@OpenCode2,@OpenCode3,@OpenCode4,@OpenCode5,@OpenCode6,@OpenCode7,@OpenCode8,@OpenTime,GETDATE(),@Detail");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql1, parm)) > 0;
+                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, insertSql, parm)) > 0;
             }
 
             return false;
@@ -391,12 +391,12 @@ namespace Lottery.Data.SqlServer
             }
             // When fields is null, iRecord stays 0, so no TOP clause is added and all draws from
             // the term onward are returned.
-            string sstopistart = "";
-            if (iRecord > 0) sstopistart = " top (" + iRecord.ToString() + ")";
+            string top = "";
+            if (iRecord > 0) top = " top (" + iRecord.ToString() + ")";
 
             DbParameter[] parm = new DbParameter[]
                           {
-            								   DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64,2000,"SELECT " + sstopistart + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[Opentime] FROM [DT_FCXJ35X7] WHERE  OpenCode1 > -1 and [Term]>=@qi " + swhere + " ORDER BY [Term] DESC"),
+            								   DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64,2000,"SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[Opentime] FROM [DT_FCXJ35X7] WHERE  OpenCode1 > -1 and [Term]>=@qi " + swhere + " ORDER BY [Term] DESC"),
             								   DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64,10,"@qi int"),
             								   DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double,4,term)
                            };
