@@ -108,7 +108,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         GP11x5Info_HeBei entity = new GP11x5Info_HeBei
                         {
-                            Term = (long)TypeConverter.ObjectToInt(dr["Term"]),
+                            Term = TypeConverter.ObjectToInt(dr["Term"]),
                             OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
                             OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
                             OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
@@ -423,7 +423,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         GP11x5Info_HeBei entity = new GP11x5Info_HeBei
                         {
-                            Term = (long)TypeConverter.ObjectToInt(dr["Term"]),
+                            Term = TypeConverter.ObjectToInt(dr["Term"]),
                             OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
                             OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
                             OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
@@ -468,7 +468,7 @@ namespace Lottery.Data.SqlServer.Frequency
                         GP11x5Info_HeBei entity = new GP11x5Info_HeBei();
 
                         entity.Id = TypeConverter.ObjectToInt(dr["Id"]);
-                        entity.Term = (long)TypeConverter.ObjectToInt(dr["Term"]);
+                        entity.Term = TypeConverter.ObjectToInt(dr["Term"]);
                         entity.OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]);
                         entity.OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]);
                         entity.OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]);
