@@ -98,7 +98,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// </summary>
         public override IList<GP11x5Info_HeBei> ToList()
         {
-            IList<GP11x5Info_HeBei> List = new List<GP11x5Info_HeBei>();
+            IList<GP11x5Info_HeBei> list = new List<GP11x5Info_HeBei>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_HeBei] ORDER BY [Term] asc"))
             {
                 if (dt != null && 0 < dt.Rows.Count)
@@ -118,13 +118,13 @@ namespace Lottery.Data.SqlServer.Frequency
                         };
                         // OpenCode lists the five codes in column order, as stored, not sorted.
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
 
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
 
         }
 
@@ -413,7 +413,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                          DbHelper.MakeInParam(InterfaceId,"@EndTime",DbType.DateTime,8,EndTime)
                                      };
 
-            IList<GP11x5Info_HeBei> List = new List<GP11x5Info_HeBei>();
+            IList<GP11x5Info_HeBei> list = new List<GP11x5Info_HeBei>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, SqlStr, dbParams))
             {
                 if (dt != null && 0 < dt.Rows.Count)
@@ -432,12 +432,12 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -457,7 +457,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                          DbHelper.MakeInParam(InterfaceId,"@EndTime",DbType.DateTime,8,EndTime)
                                      };
 
-            IList<GP11x5Info_HeBei> List = new List<GP11x5Info_HeBei>();
+            IList<GP11x5Info_HeBei> list = new List<GP11x5Info_HeBei>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, SqlStr, dbParams))
             {
                 if (dt != null && 0 < dt.Rows.Count)
@@ -478,12 +478,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         entity.OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"]);
 
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
         }
         #endregion
     }
