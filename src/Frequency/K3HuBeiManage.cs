@@ -50,12 +50,12 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <param name="Id">主键</param>
         public override bool Delete(int Id)
         {
-            string term = string.Empty;
+            string strSql = string.Empty;
             DbParameter[] parms ={DbHelper.MakeInParam(InterfaceId,"@Id", DbType.Double, 4,Id)};
-            term = string.Format("DELETE GP_K3_HuBei WHERE Id = @Id");
+            strSql = string.Format("DELETE GP_K3_HuBei WHERE Id = @Id");
             // True only when at least one row with that Id was deleted; a missing Id returns
             // false.
-            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, term, parms)) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, parms)) > 0;
         }
 
 
@@ -368,11 +368,11 @@ namespace Lottery.Data.SqlServer.Frequency
         {
             // Both bounds are exclusive, so a draw opened exactly at midnight at the start of the
             // day is not included.
-            DateTime day1 = SearchTime.Date;
-            DateTime day2 = SearchTime.AddDays(1).Date;
+            DateTime startDate = SearchTime.Date;
+            DateTime endDate = SearchTime.AddDays(1).Date;
             DbParameter[] parms ={
-                                  DbHelper.MakeInParam(InterfaceId,"@day1", DbType.Currency, 8, day1),
-                                  DbHelper.MakeInParam(InterfaceId,"@day2", DbType.Currency, 8, day2)
+                                  DbHelper.MakeInParam(InterfaceId,"@day1", DbType.Currency, 8, startDate),
+                                  DbHelper.MakeInParam(InterfaceId,"@day2", DbType.Currency, 8, endDate)
                               };
             string strSql = "SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime] FROM [GP_K3_HuBei] WHERE [OpenTime]>@day1 AND [Opentime]<@day2 ORDER BY [Term] asc";
             IList<K3Info_HuBei> list = new List<K3Info_HuBei>();
