@@ -134,31 +134,29 @@ namespace Lottery.Data.SqlServer.Frequency
                     };
                     // OpenCode is built from the twenty-one single fields in order 1 to 21, so
                     // index 0 holds OpenCode1 and index 20 holds OpenCode21. Chart code that reads
-                    // the list by position depends on this order. ng2 refers to the same object as
-                    // item, so the list ends up on the item that is added.
-                    KL8Info_BeiJing ng2 = item;
-                    ng2.OpenCode = new List<int>();
-                    ng2.OpenCode.Add(ng2.OpenCode1);
-                    ng2.OpenCode.Add(ng2.OpenCode2);
-                    ng2.OpenCode.Add(ng2.OpenCode3);
-                    ng2.OpenCode.Add(ng2.OpenCode4);
-                    ng2.OpenCode.Add(ng2.OpenCode5);
-                    ng2.OpenCode.Add(ng2.OpenCode6);
-                    ng2.OpenCode.Add(ng2.OpenCode7);
-                    ng2.OpenCode.Add(ng2.OpenCode8);
-                    ng2.OpenCode.Add(ng2.OpenCode9);
-                    ng2.OpenCode.Add(ng2.OpenCode10);
-                    ng2.OpenCode.Add(ng2.OpenCode11);
-                    ng2.OpenCode.Add(ng2.OpenCode12);
-                    ng2.OpenCode.Add(ng2.OpenCode13);
-                    ng2.OpenCode.Add(ng2.OpenCode14);
-                    ng2.OpenCode.Add(ng2.OpenCode15);
-                    ng2.OpenCode.Add(ng2.OpenCode16);
-                    ng2.OpenCode.Add(ng2.OpenCode17);
-                    ng2.OpenCode.Add(ng2.OpenCode18);
-                    ng2.OpenCode.Add(ng2.OpenCode19);
-                    ng2.OpenCode.Add(ng2.OpenCode20);
-                    ng2.OpenCode.Add(ng2.OpenCode21);
+                    // the list by position depends on this order.
+                    item.OpenCode = new List<int>();
+                    item.OpenCode.Add(item.OpenCode1);
+                    item.OpenCode.Add(item.OpenCode2);
+                    item.OpenCode.Add(item.OpenCode3);
+                    item.OpenCode.Add(item.OpenCode4);
+                    item.OpenCode.Add(item.OpenCode5);
+                    item.OpenCode.Add(item.OpenCode6);
+                    item.OpenCode.Add(item.OpenCode7);
+                    item.OpenCode.Add(item.OpenCode8);
+                    item.OpenCode.Add(item.OpenCode9);
+                    item.OpenCode.Add(item.OpenCode10);
+                    item.OpenCode.Add(item.OpenCode11);
+                    item.OpenCode.Add(item.OpenCode12);
+                    item.OpenCode.Add(item.OpenCode13);
+                    item.OpenCode.Add(item.OpenCode14);
+                    item.OpenCode.Add(item.OpenCode15);
+                    item.OpenCode.Add(item.OpenCode16);
+                    item.OpenCode.Add(item.OpenCode17);
+                    item.OpenCode.Add(item.OpenCode18);
+                    item.OpenCode.Add(item.OpenCode19);
+                    item.OpenCode.Add(item.OpenCode20);
+                    item.OpenCode.Add(item.OpenCode21);
                     list.Add(item);
                 }
                 reader.Dispose();
@@ -283,29 +281,28 @@ namespace Lottery.Data.SqlServer.Frequency
                     };
                     // Same ordering rule as in GetListByDate: the list index is the code number
                     // minus one.
-                    KL8Info_BeiJing ng2 = item;
-                    ng2.OpenCode = new List<int>();
-                    ng2.OpenCode.Add(ng2.OpenCode1);
-                    ng2.OpenCode.Add(ng2.OpenCode2);
-                    ng2.OpenCode.Add(ng2.OpenCode3);
-                    ng2.OpenCode.Add(ng2.OpenCode4);
-                    ng2.OpenCode.Add(ng2.OpenCode5);
-                    ng2.OpenCode.Add(ng2.OpenCode6);
-                    ng2.OpenCode.Add(ng2.OpenCode7);
-                    ng2.OpenCode.Add(ng2.OpenCode8);
-                    ng2.OpenCode.Add(ng2.OpenCode9);
-                    ng2.OpenCode.Add(ng2.OpenCode10);
-                    ng2.OpenCode.Add(ng2.OpenCode11);
-                    ng2.OpenCode.Add(ng2.OpenCode12);
-                    ng2.OpenCode.Add(ng2.OpenCode13);
-                    ng2.OpenCode.Add(ng2.OpenCode14);
-                    ng2.OpenCode.Add(ng2.OpenCode15);
-                    ng2.OpenCode.Add(ng2.OpenCode16);
-                    ng2.OpenCode.Add(ng2.OpenCode17);
-                    ng2.OpenCode.Add(ng2.OpenCode18);
-                    ng2.OpenCode.Add(ng2.OpenCode19);
-                    ng2.OpenCode.Add(ng2.OpenCode20);
-                    ng2.OpenCode.Add(ng2.OpenCode21);
+                    item.OpenCode = new List<int>();
+                    item.OpenCode.Add(item.OpenCode1);
+                    item.OpenCode.Add(item.OpenCode2);
+                    item.OpenCode.Add(item.OpenCode3);
+                    item.OpenCode.Add(item.OpenCode4);
+                    item.OpenCode.Add(item.OpenCode5);
+                    item.OpenCode.Add(item.OpenCode6);
+                    item.OpenCode.Add(item.OpenCode7);
+                    item.OpenCode.Add(item.OpenCode8);
+                    item.OpenCode.Add(item.OpenCode9);
+                    item.OpenCode.Add(item.OpenCode10);
+                    item.OpenCode.Add(item.OpenCode11);
+                    item.OpenCode.Add(item.OpenCode12);
+                    item.OpenCode.Add(item.OpenCode13);
+                    item.OpenCode.Add(item.OpenCode14);
+                    item.OpenCode.Add(item.OpenCode15);
+                    item.OpenCode.Add(item.OpenCode16);
+                    item.OpenCode.Add(item.OpenCode17);
+                    item.OpenCode.Add(item.OpenCode18);
+                    item.OpenCode.Add(item.OpenCode19);
+                    item.OpenCode.Add(item.OpenCode20);
+                    item.OpenCode.Add(item.OpenCode21);
                     list.Add(item);
                 }
                 reader.Dispose();
@@ -359,31 +356,29 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode21 = TypeConverter.ObjectToInt(reader["OpenCode21"]),
                         OpenTime = TypeConverter.ObjectToDateTime(reader["Opentime"])
                     };
-                    // Same ordering rule: the list index is the code number minus one, and ng2 and
-                    // item are the same object.
-                    KL8Info_BeiJing ng2 = item;
-                    ng2.OpenCode = new List<int>();
-                    ng2.OpenCode.Add(ng2.OpenCode1);
-                    ng2.OpenCode.Add(ng2.OpenCode2);
-                    ng2.OpenCode.Add(ng2.OpenCode3);
-                    ng2.OpenCode.Add(ng2.OpenCode4);
-                    ng2.OpenCode.Add(ng2.OpenCode5);
-                    ng2.OpenCode.Add(ng2.OpenCode6);
-                    ng2.OpenCode.Add(ng2.OpenCode7);
-                    ng2.OpenCode.Add(ng2.OpenCode8);
-                    ng2.OpenCode.Add(ng2.OpenCode9);
-                    ng2.OpenCode.Add(ng2.OpenCode10);
-                    ng2.OpenCode.Add(ng2.OpenCode11);
-                    ng2.OpenCode.Add(ng2.OpenCode12);
-                    ng2.OpenCode.Add(ng2.OpenCode13);
-                    ng2.OpenCode.Add(ng2.OpenCode14);
-                    ng2.OpenCode.Add(ng2.OpenCode15);
-                    ng2.OpenCode.Add(ng2.OpenCode16);
-                    ng2.OpenCode.Add(ng2.OpenCode17);
-                    ng2.OpenCode.Add(ng2.OpenCode18);
-                    ng2.OpenCode.Add(ng2.OpenCode19);
-                    ng2.OpenCode.Add(ng2.OpenCode20);
-                    ng2.OpenCode.Add(ng2.OpenCode21);
+                    // Same ordering rule: the list index is the code number minus one.
+                    item.OpenCode = new List<int>();
+                    item.OpenCode.Add(item.OpenCode1);
+                    item.OpenCode.Add(item.OpenCode2);
+                    item.OpenCode.Add(item.OpenCode3);
+                    item.OpenCode.Add(item.OpenCode4);
+                    item.OpenCode.Add(item.OpenCode5);
+                    item.OpenCode.Add(item.OpenCode6);
+                    item.OpenCode.Add(item.OpenCode7);
+                    item.OpenCode.Add(item.OpenCode8);
+                    item.OpenCode.Add(item.OpenCode9);
+                    item.OpenCode.Add(item.OpenCode10);
+                    item.OpenCode.Add(item.OpenCode11);
+                    item.OpenCode.Add(item.OpenCode12);
+                    item.OpenCode.Add(item.OpenCode13);
+                    item.OpenCode.Add(item.OpenCode14);
+                    item.OpenCode.Add(item.OpenCode15);
+                    item.OpenCode.Add(item.OpenCode16);
+                    item.OpenCode.Add(item.OpenCode17);
+                    item.OpenCode.Add(item.OpenCode18);
+                    item.OpenCode.Add(item.OpenCode19);
+                    item.OpenCode.Add(item.OpenCode20);
+                    item.OpenCode.Add(item.OpenCode21);
                     list.Add(item);
                 }
                 reader.Dispose();
