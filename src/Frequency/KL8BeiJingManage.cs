@@ -94,13 +94,13 @@ namespace Lottery.Data.SqlServer.Frequency
         /// </summary>
         public IList<KL8Info_BeiJing> GetListByDate(DateTime Date)
         {
-            DateTime time = Date.Date;
+            DateTime startTime = Date.Date;
             // Adding the day before stepping back one second lets the end bound stay on the same
             // date whatever the length of the month or year.
-            DateTime time2 = Date.Date.AddDays(1.0);
-            DateTime time3 = time2.AddSeconds(-1.0);
+            DateTime nextDay = Date.Date.AddDays(1.0);
+            DateTime endTime = nextDay.AddSeconds(-1.0);
             string sql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenCode9],[OpenCode10],[OpenCode11],[OpenCode12],[OpenCode13],[OpenCode14],[OpenCode15],[OpenCode16],[OpenCode17],[OpenCode18],[OpenCode19],[OpenCode20],[OpenCode21],[OpenTime],[Addtime] FROM [GP_KL8_BeiJing] WHERE [OpenTime]>=@StartTime AND [Opentime]<=@EndTime ORDER BY [Term] asc";
-            DbParameter[] dparams = new DbParameter[] { DbHelper.MakeInParam(base.InterfaceId, "@StartTime", DbType.Currency, 8, time), DbHelper.MakeInParam(base.InterfaceId, "@EndTime", DbType.Currency, 8, time3) };
+            DbParameter[] dparams = new DbParameter[] { DbHelper.MakeInParam(base.InterfaceId, "@StartTime", DbType.Currency, 8, startTime), DbHelper.MakeInParam(base.InterfaceId, "@EndTime", DbType.Currency, 8, endTime) };
             IList<KL8Info_BeiJing> list = new List<KL8Info_BeiJing>();
             using (IDataReader reader = DbHelper.ExecuteReader(base.InterfaceId, CommandType.Text, sql, dparams))
             {
@@ -245,10 +245,10 @@ namespace Lottery.Data.SqlServer.Frequency
         /// </summary>
         public IList<KL8Info_BeiJing> ToListByYear(DateTime SearchTime)
         {
-            DateTime time = SearchTime.Date;
-            DateTime time2 = SearchTime.AddDays(1.0).Date;
+            DateTime startTime = SearchTime.Date;
+            DateTime endTime = SearchTime.AddDays(1.0).Date;
             string sql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenCode9],[OpenCode10],[OpenCode11],[OpenCode12],[OpenCode13],[OpenCode14],[OpenCode15],[OpenCode16],[OpenCode17],[OpenCode18],[OpenCode19],[OpenCode20],[OpenCode21],[OpenTime],[Addtime] FROM [GP_KL8_BeiJing] WHERE [OpenTime]>@StartTime AND [Opentime]<@EndTime ORDER BY [Term] asc";
-            DbParameter[] dparams = new DbParameter[] { DbHelper.MakeInParam(base.InterfaceId, "@StartTime", DbType.Currency, 8, time), DbHelper.MakeInParam(base.InterfaceId, "@EndTime", DbType.Currency, 8, time2) };
+            DbParameter[] dparams = new DbParameter[] { DbHelper.MakeInParam(base.InterfaceId, "@StartTime", DbType.Currency, 8, startTime), DbHelper.MakeInParam(base.InterfaceId, "@EndTime", DbType.Currency, 8, endTime) };
             IList<KL8Info_BeiJing> list = new List<KL8Info_BeiJing>();
             using (IDataReader reader = DbHelper.ExecuteReader(base.InterfaceId, CommandType.Text, sql, dparams))
             {
