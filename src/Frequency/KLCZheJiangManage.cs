@@ -106,11 +106,10 @@ namespace Lottery.Data.SqlServer.Frequency
                         entity.OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]);
                         entity.OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]);
                         entity.OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"]);
-                        KLCInfo_ZheJiang info = entity;
                         // OpenCode is a new list of the five values taken at this point. Setting
                         // OpenCode1 to 5 afterwards does not change OpenCode.
-                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                        List.Add(info);
+                        entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                        List.Add(entity);
                     }
                 }
                 dt.Dispose();
@@ -185,9 +184,8 @@ namespace Lottery.Data.SqlServer.Frequency
                 OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
                 Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue)
             };
-            KLCInfo_ZheJiang info = entity;
-            info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-            return info;
+            entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+            return entity;
         }
 
         /// <summary>
@@ -207,9 +205,8 @@ namespace Lottery.Data.SqlServer.Frequency
                 OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"], DateTime.MinValue),
                 Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue)
             };
-            KLCInfo_ZheJiang info = entity;
-            info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-            return info;
+            entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+            return entity;
         }
 
         /// <summary>
@@ -239,9 +236,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
                         OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"])
                     };
-                    KLCInfo_ZheJiang info = entity;
-                    info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                    List.Add(info);
+                    entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                    List.Add(entity);
                 }
                 reader.Dispose();
             }
@@ -275,9 +271,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
                     };
-                    KLCInfo_ZheJiang info = entity;
-                    info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                    List.Add(info);
+                    entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                    List.Add(entity);
                 }
                 reader.Dispose();
             }
@@ -347,9 +342,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]),
                             OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]),
                         };
-                        KLCInfo_ZheJiang info = entity;
-                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                        List.Add(info);
+                        entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                        List.Add(entity);
                     }
                 }
                 dt.Dispose();
@@ -383,9 +377,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
                     };
-                    KLCInfo_ZheJiang info = entity;
-                    info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                    List.Add(info);
+                    entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                    List.Add(entity);
                 }
                 reader.Dispose();
             }
@@ -423,9 +416,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         entity.OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]);
                         entity.OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]);
                         entity.OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"]);
-                        KLCInfo_ZheJiang info = entity;
-                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                        List.Add(info);
+                        entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                        List.Add(entity);
                     }
                 }
                 dt.Dispose();
@@ -467,9 +459,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
-                        KLCInfo_ZheJiang info = entity;
-                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
-                        List.Add(info);
+                        entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
+                        List.Add(entity);
                     }
                 }
                 dt.Dispose();
