@@ -88,7 +88,7 @@ namespace Lottery.Data.SqlServer.Frequency
 
         public override IList<KLCInfo_ZheJiang> ToList()
         {
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             // Loads the whole table in ascending Term order. Id and Addtime are not copied onto
             // the entities.
             const string strSql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_KL12_ZheJiang] ORDER BY [Term] asc";
@@ -109,12 +109,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         // OpenCode is a new list of the five values taken at this point. Setting
                         // OpenCode1 to 5 afterwards does not change OpenCode.
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Lottery.Data.SqlServer.Frequency
         //获取最后record期的数据，并按降序排列
         public IList<KLCInfo_ZheJiang> GetTopListDesc(LotterySearchField fields)
         {
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             // A null fields defaults to 30 rows. A TopSize of 0 yields TOP (0) and an empty list.
             int topSize = fields == null ? 30 : fields.TopSize;
             DbParameter[] para ={
@@ -159,11 +159,11 @@ namespace Lottery.Data.SqlServer.Frequency
             {
                 while (reader.Read())
                 {
-                    List.Add(LoadEntity(reader));
+                    list.Add(LoadEntity(reader));
                 }
                 reader.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<KLCInfo_ZheJiang> ToListForTrend(long term, LotterySearchField fields)
         {
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             DbParameter[] para ={
                                     DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,200,"SELECT top 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime] FROM [GP_KL12_ZheJiang] WHERE [Term]<=@qi ORDER BY [Term] DESC"),
                                     DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
@@ -237,11 +237,11 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"])
                     };
                     entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                    List.Add(entity);
+                    list.Add(entity);
                 }
                 reader.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<KLCInfo_ZheJiang> GetListToEnd(long term, LotterySearchField fields)
         {
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             DbParameter[] para ={
                                     DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,200,"SELECT  [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL12_ZheJiang] WHERE [Term] >= @qi ORDER BY [Term] ASC"),
                                     DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
@@ -272,11 +272,11 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
                     };
                     entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                    List.Add(entity);
+                    list.Add(entity);
                 }
                 reader.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -287,9 +287,9 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<KLCInfo_ZheJiang> GetListToEnd(long term, TrendChartSearchField fields)
         {
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             string sqlwhere = "";
-            int plus_top = 0;
+            int topSize = 0;
             if (fields != null)
             {
                 // Filter precedence is Year first, then a StartTerm/EndTerm range, then Record.
@@ -314,14 +314,14 @@ namespace Lottery.Data.SqlServer.Frequency
                 {
                     fields.Record = 30;
                 }
-                // When fields is null, plus_top stays 0. The query then has no TOP and returns
+                // When fields is null, topSize stays 0. The query then has no TOP and returns
                 // every row with Term >= term.
-                plus_top = fields.Record;
+                topSize = fields.Record;
             }
             string strtop = "";
-            // plus_top is an int, so the TOP clause is built as text here rather than passed as a
+            // topSize is an int, so the TOP clause is built as text here rather than passed as a
             // parameter. For example, 30 gives " top (30)".
-            if (plus_top > 0) strtop = " top (" + plus_top.ToString() + ")";
+            if (topSize > 0) strtop = " top (" + topSize.ToString() + ")";
             DbParameter[] para ={
                                     DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,"SELECT " + strtop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL12_ZheJiang] WHERE  OpenCode1 > -1 and [Term]>=@qi " + sqlwhere + " ORDER BY [Term] DESC"),
                                     DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
@@ -343,12 +343,12 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]),
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<KLCInfo_ZheJiang> ToListForNextTrend(long term, LotterySearchField fields)
         {
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             DbParameter[] para ={
                                     DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,400,"SELECT TOP 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_KL12_ZheJiang] WHERE [Term]>=@qi  ORDER BY [Term] ASC"),
                                     DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
@@ -378,11 +378,11 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
                     };
                     entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                    List.Add(entity);
+                    list.Add(entity);
                 }
                 reader.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -402,7 +402,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                     DbHelper.MakeInParam(InterfaceId,"@StartTime",DbType.Currency,8,dtStart),
                                     DbHelper.MakeInParam(InterfaceId,"@EndTime",DbType.Currency,8,dtEnd)
                                };
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, para))
             {
                 if (dt != null && dt.Rows.Count > 0)
@@ -417,12 +417,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         entity.OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]);
                         entity.OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"]);
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
         }
 
         /// <summary>
@@ -441,7 +441,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                     DbHelper.MakeInParam(InterfaceId,"@StartTime",DbType.Currency,8,dtStart),
                                     DbHelper.MakeInParam(InterfaceId,"@EndTime",DbType.Currency,8,dtEnd)
                                };
-            IList<KLCInfo_ZheJiang> List = new List<KLCInfo_ZheJiang>();
+            IList<KLCInfo_ZheJiang> list = new List<KLCInfo_ZheJiang>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, para))
             {
                 if (dt != null && dt.Rows.Count > 0)
@@ -460,12 +460,12 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        List.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return List;
+            return list;
         }
     }
 }
