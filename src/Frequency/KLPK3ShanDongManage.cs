@@ -290,14 +290,14 @@ namespace Lottery.Data.SqlServer.Frequency
                 // An empty result gives an empty list, never null.
                 if (null != dt && 0 < dt.Rows.Count)
                 {
-                    foreach (DataRow dataReader in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
                         KLPK3Info_ShanDong model = new KLPK3Info_ShanDong()
                         {
-                            Term = TypeConverter.ObjectToInt(dataReader["Term"]),
-                            OpenCode1 = TypeConverter.ObjectToInt(dataReader["OpenCode1"]),
-                            OpenCode2 = TypeConverter.ObjectToInt(dataReader["OpenCode2"]),
-                            OpenCode3 = TypeConverter.ObjectToInt(dataReader["OpenCode3"])
+                            Term = TypeConverter.ObjectToInt(dr["Term"]),
+                            OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
+                            OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
+                            OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"])
                         };
                         model.OpenCode = new List<int> { model.OpenCode1, model.OpenCode2, model.OpenCode3 };//绑定开奖号码
                         list.Add(model);
