@@ -62,7 +62,7 @@ DbHelper.MakeInParam(InterfaceId, "@Detail", DbType.Int64, 0x1f4, entity.Detail)
         public override IList<HC1Info> ToList()
         {
             const string strSql = "SELECT [Id],[Term],[OpenCode1],[OpenTime],[ShiJiHao],[KaiJiHao],[Detail],[Addtime] FROM [DT_HC1] ORDER BY [Term] ASC";
-            IList<HC1Info> entity = new List<HC1Info>();
+            IList<HC1Info> list = new List<HC1Info>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, strSql))
             {
                 // An empty table or a null result gives an empty list, never null.
@@ -70,12 +70,12 @@ DbHelper.MakeInParam(InterfaceId, "@Detail", DbType.Int64, 0x1f4, entity.Detail)
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        entity.Add(LoadEntity(dr));
+                        list.Add(LoadEntity(dr));
                     }
                 }
                 dt.Dispose();
             }
-            return entity;
+            return list;
         }
 
         public override IList<HC1Info> ToPaging(HC1Info entity, int pageSize, int pageIndex, out int recordCount)
