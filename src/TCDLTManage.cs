@@ -266,25 +266,25 @@ namespace Lottery.Data.SqlServer
                                                    };
             }
             using (
-                IDataReader read = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", pms))
+                IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", pms))
             {
-                while (read.Read())
+                while (reader.Read())
                 {
                     // Only the selected columns are mapped. Id, Detail and Addtime keep their
                     // default values on these results.
                     var tcdlt = new TCDLTInfo
                     {
-                        Term = TypeConverter.ObjectToInt(read["Term"]),
-                        OpenCode1 = TypeConverter.ObjectToInt(read["OpenCode1"]),
-                        OpenCode2 = TypeConverter.ObjectToInt(read["OpenCode2"]),
-                        OpenCode3 = TypeConverter.ObjectToInt(read["OpenCode3"]),
-                        OpenCode4 = TypeConverter.ObjectToInt(read["OpenCode4"]),
-                        OpenCode5 = TypeConverter.ObjectToInt(read["OpenCode5"]),
-                        OpenCode6 = TypeConverter.ObjectToInt(read["OpenCode6"]),
-                        OpenCode7 = TypeConverter.ObjectToInt(read["OpenCode7"]),
-                        OpenTime = TypeConverter.ObjectToDateTime(read["OpenTime"], DateTime.MinValue),
-                        ShiJiHao = read["ShiJiHao"].ToString().Trim(),
-                        KaiJiHao = read["KaiJiHao"].ToString().Trim()
+                        Term = TypeConverter.ObjectToInt(reader["Term"]),
+                        OpenCode1 = TypeConverter.ObjectToInt(reader["OpenCode1"]),
+                        OpenCode2 = TypeConverter.ObjectToInt(reader["OpenCode2"]),
+                        OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]),
+                        OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
+                        OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
+                        OpenCode6 = TypeConverter.ObjectToInt(reader["OpenCode6"]),
+                        OpenCode7 = TypeConverter.ObjectToInt(reader["OpenCode7"]),
+                        OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
+                        ShiJiHao = reader["ShiJiHao"].ToString().Trim(),
+                        KaiJiHao = reader["KaiJiHao"].ToString().Trim()
                     };
                     tcdlt.OpenCode = new List<int>
                     {
@@ -293,7 +293,7 @@ namespace Lottery.Data.SqlServer
                     };
                     list.Add(tcdlt);
                 }
-                read.Close();
+                reader.Close();
             }
             return list;
         }
@@ -326,23 +326,23 @@ namespace Lottery.Data.SqlServer
                                                    };
             }
             using (
-                IDataReader read = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", pms))
+                IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", pms))
             {
-                while (read.Read())
+                while (reader.Read())
                 {
                     var tcdlt = new TCDLTInfo
                     {
-                        Term = TypeConverter.ObjectToInt(read["Term"]),
-                        OpenCode1 = TypeConverter.ObjectToInt(read["OpenCode1"]),
-                        OpenCode2 = TypeConverter.ObjectToInt(read["OpenCode2"]),
-                        OpenCode3 = TypeConverter.ObjectToInt(read["OpenCode3"]),
-                        OpenCode4 = TypeConverter.ObjectToInt(read["OpenCode4"]),
-                        OpenCode5 = TypeConverter.ObjectToInt(read["OpenCode5"]),
-                        OpenCode6 = TypeConverter.ObjectToInt(read["OpenCode6"]),
-                        OpenCode7 = TypeConverter.ObjectToInt(read["OpenCode7"]),
-                        OpenTime = TypeConverter.ObjectToDateTime(read["OpenTime"], DateTime.MinValue),
-                        ShiJiHao = read["ShiJiHao"].ToString().Trim(),
-                        KaiJiHao = read["KaiJiHao"].ToString().Trim()
+                        Term = TypeConverter.ObjectToInt(reader["Term"]),
+                        OpenCode1 = TypeConverter.ObjectToInt(reader["OpenCode1"]),
+                        OpenCode2 = TypeConverter.ObjectToInt(reader["OpenCode2"]),
+                        OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]),
+                        OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
+                        OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
+                        OpenCode6 = TypeConverter.ObjectToInt(reader["OpenCode6"]),
+                        OpenCode7 = TypeConverter.ObjectToInt(reader["OpenCode7"]),
+                        OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
+                        ShiJiHao = reader["ShiJiHao"].ToString().Trim(),
+                        KaiJiHao = reader["KaiJiHao"].ToString().Trim()
                     };
                     tcdlt.OpenCode = new List<int>
                     {
@@ -351,7 +351,7 @@ namespace Lottery.Data.SqlServer
                     };
                     list.Add(tcdlt);
                 }
-                read.Close();
+                reader.Close();
             }
             return list;
 
@@ -433,23 +433,23 @@ namespace Lottery.Data.SqlServer
             {
                 if (dt != null && 0 < dt.Rows.Count)
                 {
-                    foreach (DataRow read in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
                         // As in the trend queries, Id, Detail and Addtime are selected but not
                         // mapped, so they keep their default values.
                         var tcdlt = new TCDLTInfo
                         {
-                            Term = TypeConverter.ObjectToInt(read["Term"]),
-                            OpenCode1 = TypeConverter.ObjectToInt(read["OpenCode1"]),
-                            OpenCode2 = TypeConverter.ObjectToInt(read["OpenCode2"]),
-                            OpenCode3 = TypeConverter.ObjectToInt(read["OpenCode3"]),
-                            OpenCode4 = TypeConverter.ObjectToInt(read["OpenCode4"]),
-                            OpenCode5 = TypeConverter.ObjectToInt(read["OpenCode5"]),
-                            OpenCode6 = TypeConverter.ObjectToInt(read["OpenCode6"]),
-                            OpenCode7 = TypeConverter.ObjectToInt(read["OpenCode7"]),
-                            OpenTime = TypeConverter.ObjectToDateTime(read["OpenTime"], DateTime.MinValue),
-                            ShiJiHao = read["ShiJiHao"].ToString().Trim(),
-                            KaiJiHao = read["KaiJiHao"].ToString().Trim()
+                            Term = TypeConverter.ObjectToInt(dr["Term"]),
+                            OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
+                            OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
+                            OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
+                            OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]),
+                            OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]),
+                            OpenCode6 = TypeConverter.ObjectToInt(dr["OpenCode6"]),
+                            OpenCode7 = TypeConverter.ObjectToInt(dr["OpenCode7"]),
+                            OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"], DateTime.MinValue),
+                            ShiJiHao = dr["ShiJiHao"].ToString().Trim(),
+                            KaiJiHao = dr["KaiJiHao"].ToString().Trim()
                         };
                         tcdlt.OpenCode = new List<int>
                     {
@@ -498,21 +498,21 @@ namespace Lottery.Data.SqlServer
                 // Gives an empty list, not null, when nothing matches.
                 if (dt != null && 0 < dt.Rows.Count)
                 {
-                    foreach (DataRow read in dt.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
                         var tcdlt = new TCDLTInfo
                         {
-                            Term = TypeConverter.ObjectToInt(read["Term"]),
-                            OpenCode1 = TypeConverter.ObjectToInt(read["OpenCode1"]),
-                            OpenCode2 = TypeConverter.ObjectToInt(read["OpenCode2"]),
-                            OpenCode3 = TypeConverter.ObjectToInt(read["OpenCode3"]),
-                            OpenCode4 = TypeConverter.ObjectToInt(read["OpenCode4"]),
-                            OpenCode5 = TypeConverter.ObjectToInt(read["OpenCode5"]),
-                            OpenCode6 = TypeConverter.ObjectToInt(read["OpenCode6"]),
-                            OpenCode7 = TypeConverter.ObjectToInt(read["OpenCode7"]),
-                            OpenTime = TypeConverter.ObjectToDateTime(read["OpenTime"], DateTime.MinValue),
-                            ShiJiHao = read["ShiJiHao"].ToString().Trim(),
-                            KaiJiHao = read["KaiJiHao"].ToString().Trim()
+                            Term = TypeConverter.ObjectToInt(dr["Term"]),
+                            OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
+                            OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
+                            OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
+                            OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]),
+                            OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]),
+                            OpenCode6 = TypeConverter.ObjectToInt(dr["OpenCode6"]),
+                            OpenCode7 = TypeConverter.ObjectToInt(dr["OpenCode7"]),
+                            OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"], DateTime.MinValue),
+                            ShiJiHao = dr["ShiJiHao"].ToString().Trim(),
+                            KaiJiHao = dr["KaiJiHao"].ToString().Trim()
                         };
                         tcdlt.OpenCode = new List<int>
                     {
