@@ -326,11 +326,11 @@ namespace Lottery.Data.SqlServer
             }
 
             
-			using (DataTable reader = DbHelper.ExecuteDatatable(InterfaceId,CommandType.StoredProcedure, "dbo.sp_executesql", dbParameter))
+			using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId,CommandType.StoredProcedure, "dbo.sp_executesql", dbParameter))
             {
-                if (reader != null && reader.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in reader.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
                         var data = new FC3DInfo
                         {
@@ -351,7 +351,7 @@ namespace Lottery.Data.SqlServer
                         list.Add(data);
                     }
                 }
-                reader.Dispose();
+                dt.Dispose();
             }
             return list;
         }
@@ -434,11 +434,11 @@ namespace Lottery.Data.SqlServer
                     break;
             }
 
-            using (DataTable reader = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", dbParameter))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", dbParameter))
             {
-                if (reader != null && reader.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in reader.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
                         var data = new FC3DInfo
                         {
@@ -459,7 +459,7 @@ namespace Lottery.Data.SqlServer
                         list.Add(data);
                     }
                 }
-                reader.Dispose();
+                dt.Dispose();
             }
             return list;
         }
