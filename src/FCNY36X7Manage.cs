@@ -33,16 +33,16 @@ namespace Lottery.Data.SqlServer
         {
             #region 变量赋值
             DbParameter[] paras = new DbParameter[]{
-                DbHelper.MakeInParam(this.InterfaceId, "@Term", (DbType)DbType.Double, 4, entity.Term),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode1", (DbType)DbType.Double, 4, entity.OpenCode1),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode2", (DbType)DbType.Double, 4, entity.OpenCode2),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode3", (DbType)DbType.Double, 4, entity.OpenCode3),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode4", (DbType)DbType.Double, 4, entity.OpenCode4),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode5", (DbType)DbType.Double, 4, entity.OpenCode5),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode6", (DbType)DbType.Double, 4, entity.OpenCode6),
-				DbHelper.MakeInParam(this.InterfaceId, "@OpenCode7", (DbType)DbType.Double, 4, entity.OpenCode7),
-                DbHelper.MakeInParam(this.InterfaceId, "@OpenTime", (DbType)DbType.Currency, 0, entity.OpenTime),
-                DbHelper.MakeInParam(this.InterfaceId, "@Detail", (DbType)DbType.Int64, 500, entity.Detail)
+                DbHelper.MakeInParam(this.InterfaceId, "@Term", DbType.Double, 4, entity.Term),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode1", DbType.Double, 4, entity.OpenCode1),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode2", DbType.Double, 4, entity.OpenCode2),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode3", DbType.Double, 4, entity.OpenCode3),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode4", DbType.Double, 4, entity.OpenCode4),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode5", DbType.Double, 4, entity.OpenCode5),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenCode6", DbType.Double, 4, entity.OpenCode6),
+				DbHelper.MakeInParam(this.InterfaceId, "@OpenCode7", DbType.Double, 4, entity.OpenCode7),
+                DbHelper.MakeInParam(this.InterfaceId, "@OpenTime", DbType.Currency, 0, entity.OpenTime),
+                DbHelper.MakeInParam(this.InterfaceId, "@Detail", DbType.Int64, 500, entity.Detail)
                 };
             #endregion
 
@@ -52,7 +52,7 @@ namespace Lottery.Data.SqlServer
             /// 这里需要判断数据类型是修改还是添加
 
             DbParameter[] paraf = new DbParameter[]{
-                DbHelper.MakeInParam(this.InterfaceId, "@Term", (DbType)DbType.Double, 4, entity.Term)
+                DbHelper.MakeInParam(this.InterfaceId, "@Term", DbType.Double, 4, entity.Term)
                 };
             using ( IDataReader dri = DbHelper.ExecuteReader(this.InterfaceId, CommandType.Text, "SELECT TOP 1 Id FROM [DT_FCNY36X7] WHERE [Term]= @Term", paraf) )
             {
@@ -114,7 +114,7 @@ namespace Lottery.Data.SqlServer
             string strSql = string.Empty;
             #region 变量赋值
             DbParameter[] paras = new DbParameter[]{
-                DbHelper.MakeInParam(this.InterfaceId, "@Id", (DbType)DbType.Double, 4, Id)
+                DbHelper.MakeInParam(this.InterfaceId, "@Id", DbType.Double, 4, Id)
                 };
             #endregion
 
@@ -146,7 +146,7 @@ namespace Lottery.Data.SqlServer
             FCNY36X7Info info = null;
             #region 变量赋值
             DbParameter[] paras = new DbParameter[]{
-                DbHelper.MakeInParam(this.InterfaceId, "@Id", (DbType)DbType.Double, 4, key)
+                DbHelper.MakeInParam(this.InterfaceId, "@Id", DbType.Double, 4, key)
                 };
             #endregion
 
@@ -196,12 +196,12 @@ namespace Lottery.Data.SqlServer
             string strSort = "Term desc";
             string strTable = "DT_FCNY36X7";
             DbParameter[] paras ={
-				DbHelper.MakeInParam(this.InterfaceId, "@pageSize", (DbType)DbType.Double, 4, pageSize),
-				DbHelper.MakeInParam(this.InterfaceId, "@page", (DbType)DbType.Double, 4, pageIndex),
-				DbHelper.MakeInParam(this.InterfaceId, "@tableName",  (DbType)DbType.Int64, 500, strTable),
-				DbHelper.MakeInParam(this.InterfaceId, "@field", (DbType)DbType.Int64, 1000, strField),
-				DbHelper.MakeInParam(this.InterfaceId, "@orderField",  (DbType)DbType.Int64, 50, strSort),
-				DbHelper.MakeInParam(this.InterfaceId, "@where", (DbType)DbType.Int64, 2000, strWhere)	
+				DbHelper.MakeInParam(this.InterfaceId, "@pageSize", DbType.Double, 4, pageSize),
+				DbHelper.MakeInParam(this.InterfaceId, "@page", DbType.Double, 4, pageIndex),
+				DbHelper.MakeInParam(this.InterfaceId, "@tableName",  DbType.Int64, 500, strTable),
+				DbHelper.MakeInParam(this.InterfaceId, "@field", DbType.Int64, 1000, strField),
+				DbHelper.MakeInParam(this.InterfaceId, "@orderField",  DbType.Int64, 50, strSort),
+				DbHelper.MakeInParam(this.InterfaceId, "@where", DbType.Int64, 2000, strWhere)	
 				
 				};
             #endregion
@@ -269,9 +269,9 @@ namespace Lottery.Data.SqlServer
             string strSql = "SELECT top 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_FCNY36X7] WHERE [Term]<=@qi ORDER BY [Term] DESC";
 
             DbParameter[] paras ={
-                DbHelper.MakeInParam(this.InterfaceId, "@statement", (DbType)DbType.Int64,200, strSql), //@statement
-                DbHelper.MakeInParam(this.InterfaceId, "@params", (DbType)DbType.Int64,10, "@qi int"), //@params
-                DbHelper.MakeInParam(this.InterfaceId, "@qi", (DbType)DbType.Double,4, term)
+                DbHelper.MakeInParam(this.InterfaceId, "@statement", DbType.Int64,200, strSql), //@statement
+                DbHelper.MakeInParam(this.InterfaceId, "@params", DbType.Int64,10, "@qi int"), //@params
+                DbHelper.MakeInParam(this.InterfaceId, "@qi", DbType.Double,4, term)
                 }; //条件
             #endregion
 
@@ -314,9 +314,9 @@ namespace Lottery.Data.SqlServer
             string strSql = "SELECT  [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_FCNY36X7] WHERE [Term] >= @qi ORDER BY [Term] ASC";
 
             DbParameter[] paras ={
-                DbHelper.MakeInParam(this.InterfaceId, "@statement", (DbType)DbType.Int64,200, strSql), //@statement
-                DbHelper.MakeInParam(this.InterfaceId, "@params", (DbType)DbType.Int64,10, "@qi int"), //@params
-                DbHelper.MakeInParam(this.InterfaceId, "@qi", (DbType)DbType.Double,4, term)
+                DbHelper.MakeInParam(this.InterfaceId, "@statement", DbType.Int64,200, strSql), //@statement
+                DbHelper.MakeInParam(this.InterfaceId, "@params", DbType.Int64,10, "@qi int"), //@params
+                DbHelper.MakeInParam(this.InterfaceId, "@qi", DbType.Double,4, term)
                 }; //条件
             #endregion
 
@@ -395,9 +395,9 @@ namespace Lottery.Data.SqlServer
             string strSql = "SELECT " + R + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_FCNY36X7] WHERE  OpenCode1 > -1 and [Term]>=@qi " + attach + " ORDER BY [Term] DESC";
 
             DbParameter[] paras ={
-                DbHelper.MakeInParam(this.InterfaceId, "@statement", (DbType)DbType.Int64,2000, strSql), //@statement
-                DbHelper.MakeInParam(this.InterfaceId, "@params", (DbType)DbType.Int64,10, "@qi int"), //@params
-                DbHelper.MakeInParam(this.InterfaceId, "@qi", (DbType)DbType.Double,4, term)
+                DbHelper.MakeInParam(this.InterfaceId, "@statement", DbType.Int64,2000, strSql), //@statement
+                DbHelper.MakeInParam(this.InterfaceId, "@params", DbType.Int64,10, "@qi int"), //@params
+                DbHelper.MakeInParam(this.InterfaceId, "@qi", DbType.Double,4, term)
                 }; //条件
             #endregion
 
@@ -483,9 +483,9 @@ namespace Lottery.Data.SqlServer
             string strSql = "SELECT TOP 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_FCNY36X7] WHERE [Term]>=@qi  ORDER BY [Term] ASC";
 
             DbParameter[] paras ={
-                DbHelper.MakeInParam(this.InterfaceId, "@statement", (DbType)DbType.Int64,400, strSql), //@statement
-                DbHelper.MakeInParam(this.InterfaceId, "@params", (DbType)DbType.Int64,10, "@qi int"), //@params
-                DbHelper.MakeInParam(this.InterfaceId, "@qi", (DbType)DbType.Double,4, term)
+                DbHelper.MakeInParam(this.InterfaceId, "@statement", DbType.Int64,400, strSql), //@statement
+                DbHelper.MakeInParam(this.InterfaceId, "@params", DbType.Int64,10, "@qi int"), //@params
+                DbHelper.MakeInParam(this.InterfaceId, "@qi", DbType.Double,4, term)
                 }; //条件
             #endregion
 
