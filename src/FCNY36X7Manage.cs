@@ -385,14 +385,14 @@ namespace Lottery.Data.SqlServer
             }
             // When fields is null, record stays 0 and no TOP is added, so every row at or after
             // term is returned.
-            string R = "";
-            if ( record > 0 ) R = " top (" + record.ToString() + ")";
+            string top = "";
+            if ( record > 0 ) top = " top (" + record.ToString() + ")";
             #region 变量赋值
 
             // Rows with OpenCode1 of -1 or lower are left out, and @qi sets the lowest term, so a
             // caller that passes 0 gets every term that the Year or StartTerm/EndTerm window
             // allows. Rows come back newest first.
-            string strSql = "SELECT " + R + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_FCNY36X7] WHERE  OpenCode1 > -1 and [Term]>=@qi " + attach + " ORDER BY [Term] DESC";
+            string strSql = "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_FCNY36X7] WHERE  OpenCode1 > -1 and [Term]>=@qi " + attach + " ORDER BY [Term] DESC";
 
             DbParameter[] paras ={
                 DbHelper.MakeInParam(this.InterfaceId, "@statement", DbType.Int64,2000, strSql), //@statement
