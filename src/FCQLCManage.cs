@@ -203,8 +203,7 @@ namespace Lottery.Data.SqlServer
                 {
                     if (reader.Read())
                     {
-                        var count = reader.GetInt32(0);
-                        recordCount = count;
+                        recordCount = reader.GetInt32(0);
                     }
                 }
 
@@ -345,7 +344,7 @@ namespace Lottery.Data.SqlServer
                            DbHelper.MakeInParam(InterfaceId, "@params", DbType.String, 10, "@qi int"),
                            DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Int32, 4, term)
                        };
-            IList<FCQLCInfo> pk10InfoList = new List<FCQLCInfo>();
+            IList<FCQLCInfo> dataList = new List<FCQLCInfo>();
             // Returns every draw whose term is greater than or equal to the given term, oldest
             // first. When no draw qualifies, or the result table is null, the result is an empty
             // list.
@@ -362,12 +361,12 @@ namespace Lottery.Data.SqlServer
                                             Term = TypeConverter.ObjectToInt(dr["Term"]), OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]), OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]), OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]), OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]), OpenCode5 = TypeConverter.ObjectToInt(dr["OpenCode5"]), OpenCode6 = TypeConverter.ObjectToInt(dr["OpenCode6"]), OpenCode7 = TypeConverter.ObjectToInt(dr["OpenCode7"]), OpenCode8 = TypeConverter.ObjectToInt(dr["OpenCode8"]), ShiJiHao = dr["ShiJiHao"].ToString().Trim(), KaiJiHao = dr["KaiJiHao"].ToString().Trim()
                                         };
                         data.OpenCode = new List<int> { data.OpenCode1, data.OpenCode2, data.OpenCode3, data.OpenCode4, data.OpenCode5, data.OpenCode6, data.OpenCode7, data.OpenCode8 };
-                        pk10InfoList.Add(data);
+                        dataList.Add(data);
                     }
                 }
                 dt.Dispose();
             }
-            return pk10InfoList;
+            return dataList;
         }
         #endregion IRepository 成员
     }
