@@ -102,7 +102,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns>赛事实体集</returns>
         public override IList<GP11x5Info_JiangXi> ToList()
         {
-            IList<GP11x5Info_JiangXi> IList = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
             // All draws are read at once, oldest term first, with no row limit.
             string strSql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_JiangXi] ORDER BY [Term] asc";
             using (DataTable dataSource = DbHelper.ExecuteDatatable(this.InterfaceId, strSql))
@@ -128,12 +128,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         // on this order.
                         entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                        IList.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dataSource.Dispose();
             }
-            return IList;
+            return list;
         }
 
         # endregion
@@ -222,7 +222,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<GP11x5Info_JiangXi> ToListForTrend(long term, LotterySearchField fields)
         {
-            IList<GP11x5Info_JiangXi> GP11x5BJCockCounts = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
 
             // 一次读取二条记录，针对遗漏值计算
             DbParameter[] parameters = { 
@@ -249,11 +249,11 @@ namespace Lottery.Data.SqlServer.Frequency
                     };
                     entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                    GP11x5BJCockCounts.Add(entity);
+                    list.Add(entity);
                 }
                 rdr.Dispose();
             }
-            return GP11x5BJCockCounts;
+            return list;
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<GP11x5Info_JiangXi> GetListToEnd(long term, LotterySearchField fields)
         {
-            IList<GP11x5Info_JiangXi> GP11x5BJCockCounts = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
 
             DbParameter[] parameters = { 
 				DbHelper.MakeInParam(this.InterfaceId,"@statement",DbType.Int64,200,"SELECT  [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_JiangXi] WHERE [Term] >= @qi ORDER BY [Term] ASC"),
@@ -288,11 +288,11 @@ namespace Lottery.Data.SqlServer.Frequency
                     };
                     entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                    GP11x5BJCockCounts.Add(entity);
+                    list.Add(entity);
                 }
                 rdr.Dispose();
             }
-            return GP11x5BJCockCounts;
+            return list;
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<GP11x5Info_JiangXi> GetListToEnd(long term, TrendChartSearchField fields)
         {
-            IList<GP11x5Info_JiangXi> GP11x5BJCockCounts = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
 
             // NumRepeat is read from fields but has no effect on the query below.
             int NumRepeat = fields == null ? 0 : fields.NumRepeat;
@@ -353,11 +353,11 @@ namespace Lottery.Data.SqlServer.Frequency
                 DbHelper.MakeInParam(this.InterfaceId,"@qi",DbType.Double,4,term)
 			};
 
-            using (DataTable da = DbHelper.ExecuteDatatable(this.InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameters))
+            using (DataTable dataSource = DbHelper.ExecuteDatatable(this.InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameters))
             {
-                if (da != null && da.Rows.Count > 0)
+                if (dataSource != null && dataSource.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in da.Rows)
+                    foreach (DataRow dr in dataSource.Rows)
                     {
                         GP11x5Info_JiangXi entity = new GP11x5Info_JiangXi
                         {
@@ -370,12 +370,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         };
                         entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                        GP11x5BJCockCounts.Add(entity);
+                        list.Add(entity);
                     }
                 }
-                da.Dispose();
+                dataSource.Dispose();
             }
-            return GP11x5BJCockCounts;
+            return list;
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<GP11x5Info_JiangXi> ToListForNextTrend(long term, LotterySearchField fields)
         {
-            IList<GP11x5Info_JiangXi> GP11x5BJCockCounts = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
 
             // 一次读取二条记录，针对遗漏值计算
             DbParameter[] parameters = { 
@@ -410,11 +410,11 @@ namespace Lottery.Data.SqlServer.Frequency
                     };
                     entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                    GP11x5BJCockCounts.Add(entity);
+                    list.Add(entity);
                 }
                 rdr.Dispose();
             }
-            return GP11x5BJCockCounts;
+            return list;
         }
 
 
@@ -433,7 +433,7 @@ namespace Lottery.Data.SqlServer.Frequency
 				DbHelper.MakeInParam(this.InterfaceId,"@StartTime",DbType.DateTime,8,StartTime),
                 DbHelper.MakeInParam(this.InterfaceId,"@EndTime",DbType.DateTime,8,EndTime)
 			};
-            IList<GP11x5Info_JiangXi> IList = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
             using (DataTable dataSource = DbHelper.ExecuteDatatable(this.InterfaceId, CommandType.Text, strSql, parameters))
             {
                 if (dataSource != null && dataSource.Rows.Count > 0)
@@ -452,12 +452,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         };
                         entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                        IList.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dataSource.Dispose();
             }
-            return IList;
+            return list;
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace Lottery.Data.SqlServer.Frequency
 				DbHelper.MakeInParam(this.InterfaceId,"@StartDate",DbType.DateTime,8,StartDate),
                 DbHelper.MakeInParam(this.InterfaceId,"@EndDate",DbType.DateTime,8,EndDate)
 			};
-            IList<GP11x5Info_JiangXi> IList = new List<GP11x5Info_JiangXi>();
+            IList<GP11x5Info_JiangXi> list = new List<GP11x5Info_JiangXi>();
             using (DataTable dataSource = DbHelper.ExecuteDatatable(this.InterfaceId, CommandType.Text, strSql, parameters))
             {
                 if (dataSource != null && dataSource.Rows.Count > 0)
@@ -498,12 +498,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         };
                         entity.OpenCode = new List<int>() { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
 
-                        IList.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dataSource.Dispose();
             }
-            return IList;
+            return list;
         }
         #endregion
     }
