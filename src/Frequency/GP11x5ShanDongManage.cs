@@ -359,12 +359,12 @@ namespace Lottery.Data.SqlServer.Frequency
             // excluded. A draw stamped exactly at midnight is left out.
             DateTime StartTime = SearchTime.Date;
             // AddDays runs before Date here, so any time of day still lands on the next midnight.
-            DateTime EntTime = SearchTime.AddDays(1).Date;
+            DateTime EndTime = SearchTime.AddDays(1).Date;
             string strSql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_ShanDong] WHERE [OpenTime]>@StartTime AND [Opentime]<@EntTime ORDER BY [Term] asc";
             DbParameter[] parms =
             {
                 DbHelper.MakeInParam(InterfaceId, "@StartTime", DbType.Currency, 8, StartTime),
-                DbHelper.MakeInParam(InterfaceId, "@EntTime", DbType.Currency, 8, EntTime)
+                DbHelper.MakeInParam(InterfaceId, "@EntTime", DbType.Currency, 8, EndTime)
             };
             IList<GP11x5Info_ShanDong> infos = new List<GP11x5Info_ShanDong>();
             using (var Dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, parms))
@@ -405,12 +405,12 @@ namespace Lottery.Data.SqlServer.Frequency
             // Worked example: a Date of 10 May gives 10 May 00:00:00 to 10 May 23:59:59, both
             // inclusive. A draw in the last second's fraction after 23:59:59 falls outside the
             // window.
-            DateTime EntTime = Date.Date.AddDays(1).AddSeconds(-1);
+            DateTime EndTime = Date.Date.AddDays(1).AddSeconds(-1);
             string strSql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_ShanDong] WHERE [OpenTime]>=@StartTime AND [Opentime]<=@EntTime ORDER BY [Term] asc";
             DbParameter[] parms =
             {
                 DbHelper.MakeInParam(InterfaceId, "@StartTime", DbType.Currency, 8, StartTime),
-                DbHelper.MakeInParam(InterfaceId, "@EntTime", DbType.Currency, 8, EntTime)
+                DbHelper.MakeInParam(InterfaceId, "@EntTime", DbType.Currency, 8, EndTime)
             };
             var infos = new List<GP11x5Info_ShanDong>();
             using (var Dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, parms))
