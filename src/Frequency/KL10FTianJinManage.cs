@@ -47,9 +47,7 @@ namespace Lottery.Data.SqlServer.Frequency
 
            // The stored procedure's scalar result is converted to an int. Any value of 0 or below,
            // or a result that doesn't convert, is reported as a failed save.
-           int retval = TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_KL10F_TianJin_save", parms));
-
-           return retval > 0;
+           return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_KL10F_TianJin_save", parms)) > 0;
        }
        #endregion      
 
@@ -69,8 +67,7 @@ namespace Lottery.Data.SqlServer.Frequency
            // ExecuteNonQuery returns the number of rows affected, so a missing Id returns false
            // rather than throwing.
            sqlStr = string.Format("DELETE GP_KL10F_TianJin WHERE Id = @Id"); 
-           int val = TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlStr, parms));
-           return val > 0;
+           return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlStr, parms)) > 0;
        }
        #endregion
 
