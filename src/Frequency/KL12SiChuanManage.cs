@@ -120,7 +120,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         // Rows built here carry no Id or Addtime; those keep their default values
                         // even though the query selects them.
-                        var ser = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
+                        var entity = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
                                       {
                                           Term = TypeConverter.ObjectToInt(theRow["Term"]),
                                           OpenCode1 = TypeConverter.ObjectToInt(theRow["OpenCode1"]),
@@ -131,14 +131,14 @@ namespace Lottery.Data.SqlServer.Frequency
                                           OpenTime = TypeConverter.ObjectToDateTime(theRow["OpenTime"]),
                                        
                                       };
-                        var openCodes = ser;
+                        var openCodes = entity;
                         // OpenCode mirrors OpenCode1 to OpenCode5 in that order, so index 0 is
                         // always the first drawn number.
                         openCodes.OpenCode = new List<int>()
                         {
                             openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
                         };
-                        list.Add(ser);
+                        list.Add(entity);
                     }
                 }
                 theDataTable.Dispose();
@@ -396,7 +396,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         // Only Term and the codes are set here; Id and the times keep their
                         // default values.
-                        var ser = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
+                        var entity = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
                         {
                             Term = TypeConverter.ObjectToInt(theRow["Term"]),
                             OpenCode1 = TypeConverter.ObjectToInt(theRow["OpenCode1"]),
@@ -406,12 +406,12 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode5 = TypeConverter.ObjectToInt(theRow["OpenCode5"]),
 
                         };
-                        var openCodes = ser;
+                        var openCodes = entity;
                         openCodes.OpenCode = new List<int>()
                         {
                             openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
                         };
-                        list.Add(ser);
+                        list.Add(entity);
                     }
                 }
                 theDataTable.Dispose();
@@ -483,7 +483,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         // Id and Addtime are not mapped; only Term, the codes and OpenTime are
                         // set.
-                        var ser = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
+                        var entity = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
                                       {
                                           Term = TypeConverter.ObjectToInt(theRow["Term"]),
                                           OpenCode1 = TypeConverter.ObjectToInt(theRow["OpenCode1"]),
@@ -493,12 +493,12 @@ namespace Lottery.Data.SqlServer.Frequency
                                           OpenCode5 = TypeConverter.ObjectToInt(theRow["OpenCode5"]),
                                           OpenTime = TypeConverter.ObjectToDateTime(theRow["OpenTime"])
                                       };
-                        var openCodes = ser;
+                        var openCodes = entity;
                         openCodes.OpenCode = new List<int>()
                         {
                             openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
                         };
-                        list.Add(ser);
+                        list.Add(entity);
                     }
                 }
                 theDataTable.Dispose();
@@ -538,7 +538,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     {
                         // Id is mapped here but Addtime is not; results are in ascending Term
                         // order, and an empty day gives an empty list.
-                        var ser = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
+                        var entity = new Lottery.Entity.Lottery.Frequency.KL12Info_SiChuan
                                       {
                                           Id = TypeConverter.ObjectToInt(theRow["Id"]),
                                           Term = TypeConverter.ObjectToInt(theRow["Term"]),
@@ -549,12 +549,12 @@ namespace Lottery.Data.SqlServer.Frequency
                                           OpenCode5 = TypeConverter.ObjectToInt(theRow["OpenCode5"]),
                                           OpenTime = TypeConverter.ObjectToDateTime(theRow["Opentime"])
                                       };
-                        var openCodes = ser;
+                        var openCodes = entity;
                         openCodes.OpenCode = new List<int>()
                         {
                             openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
                         };
-                        list.Add(ser);
+                        list.Add(entity);
                     }
                 }
                 theDataTable.Dispose();
