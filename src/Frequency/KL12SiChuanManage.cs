@@ -131,12 +131,11 @@ namespace Lottery.Data.SqlServer.Frequency
                                           OpenTime = TypeConverter.ObjectToDateTime(theRow["OpenTime"]),
                                        
                                       };
-                        var openCodes = entity;
                         // OpenCode mirrors OpenCode1 to OpenCode5 in that order, so index 0 is
                         // always the first drawn number.
-                        openCodes.OpenCode = new List<int>()
+                        entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                         list.Add(entity);
                     }
@@ -216,10 +215,9 @@ namespace Lottery.Data.SqlServer.Frequency
                                  OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"], DateTime.MinValue),
                                  Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue),
                              };
-            var openCodes = entity;
-            openCodes.OpenCode = new List<int>()
+            entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
             return entity;
         }
@@ -244,10 +242,9 @@ namespace Lottery.Data.SqlServer.Frequency
                                  OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"], DateTime.MinValue),
                                  Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue),
                              };
-            var openCodes = entity;
-            openCodes.OpenCode = new List<int>()
+            entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
             return entity;
         }
@@ -282,10 +279,9 @@ namespace Lottery.Data.SqlServer.Frequency
                                          OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"])
                                  
                                      };
-                    var openCodes = entity;
-                    openCodes.OpenCode = new List<int>()
+                    entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                     entities.Add(entity);
                 }
@@ -323,10 +319,9 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
                     };
-                    var openCodes = entity;
-                    openCodes.OpenCode = new List<int>()
+                    entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                     entities.Add(entity);
                 }
@@ -406,10 +401,9 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode5 = TypeConverter.ObjectToInt(theRow["OpenCode5"]),
 
                         };
-                        var openCodes = entity;
-                        openCodes.OpenCode = new List<int>()
+                        entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                         list.Add(entity);
                     }
@@ -446,10 +440,9 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
                         OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"])
                     };
-                    var openCodes = entity;
-                    openCodes.OpenCode = new List<int>()
+                    entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                     entities.Add(entity);
                 }
@@ -493,10 +486,9 @@ namespace Lottery.Data.SqlServer.Frequency
                                           OpenCode5 = TypeConverter.ObjectToInt(theRow["OpenCode5"]),
                                           OpenTime = TypeConverter.ObjectToDateTime(theRow["OpenTime"])
                                       };
-                        var openCodes = entity;
-                        openCodes.OpenCode = new List<int>()
+                        entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                         list.Add(entity);
                     }
@@ -549,10 +541,9 @@ namespace Lottery.Data.SqlServer.Frequency
                                           OpenCode5 = TypeConverter.ObjectToInt(theRow["OpenCode5"]),
                                           OpenTime = TypeConverter.ObjectToDateTime(theRow["Opentime"])
                                       };
-                        var openCodes = entity;
-                        openCodes.OpenCode = new List<int>()
+                        entity.OpenCode = new List<int>()
                         {
-                            openCodes.OpenCode1,openCodes.OpenCode2,openCodes.OpenCode3,openCodes.OpenCode4,openCodes.OpenCode5
+                            entity.OpenCode1,entity.OpenCode2,entity.OpenCode3,entity.OpenCode4,entity.OpenCode5
                         };
                         list.Add(entity);
                     }
