@@ -49,10 +49,9 @@ namespace Lottery.Data.SqlServer.Frequency
                 DbHelper.MakeInParam(InterfaceId, "@OpenTime", DbType.Currency, 8, entity.OpenTime),
                 DbHelper.MakeInParam(InterfaceId, "@Addtime", DbType.Currency, 8, entity.Addtime)
             };
-            var result = DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, spName, paras);
             // True only when the procedure returns a positive value; zero or a non-numeric result
             // reads as a failed save.
-            return TypeConverter.ObjectToInt(result) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, spName, paras)) > 0;
         }
 
         /// <summary>
@@ -69,10 +68,9 @@ namespace Lottery.Data.SqlServer.Frequency
             };
             // Deletes by primary key only, so at most the one matching row is affected.
             strSql = string.Format("DELETE GP_KL12_SiChuan WHERE Id = @Id");
-            var result = DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, paras);
             // ExecuteNonQuery returns the affected row count, so this is true only when a row with
             // that Id existed and was removed.
-            return TypeConverter.ObjectToInt(result) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, paras)) > 0;
         }
 
         /// <summary>
