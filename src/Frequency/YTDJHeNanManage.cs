@@ -39,10 +39,9 @@ namespace Lottery.Data.SqlServer.Frequency
 		            DbHelper.MakeInParam(InterfaceId, "@Addtime",  DbType.Currency, 8, entity.Addtime)
 		        };
 
-            var result = TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_KY481_HeNan_save", parms));
             // Succeeds only when the procedure returns a positive scalar. A null or non-numeric
             // result converts to a number that is not positive, so it reads as failure.
-            return result > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_KY481_HeNan_save", parms)) > 0;
         }
         /// <summary>
         /// 删除
@@ -58,8 +57,7 @@ namespace Lottery.Data.SqlServer.Frequency
             strSql = string.Format("DELETE GP_KY481_HeNan WHERE Id = @Id");
             // True when at least one row was removed. An Id that matches no row returns false
             // rather than throwing.
-            var result = TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, parms));
-            return result > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, parms)) > 0;
         }
         /// <summary>
         /// 获得
