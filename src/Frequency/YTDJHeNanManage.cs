@@ -369,22 +369,22 @@ namespace Lottery.Data.SqlServer.Frequency
         {
             // Taking Date strips the time of day, so any time on the same day gives the same
             // window.
-            DateTime dt = SearchTime.Date;
-            DateTime dt1 = SearchTime.AddDays(1).Date;
+            DateTime st = SearchTime.Date;
+            DateTime et = SearchTime.AddDays(1).Date;
             string strSql = "SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenTime] FROM [GP_KY481_HeNan] WHERE [OpenTime]>@st AND [Opentime]<@et ORDER BY [Term] asc";
             DbParameter[] parms =
             {
-                DbHelper.MakeInParam(InterfaceId, "@st", DbType.DateTime, 8, dt),
-                DbHelper.MakeInParam(InterfaceId, "@et", DbType.DateTime, 8, dt1)
+                DbHelper.MakeInParam(InterfaceId, "@st", DbType.DateTime, 8, st),
+                DbHelper.MakeInParam(InterfaceId, "@et", DbType.DateTime, 8, et)
             };
             IList<YTDJInfo_HeNan> objModels = new List<YTDJInfo_HeNan>();
-            using (var dt2 = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, parms))
+            using (var dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, parms))
             {
-                if (dt2 != null && dt2.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dt2.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        var m = new YTDJInfo_HeNan
+                        var model = new YTDJInfo_HeNan
                         {
                             Term = TypeConverter.ObjectToInt(dr["Term"]),
                             OpenCode1 = TypeConverter.ObjectToInt(dr["OpenCode1"]),
@@ -393,11 +393,11 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
-                        m.OpenCode = new List<int> { m.OpenCode1, m.OpenCode2, m.OpenCode3, m.OpenCode4 };
-                        objModels.Add(m);
+                        model.OpenCode = new List<int> { model.OpenCode1, model.OpenCode2, model.OpenCode3, model.OpenCode4 };
+                        objModels.Add(model);
                     }
                 }
-                dt2.Dispose();
+                dt.Dispose();
             }
             return objModels;
         }
@@ -417,13 +417,13 @@ namespace Lottery.Data.SqlServer.Frequency
                 DbHelper.MakeInParam(InterfaceId, "@et", DbType.DateTime, 8, et)
             };
             IList<YTDJInfo_HeNan> objModels = new List<YTDJInfo_HeNan>();
-            using (var dt2 = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, parms))
+            using (var dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, strSql, parms))
             {
-                if (dt2 != null && dt2.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dt2.Rows)
+                    foreach (DataRow dr in dt.Rows)
                     {
-                        var m = new YTDJInfo_HeNan
+                        var model = new YTDJInfo_HeNan
                         {
                             Id = TypeConverter.ObjectToInt(dr["Id"]),
                             Term = TypeConverter.ObjectToInt(dr["Term"]),
@@ -433,11 +433,11 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode4 = TypeConverter.ObjectToInt(dr["OpenCode4"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
-                        m.OpenCode = new List<int> { m.OpenCode1, m.OpenCode2, m.OpenCode3, m.OpenCode4 };
-                        objModels.Add(m);
+                        model.OpenCode = new List<int> { model.OpenCode1, model.OpenCode2, model.OpenCode3, model.OpenCode4 };
+                        objModels.Add(model);
                     }
                 }
-                dt2.Dispose();
+                dt.Dispose();
             }
             return objModels;
         }
