@@ -127,7 +127,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public override IList<TCQXCInfo> ToList()
         {
-            IList<TCQXCInfo> empList = new List<TCQXCInfo>();
+            IList<TCQXCInfo> list = new List<TCQXCInfo>();
             const string sqlText = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5]," + "\r\n" +
                                    "[OpenCode6],[OpenCode7],[OpenTime],[ShiJiHao],[KaiJiHao],[Detail],[Addtime] FROM [DT_TCQXC] ORDER BY [Term] ASC";
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, sqlText))
@@ -137,12 +137,12 @@ namespace Lottery.Data.SqlServer
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        empList.Add(LoadEntity(dr));
+                        list.Add(LoadEntity(dr));
                     }
                 }
                 dt.Dispose();
             }
-            return empList;
+            return list;
         }
 
         /// <summary>
@@ -173,12 +173,12 @@ namespace Lottery.Data.SqlServer
             // clause passed here, so the field list must match the columns LoadEntity reads.
             DbParameter[] parms = { DbHelper.MakeInParam(InterfaceId, "@pageSize", DbType.Double, 4, pageSize), DbHelper.MakeInParam(InterfaceId, "@page", DbType.Double, 4, pageIndex), DbHelper.MakeInParam(InterfaceId, "@tableName", DbType.Int64, 500, tableName), DbHelper.MakeInParam(InterfaceId, "@field", DbType.Int64, 1000, field), DbHelper.MakeInParam(InterfaceId, "@orderField", DbType.Int64, 50, orderByField), DbHelper.MakeInParam(InterfaceId, "@where", DbType.Int64, 2000, @where) };
 
-            IList<TCQXCInfo> empList = new List<TCQXCInfo>();
+            IList<TCQXCInfo> list = new List<TCQXCInfo>();
             using (IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "usp_st_page", parms))
             {
                 while (dr.Read())
                 {
-                    empList.Add(LoadEntity(dr));
+                    list.Add(LoadEntity(dr));
                 }
                 // The paging procedure returns the page rows first and the total row count in a
                 // second result set. Only the first column of its first row is read.
@@ -191,7 +191,7 @@ namespace Lottery.Data.SqlServer
                 }
                 dr.Dispose();
             }
-            return empList;
+            return list;
         }
 
         /// <summary>
