@@ -35,11 +35,9 @@ namespace Lottery.Data.SqlServer
                  DbHelper.MakeInParam(this.InterfaceId,"@HtmlData",DbType.Int64,0,entity.HtmlData),               
 				 DbHelper.MakeInParam(this.InterfaceId,"@ChartType",DbType.Double,4,entity.ChartType)};
 
-            object obj = DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCQXCTrendChartData_save", parms);
-
             // A save counts as done only when the scalar returned converts to a value greater than
             // zero.
-            return TypeConverter.ObjectToInt(obj) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCQXCTrendChartData_save", parms)) > 0;
         }
 
         /// <summary>

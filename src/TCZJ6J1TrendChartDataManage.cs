@@ -35,11 +35,9 @@ namespace Lottery.Data.SqlServer
                  DbHelper.MakeInParam(this.InterfaceId,"@HtmlData",DbType.Int64,0,entity.HtmlData),               
 				 DbHelper.MakeInParam(this.InterfaceId,"@ChartType",DbType.Double,4,entity.ChartType)};
 
-            object obj = DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCZJ6J1TrendChartData_save", parms);
-
             // True only when the procedure's scalar result converts to a positive integer. Null or
             // zero gives false.
-            return TypeConverter.ObjectToInt(obj) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(this.InterfaceId, CommandType.StoredProcedure, "usp_TCZJ6J1TrendChartData_save", parms)) > 0;
         }
 
         /// <summary>
