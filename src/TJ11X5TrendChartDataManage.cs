@@ -50,7 +50,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public IList<TrendChartData> ToList(TrendChartSearchField entity)
         {
-            IList<TrendChartData> trendChartData = new List<TrendChartData>();
+            IList<TrendChartData> list = new List<TrendChartData>();
             DbParameter[] parames ={
                                    DbHelper.MakeInParam(InterfaceId,"@ChartId",DbType.Double,4,entity.ChartId),
                                   DbHelper.MakeInParam(InterfaceId, "@ChartType", DbType.Double, 4, entity.ChartType),
@@ -67,13 +67,13 @@ namespace Lottery.Data.SqlServer
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        trendChartData.Add(LoadEntity(dr));
+                        list.Add(LoadEntity(dr));
                     }
                 }
                 // Disposing inside the using block is harmless; the using disposes again on exit.
                 dt.Dispose(); 
             }
-            return trendChartData;
+            return list;
         }
 
         /// <summary>

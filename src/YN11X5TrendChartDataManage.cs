@@ -48,7 +48,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public IList<TrendChartData> ToList(TrendChartSearchField entity)
         {
-            IList<TrendChartData> trendChartData = new List<TrendChartData>();
+            IList<TrendChartData> list = new List<TrendChartData>();
             DbParameter[] parames ={
                                    DbHelper.MakeInParam(InterfaceId,"@ChartId",DbType.Double,4,entity.ChartId),
                                   DbHelper.MakeInParam(InterfaceId, "@ChartType", DbType.Double, 4, entity.ChartType),
@@ -64,7 +64,7 @@ namespace Lottery.Data.SqlServer
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        trendChartData.Add(LoadEntity(dr));
+                        list.Add(LoadEntity(dr));
                     }
                 }
                 // Extra Dispose before the using block ends; the second call has no further
@@ -72,7 +72,7 @@ namespace Lottery.Data.SqlServer
                 dt.Dispose(); 
             }
 
-            return trendChartData;
+            return list;
         }
 
         /// <summary>
