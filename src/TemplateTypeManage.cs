@@ -44,13 +44,13 @@ namespace Lottery.Data.SqlServer
         {
             // Runs through sp_executesql; the "@Id int" declaration in @params must match the
             // placeholder in the statement.
-            DbParameter[] parameterss = {
+            DbParameter[] parameters = {
                       DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,150,"DELETE FROM DT_TemplateType WHERE [Id]=@Id"),
                     DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@Id int"),
                     DbHelper.MakeInParam(InterfaceId,"@Id",DbType.Double,4,Id)};
 
             // True only if a row was removed.
-            return DbHelper.ExecuteNonQuery(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameterss) > 0;
+            return DbHelper.ExecuteNonQuery(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameters) > 0;
         }
 
         /// <summary>
