@@ -43,7 +43,7 @@ namespace Lottery.Data.SqlServer
                                   DbHelper.MakeInParam(base.InterfaceId, "@Detail", DbType.Int64, 500, entity.Detail)
                                };
 
-            bool flag = false;
+            bool isUpdate = false;
 
             DbParameter[] paras2 ={
                     DbHelper.MakeInParam(base.InterfaceId, "@Term", DbType.Double, 4, entity.Term)
@@ -57,7 +57,7 @@ namespace Lottery.Data.SqlServer
                 // zero or unconvertible Id falls through to the insert.
                 if (dataReader.Read() && (dataReader[0] != null && TypeConverter.ObjectToInt(dataReader["Id"]) > 0))
                 {
-                    flag = true;
+                    isUpdate = true;
                     // The Id is read from the database row and formatted into the statement.
                     // AddTime is reset to the server time on every update, so it records the last
                     // save rather than the first.
@@ -68,7 +68,7 @@ namespace Lottery.Data.SqlServer
                 }
             }
 
-            if (!flag)
+            if (!isUpdate)
             {
                 // With no column list, the insert relies on the table's physical column order:
                 // Term, the seven codes, OpenTime, then AddTime before Detail. Adding or
@@ -194,18 +194,17 @@ namespace Lottery.Data.SqlServer
                 Detail = dr["Detail"].ToString(),
                 Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue)
             };
-            var model = fCDF6J1Info;
             // OpenCode keeps the seven numbers in draw order 1 to 7. Because the ints are copied
             // into the list, setting OpenCode1..7 afterwards does not update it.
-            model.OpenCode = new List<int>
+            fCDF6J1Info.OpenCode = new List<int>
             {
-                model.OpenCode1,
-                model.OpenCode2,
-                model.OpenCode3,
-                model.OpenCode4,
-                model.OpenCode5,
-                model.OpenCode6,
-                model.OpenCode7
+                fCDF6J1Info.OpenCode1,
+                fCDF6J1Info.OpenCode2,
+                fCDF6J1Info.OpenCode3,
+                fCDF6J1Info.OpenCode4,
+                fCDF6J1Info.OpenCode5,
+                fCDF6J1Info.OpenCode6,
+                fCDF6J1Info.OpenCode7
             };
             return fCDF6J1Info;
         }
@@ -241,16 +240,15 @@ namespace Lottery.Data.SqlServer
                         OpenCode7 = TypeConverter.ObjectToInt(dataReader["OpenCode7"]),
                         OpenTime = TypeConverter.ObjectToDateTime(dataReader["Opentime"])
                     };
-                    var model = fcdf6J1Info;
-                    model.OpenCode = new List<int>
+                    fcdf6J1Info.OpenCode = new List<int>
                     {
-                        model.OpenCode1,
-                        model.OpenCode2,
-                        model.OpenCode3,
-                        model.OpenCode4,
-                        model.OpenCode5,
-                        model.OpenCode6,
-                        model.OpenCode7
+                        fcdf6J1Info.OpenCode1,
+                        fcdf6J1Info.OpenCode2,
+                        fcdf6J1Info.OpenCode3,
+                        fcdf6J1Info.OpenCode4,
+                        fcdf6J1Info.OpenCode5,
+                        fcdf6J1Info.OpenCode6,
+                        fcdf6J1Info.OpenCode7
                     };
                     list.Add(fcdf6J1Info);
                 }
@@ -288,16 +286,15 @@ namespace Lottery.Data.SqlServer
                         OpenCode7 = TypeConverter.ObjectToInt(dataReader["OpenCode7"]),
                         OpenTime = TypeConverter.ObjectToDateTime(dataReader["Opentime"])
                     };
-                    var model = fcdf6J1Info;
-                    model.OpenCode = new List<int>
+                    fcdf6J1Info.OpenCode = new List<int>
                     {
-                        model.OpenCode1,
-                        model.OpenCode2,
-                        model.OpenCode3,
-                        model.OpenCode4,
-                        model.OpenCode5,
-                        model.OpenCode6,
-                        model.OpenCode7
+                        fcdf6J1Info.OpenCode1,
+                        fcdf6J1Info.OpenCode2,
+                        fcdf6J1Info.OpenCode3,
+                        fcdf6J1Info.OpenCode4,
+                        fcdf6J1Info.OpenCode5,
+                        fcdf6J1Info.OpenCode6,
+                        fcdf6J1Info.OpenCode7
                     };
                     list.Add(fcdf6J1Info);
                 }
@@ -373,16 +370,15 @@ namespace Lottery.Data.SqlServer
                             OpenCode7 = TypeConverter.ObjectToInt(dt.Rows[i]["OpenCode7"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dt.Rows[i]["Opentime"])
                         };
-                        var model = fcdf6J1Info;
-                        model.OpenCode = new List<int>
+                        fcdf6J1Info.OpenCode = new List<int>
                     {
-                        model.OpenCode1,
-                        model.OpenCode2,
-                        model.OpenCode3,
-                        model.OpenCode4,
-                        model.OpenCode5,
-                        model.OpenCode6,
-                        model.OpenCode7
+                        fcdf6J1Info.OpenCode1,
+                        fcdf6J1Info.OpenCode2,
+                        fcdf6J1Info.OpenCode3,
+                        fcdf6J1Info.OpenCode4,
+                        fcdf6J1Info.OpenCode5,
+                        fcdf6J1Info.OpenCode6,
+                        fcdf6J1Info.OpenCode7
                     };
                         list.Add(fcdf6J1Info);
                     }
@@ -421,16 +417,15 @@ namespace Lottery.Data.SqlServer
                             Detail = dt.Rows[i]["Detail"].ToString(),
                             OpenTime = TypeConverter.ObjectToDateTime(dt.Rows[i]["Opentime"])
                         };
-                        var model = fcdf6J1Info;
-                        model.OpenCode = new List<int>
+                        fcdf6J1Info.OpenCode = new List<int>
                     {
-                        model.OpenCode1,
-                        model.OpenCode2,
-                        model.OpenCode3,
-                        model.OpenCode4,
-                        model.OpenCode5,
-                        model.OpenCode6,
-                        model.OpenCode7
+                        fcdf6J1Info.OpenCode1,
+                        fcdf6J1Info.OpenCode2,
+                        fcdf6J1Info.OpenCode3,
+                        fcdf6J1Info.OpenCode4,
+                        fcdf6J1Info.OpenCode5,
+                        fcdf6J1Info.OpenCode6,
+                        fcdf6J1Info.OpenCode7
                     };
                         list.Add(fcdf6J1Info);
                     }
@@ -469,16 +464,15 @@ namespace Lottery.Data.SqlServer
                         OpenCode7 = TypeConverter.ObjectToInt(dataReader["OpenCode7"]),
                         OpenTime = TypeConverter.ObjectToDateTime(dataReader["Opentime"])
                     };
-                    var model = fcdf6J1Info;
-                    model.OpenCode = new List<int>
+                    fcdf6J1Info.OpenCode = new List<int>
                     {
-                        model.OpenCode1,
-                        model.OpenCode2,
-                        model.OpenCode3,
-                        model.OpenCode4,
-                        model.OpenCode5,
-                        model.OpenCode6,
-                        model.OpenCode7
+                        fcdf6J1Info.OpenCode1,
+                        fcdf6J1Info.OpenCode2,
+                        fcdf6J1Info.OpenCode3,
+                        fcdf6J1Info.OpenCode4,
+                        fcdf6J1Info.OpenCode5,
+                        fcdf6J1Info.OpenCode6,
+                        fcdf6J1Info.OpenCode7
                     };
                     list.Add(fcdf6J1Info);
                 }
@@ -515,16 +509,15 @@ namespace Lottery.Data.SqlServer
                             OpenCode7 = TypeConverter.ObjectToInt(dt.Rows[i]["OpenCode7"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dt.Rows[i]["Opentime"])
                         };
-                        var model = fcdf6J1Info;
-                        model.OpenCode = new List<int>
+                        fcdf6J1Info.OpenCode = new List<int>
                     {
-                        model.OpenCode1,
-                        model.OpenCode2,
-                        model.OpenCode3,
-                        model.OpenCode4,
-                        model.OpenCode5,
-                        model.OpenCode6,
-                        model.OpenCode7
+                        fcdf6J1Info.OpenCode1,
+                        fcdf6J1Info.OpenCode2,
+                        fcdf6J1Info.OpenCode3,
+                        fcdf6J1Info.OpenCode4,
+                        fcdf6J1Info.OpenCode5,
+                        fcdf6J1Info.OpenCode6,
+                        fcdf6J1Info.OpenCode7
                     };
                         list.Add(fcdf6J1Info);
                     }
