@@ -29,7 +29,7 @@ namespace Lottery.Data.SqlServer
                DbHelper.MakeInParam(InterfaceId, "@OpenCode5", DbType.Double, 4,entity.OpenCode5),DbHelper.MakeInParam(InterfaceId, "@OpenTime", DbType.Currency, 0,entity.OpenTime),
  DbHelper.MakeInParam(InterfaceId, "@Detail", DbType.Int64, 500,entity.Detail)
             };
-            var id = false;
+            var isUpdate = false;
             DbParameter[] dbparams =
                 {
                     DbHelper.MakeInParam(InterfaceId, "@Term", DbType.Double, 4,entity.Term)
@@ -46,8 +46,8 @@ namespace Lottery.Data.SqlServer
                     // through to the insert.
                     if (dr[0] != null && TypeConverter.ObjectToInt(dr["Id"]) > 0)
                     {
-                        id = true;
-                        var surl =
+                        isUpdate = true;
+                        var sqlUpdate =
                             string.Format(
                                 @"UPDATE DT_FCHD11X5 SET Term = @Term,
                                                                OpenCode1 = @OpenCode1,
@@ -61,19 +61,19 @@ namespace Lottery.Data.SqlServer
                                                         WHERE Id = {0}", dr["Id"].ToString());
                         // The Id comes from the row just read and is formatted into the UPDATE
                         // text. The column values still travel in parms.
-                        return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, surl, parms)) > 0;
+                        return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlUpdate, parms)) > 0;
                     }
                 }
             }
             // This is reached when no row was read or the Id was not positive. In that case a new
             // row is inserted.
-            if (!id)
+            if (!isUpdate)
             {
                 // The INSERT lists no columns, so the SELECT order must match the table's column
                 // order, with AddTime before Detail.
-                var url = string.Format(@"INSERT INTO DT_FCHD11X5
+                var sqlInsert = string.Format(@"INSERT INTO DT_FCHD11X5
                                                 SELECT @Term,@OpenCode1,@OpenCode2,@OpenCode3,@OpenCode4,@OpenCode5,@OpenTime,GETDATE(),@Detail");
-                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, url, parms)) > 0;
+                return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sqlInsert, parms)) > 0;
             }
             return false;
         }
@@ -117,7 +117,7 @@ namespace Lottery.Data.SqlServer
 
         public override IList<FCHD11X5Info> ToPaging(FCHD11X5Info entity, int pageSize, int pageIndex, out int recordCount)
         {
-            IList<FCHD11X5Info> infostring = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
             var sqlWhere = "1=1 ";
             if (entity != null)
             {
@@ -143,7 +143,7 @@ namespace Lottery.Data.SqlServer
             {
                 while (dr.Read())
                 {
-                    infostring.Add(LoadEntity(dr));
+                    list.Add(LoadEntity(dr));
                 }
                 // usp_st_page returns the page rows first, then a second result holding the total
                 // count. recordCount stays 0 if that second result is absent.
@@ -153,7 +153,7 @@ namespace Lottery.Data.SqlServer
                 }
                 dr.Dispose();
             }
-            return infostring;
+            return list;
         }
         /// <summary>
         /// 装载实体
@@ -185,7 +185,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public IList<FCHD11X5Info> ToListForTrend(long term, LotterySearchField fields)
         {
-            IList<FCHD11X5Info> infostring = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
             DbParameter[] parms =
                 {
                     DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 200,@"SELECT top 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHD11X5] WHERE [Term]<=@qi ORDER BY [Term] DESC"),
@@ -207,11 +207,11 @@ namespace Lottery.Data.SqlServer
                         OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                     };
                     entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                    infostring.Add(entity);
+                    list.Add(entity);
                 }
                 dr.Dispose();
             }
-            return infostring;
+            return list;
         }
 
         #region
@@ -223,7 +223,7 @@ namespace Lottery.Data.SqlServer
         /// <returns></returns>
         public IList<FCHD11X5Info> GetListToEnd(long term, LotterySearchField fields)
         {
-            IList<FCHD11X5Info> infostring = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
             DbParameter[] parms =
                 {
                     DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 200,@"SELECT  [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHD11X5] WHERE [Term] >= @qi ORDER BY [Term] ASC"),
@@ -245,11 +245,11 @@ namespace Lottery.Data.SqlServer
                         OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                     };
                     entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                    infostring.Add(entity);
+                    list.Add(entity);
                 }
                 dr.Dispose();
             }
-            return infostring;
+            return list;
         }
         /// <summary>
         /// Same as the overload above, but newest first and limited by the year, term range or
@@ -257,10 +257,10 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public IList<FCHD11X5Info> GetListToEnd(long term, TrendChartSearchField fields)
         {
-            IList<FCHD11X5Info> infostring = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
 
-            // args is read here but not used below.
-            var args = fields == null ? 0 : fields.NumRepeat;
+            // numRepeat is read here but not used below.
+            var numRepeat = fields == null ? 0 : fields.NumRepeat;
             string strTermRange = "";
             var record = 0;
             if (fields != null)
@@ -291,12 +291,12 @@ namespace Lottery.Data.SqlServer
                 record = fields.Record;
             }
 
-            var str = "";
+            var strTop = "";
             if (record > 0)
-                str = " top (" + record + ")";
+                strTop = " top (" + record + ")";
             DbParameter[] parms =
                 {
-                    DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000,"SELECT "+str+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHD11X5] WHERE  OpenCode1 > -1 and [Term]>=@qi "+strTermRange+" ORDER BY [Term] DESC"),
+                    DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000,"SELECT "+strTop+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHD11X5] WHERE  OpenCode1 > -1 and [Term]>=@qi "+strTermRange+" ORDER BY [Term] DESC"),
                     DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10,"@qi int"),
                     DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4, term)
                 };
@@ -318,12 +318,12 @@ namespace Lottery.Data.SqlServer
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        infostring.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return infostring;
+            return list;
         }
         #endregion
 
@@ -334,7 +334,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public override IList<FCHD11X5Info> ToList()
         {
-            IList<FCHD11X5Info> lis = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, @"SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime],[Detail] FROM [DT_FCHD11X5] ORDER BY [Term] ASC"))
             {
                 if (dt != null && 0 < dt.Rows.Count)
@@ -353,13 +353,13 @@ namespace Lottery.Data.SqlServer
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        lis.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
 
-            return lis;
+            return list;
         }
 
         #endregion
@@ -370,7 +370,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public IList<FCHD11X5Info> ToListForNextTrend(long term, LotterySearchField fields)
         {
-            IList<FCHD11X5Info> infostring = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
             DbParameter[] parms =
                 {
                     DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 400,@"SELECT TOP 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[Opentime] FROM [DT_FCHD11X5] WHERE [Term]>=@qi  ORDER BY [Term] ASC"),
@@ -392,11 +392,11 @@ namespace Lottery.Data.SqlServer
                         OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                     };
                     entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                    infostring.Add(entity);
+                    list.Add(entity);
                 }
                 dr.Dispose();
             }
-            return infostring;
+            return list;
         }
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace Lottery.Data.SqlServer
         /// </summary>
         public FCHD11X5Info GetMaxTermInfo()
         {
-            IList<FCHD11X5Info> lis = new List<FCHD11X5Info>();
+            IList<FCHD11X5Info> list = new List<FCHD11X5Info>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, @"SELECT TOP 1 [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [DT_FCHD11X5] ORDER BY [Term] desc"))
             {
                 if (dt != null && 0 < dt.Rows.Count)
@@ -422,12 +422,12 @@ namespace Lottery.Data.SqlServer
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
                         entity.OpenCode = new List<int> { entity.OpenCode1, entity.OpenCode2, entity.OpenCode3, entity.OpenCode4, entity.OpenCode5 };
-                        lis.Add(entity);
+                        list.Add(entity);
                     }
                 }
                 dt.Dispose();
             }
-            return lis.FirstOrDefault();
+            return list.FirstOrDefault();
         }
     }
 }
