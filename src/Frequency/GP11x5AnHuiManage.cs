@@ -331,14 +331,14 @@ namespace Lottery.Data.SqlServer.Frequency
             string sql =
                 "SELECT TOP 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_AnHui] WHERE [Term]>=@qi  ORDER BY [Term] ASC";
 
-            DbParameter[] _params =
+            DbParameter[] parms =
                 {
                     DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 400, sql),
                     DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, ("@qi int")),
                     DbHelper.MakeInParam(InterfaceId, "@qi", DbType.Double, 4, term)
                 };
             using (
-                IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", _params)
+                IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms)
                 )
             {
                 while (reader.Read())
