@@ -43,20 +43,18 @@ namespace Lottery.Data.SqlServer.Frequency
                                    DbHelper.MakeInParam(InterfaceId, "@OpenTime", SqlDbType.DateTime,8, entity.OpenTime),
                                    DbHelper.MakeInParam(InterfaceId, "@Addtime", SqlDbType.DateTime,8,entity.Addtime)
                                  };
-            object obj = DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_11x5_GuangDong_save", parms);
-            return TypeConverter.ObjectToInt(obj) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_11x5_GuangDong_save", parms)) > 0;
         }
 
         public override bool Delete(int Id)
         {
-            string str = string.Empty;
+            string sql = string.Empty;
             DbParameter[] parms = { 
                                   DbHelper.MakeInParam(InterfaceId, "@Id",SqlDbType.Int,4,Id)
                                 };
-            str = string.Format("DELETE GP_11x5_GuangDong WHERE Id = @Id");
+            sql = string.Format("DELETE GP_11x5_GuangDong WHERE Id = @Id");
             // ExecuteNonQuery returns the affected row count, so false means no row had that Id.
-            object obj = DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, str, parms);
-            return TypeConverter.ObjectToInt(obj) > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, sql, parms)) > 0;
         }
 
 
