@@ -99,12 +99,11 @@ namespace Lottery.Data.SqlServer.Frequency
                         info.OpenCode4= TypeConverter.ObjectToInt(row["OpenCode4"]);
                         info.OpenCode5= TypeConverter.ObjectToInt(row["OpenCode5"]);
                         info.OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"]);
-                        GP11x5Info_JiLin _info = info;
                         // OpenCode holds the five numbers in column order, 1 to 5. Code reading
                         // the list by index relies on that order.
-                        _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
+                        info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
 
-                        listEntity.Add(_info);
+                        listEntity.Add(info);
                     }
                 }
                 dtb.Dispose();
@@ -210,9 +209,8 @@ namespace Lottery.Data.SqlServer.Frequency
                     info.OpenCode4 = TypeConverter.ObjectToInt(rdr["OpenCode4"]);
                     info.OpenCode5 = TypeConverter.ObjectToInt(rdr["OpenCode5"]);
                     info.OpenTime = TypeConverter.ObjectToDateTime(rdr["OpenTime"]);
-                    GP11x5Info_JiLin _info = info;
-                    _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
-                    listEntity.Add(_info);
+                    info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
+                    listEntity.Add(info);
                 }
                 rdr.Dispose();
             }
@@ -247,9 +245,8 @@ namespace Lottery.Data.SqlServer.Frequency
                     info.OpenCode3 = TypeConverter.ObjectToInt(rdr["OpenCode3"]);
                     info.OpenCode4 = TypeConverter.ObjectToInt(rdr["OpenCode4"]);
                     info.OpenCode5 = TypeConverter.ObjectToInt(rdr["OpenCode5"]);
-                    GP11x5Info_JiLin _info = info;
-                    _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
-                    listEntity.Add(_info);
+                    info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
+                    listEntity.Add(info);
                 }
                 rdr.Dispose();
             }
@@ -331,9 +328,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         info.OpenCode3 = TypeConverter.ObjectToInt(row["OpenCode3"]);
                         info.OpenCode4 = TypeConverter.ObjectToInt(row["OpenCode4"]);
                         info.OpenCode5 = TypeConverter.ObjectToInt(row["OpenCode5"]);
-                        GP11x5Info_JiLin _info = info;
-                        _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
-                        listEntity.Add(_info);
+                        info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
+                        listEntity.Add(info);
                     }
                 }
                 dt.Dispose();
@@ -368,9 +364,8 @@ namespace Lottery.Data.SqlServer.Frequency
                     info.OpenCode3 = TypeConverter.ObjectToInt(rdr["OpenCode3"]);
                     info.OpenCode4 = TypeConverter.ObjectToInt(rdr["OpenCode4"]);
                     info.OpenCode5 = TypeConverter.ObjectToInt(rdr["OpenCode5"]);
-                    GP11x5Info_JiLin _info = info;
-                    _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
-                    listEntity.Add(_info);
+                    info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
+                    listEntity.Add(info);
                 }
                 rdr.Dispose();
             }
@@ -414,10 +409,9 @@ namespace Lottery.Data.SqlServer.Frequency
                         info.OpenCode5 = TypeConverter.ObjectToInt(row["OpenCode5"]);
                         info.OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"]);
 
-                        GP11x5Info_JiLin _info = info;
-                        _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
+                        info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
 
-                        listEntity.Add(_info);
+                        listEntity.Add(info);
                     }
                 }
                 dtb.Dispose();
@@ -460,10 +454,9 @@ namespace Lottery.Data.SqlServer.Frequency
                         info.OpenCode5 = TypeConverter.ObjectToInt(row["OpenCode5"]);
                         info.OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"]);
 
-                        GP11x5Info_JiLin _info = info;
-                        _info.OpenCode = new List<int>() { _info.OpenCode1, _info.OpenCode2, _info.OpenCode3, _info.OpenCode4, _info.OpenCode5 };
+                        info.OpenCode = new List<int>() { info.OpenCode1, info.OpenCode2, info.OpenCode3, info.OpenCode4, info.OpenCode5 };
 
-                        listEntity.Add(_info);
+                        listEntity.Add(info);
                     }
                 }
                 dtb.Dispose();
