@@ -257,8 +257,8 @@ namespace Lottery.Data.SqlServer.Frequency
         {
             IList<GP11x5Info_JiangSu> list = new List<GP11x5Info_JiangSu>();
 
-            string statekey = "";
-            int rehd = 0;
+            string termRange = "";
+            int record = 0;
             if (fields != null)
             {
                 if (fields.Year > 0)
@@ -266,7 +266,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     // Year mode builds the term window from Year times 1000. For example, Year
                     // 2017 gives "Term between 2017000 and 2018000". BETWEEN is inclusive at both
                     // ends, so term 2018000 itself is also included.
-                    statekey += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
+                    termRange += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
                     // Writes back to the caller's fields object. After this call the caller sees
                     // Record as 1500, whatever value it passed in.
                     fields.Record = 1500;
@@ -275,7 +275,7 @@ namespace Lottery.Data.SqlServer.Frequency
                 {
                     // Used only when Year is not set and both bounds are positive. A range with
                     // only one bound falls through to the Record default below.
-                    statekey += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
+                    termRange += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
                     // A term range also forces the row cap to 1500, replacing any Record the
                     // caller supplied.
                     fields.Record = 1500;
@@ -286,18 +286,18 @@ namespace Lottery.Data.SqlServer.Frequency
                     // is kept as given.
                     fields.Record = 30;
                 }
-                // When fields is null, rehd stays 0.
-                rehd = fields.Record;
+                // When fields is null, record stays 0.
+                record = fields.Record;
             }
 
-            string topp = "";
-            // With rehd at 0 no TOP clause is added, so every matching row at or after the term is
+            string recordTop = "";
+            // With record at 0 no TOP clause is added, so every matching row at or after the term is
             // returned.
-            if (rehd > 0)
-                topp = " top (" + rehd.ToString() + ")";
+            if (record > 0)
+                recordTop = " top (" + record.ToString() + ")";
 
             DbParameter[] parms = {
-                                      DbHelper.MakeInParam(this.InterfaceId,"@statement",System.Data.DbType.Int64,2000,"SELECT " + topp + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_JiangSu] WHERE  OpenCode1 > -1 and [Term]>=@qi " + statekey + " ORDER BY [Term] DESC"),
+                                      DbHelper.MakeInParam(this.InterfaceId,"@statement",System.Data.DbType.Int64,2000,"SELECT " + recordTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_JiangSu] WHERE  OpenCode1 > -1 and [Term]>=@qi " + termRange + " ORDER BY [Term] DESC"),
                                       DbHelper.MakeInParam(this.InterfaceId,"@params",System.Data.DbType.Int64,10,"@qi int"),
                                       DbHelper.MakeInParam(this.InterfaceId,"@qi", DbType.Double, 4, term)
                                   };
