@@ -82,11 +82,10 @@ namespace Lottery.Data.SqlServer.Frequency
                         item.OpenCode4 = TypeConverter.ObjectToInt(row["OpenCode4"]);
                         item.OpenCode5 = TypeConverter.ObjectToInt(row["OpenCode5"]);
                         item.OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"]);
-                        var info2 = item;
                         // OpenCode keeps the five codes in column order 1 to 5, so index 0 is
                         // OpenCode1. Consumers of this list rely on that order.
-                        info2.OpenCode = new List<int> { info2.OpenCode1, info2.OpenCode2, info2.OpenCode3, info2.OpenCode4, info2.OpenCode5 };
-                        list.Add(info2);
+                        item.OpenCode = new List<int> { item.OpenCode1, item.OpenCode2, item.OpenCode3, item.OpenCode4, item.OpenCode5 };
+                        list.Add(item);
                     }
                 }
                 dataTable.Dispose();
@@ -202,11 +201,10 @@ namespace Lottery.Data.SqlServer.Frequency
                     item.OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]);
                     item.OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]);
                     item.OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"]);
-                    var info2 = item;
                     // Same five-code order as ToList, so chart code can index positions the same
                     // way.
-                    info2.OpenCode = new List<int> { info2.OpenCode1, info2.OpenCode2, info2.OpenCode3, info2.OpenCode4, info2.OpenCode5 };
-                    list.Add(info2);
+                    item.OpenCode = new List<int> { item.OpenCode1, item.OpenCode2, item.OpenCode3, item.OpenCode4, item.OpenCode5 };
+                    list.Add(item);
                 }
                 reader.Dispose();
             }
@@ -238,9 +236,8 @@ namespace Lottery.Data.SqlServer.Frequency
                     item.OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]);
                     item.OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]);
                     item.OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]);
-                    var info2 = item;
-                    info2.OpenCode = new List<int> { info2.OpenCode1, info2.OpenCode2, info2.OpenCode3, info2.OpenCode4, info2.OpenCode5 };
-                    list.Add(info2);
+                    item.OpenCode = new List<int> { item.OpenCode1, item.OpenCode2, item.OpenCode3, item.OpenCode4, item.OpenCode5 };
+                    list.Add(item);
                 }
                 reader.Dispose();
             }
@@ -311,9 +308,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         item.OpenCode3 = TypeConverter.ObjectToInt(row["OpenCode3"]);
                         item.OpenCode4 = TypeConverter.ObjectToInt(row["OpenCode4"]);
                         item.OpenCode5 = TypeConverter.ObjectToInt(row["OpenCode5"]);
-                        var info2 = item;
-                        info2.OpenCode = new List<int> { info2.OpenCode1, info2.OpenCode2, info2.OpenCode3, info2.OpenCode4, info2.OpenCode5 };
-                        list.Add(info2);
+                        item.OpenCode = new List<int> { item.OpenCode1, item.OpenCode2, item.OpenCode3, item.OpenCode4, item.OpenCode5 };
+                        list.Add(item);
                     }
                 }
                 dataTable.Dispose();
@@ -351,9 +347,8 @@ namespace Lottery.Data.SqlServer.Frequency
                     item.OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]);
                     item.OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]);
                     item.OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]);
-                    var info2 = item;
-                    info2.OpenCode = new List<int> { info2.OpenCode1, info2.OpenCode2, info2.OpenCode3, info2.OpenCode4, info2.OpenCode5 };
-                    list.Add(info2);
+                    item.OpenCode = new List<int> { item.OpenCode1, item.OpenCode2, item.OpenCode3, item.OpenCode4, item.OpenCode5 };
+                    list.Add(item);
                 }
                 reader.Dispose();
             }
@@ -396,9 +391,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         item.OpenCode4 = TypeConverter.ObjectToInt(row["OpenCode4"]);
                         item.OpenCode5 = TypeConverter.ObjectToInt(row["OpenCode5"]);
                         item.OpenTime = TypeConverter.ObjectToDateTime(row["Opentime"]);
-                        var info2 = item;
-                        info2.OpenCode = new List<int> { info2.OpenCode1, info2.OpenCode2, info2.OpenCode3, info2.OpenCode4, info2.OpenCode5 };
-                        list.Add(info2);
+                        item.OpenCode = new List<int> { item.OpenCode1, item.OpenCode2, item.OpenCode3, item.OpenCode4, item.OpenCode5 };
+                        list.Add(item);
                     }
                 }
                 dataTable.Dispose();
