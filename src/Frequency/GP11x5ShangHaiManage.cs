@@ -252,9 +252,9 @@ namespace Lottery.Data.SqlServer.Frequency
         public IList<GP11x5Info_ShangHai> GetListToEnd(long term, TrendChartSearchField fields)
         {
             IList<GP11x5Info_ShangHai> list = new List<GP11x5Info_ShangHai>();
-            int num = (fields == null) ? 0 : fields.NumRepeat;
-            string str = "";
-            int num2 = 0;
+            int numRepeat = (fields == null) ? 0 : fields.NumRepeat;
+            string termRange = "";
+            int record = 0;
             if (fields != null)
             {
                 // A year filter wins over a term range. It assumes terms are the year followed by
@@ -262,14 +262,14 @@ namespace Lottery.Data.SqlServer.Frequency
                 // BETWEEN includes both ends.
                 if (fields.Year > 0)
                 {
-                    str = str + " and Term between " + ((fields.Year * 1000)).ToString() + " and " + (((fields.Year + 1) * 1000)).ToString() + " ";
+                    termRange = termRange + " and Term between " + ((fields.Year * 1000)).ToString() + " and " + (((fields.Year + 1) * 1000)).ToString() + " ";
                     // Year and range searches are capped at 1500 rows (0x5dc). Any Record the
                     // caller set is replaced.
                     fields.Record = 0x5dc;
                 }
                 else if ((fields.StartTerm > 0) && (fields.EndTerm > 0))
                 {
-                    str = str + " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
+                    termRange = termRange + " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
                     fields.Record = 0x5dc;
                 }
                 else if (fields.Record == 0)
@@ -278,17 +278,17 @@ namespace Lottery.Data.SqlServer.Frequency
                     // negative Record is kept, and the TOP clause is then left out.
                     fields.Record = 30;
                 }
-                num2 = fields.Record;
+                record = fields.Record;
             }
-            string str2 = "";
-            if (num2 > 0)
+            string recordTop = "";
+            if (record > 0)
             {
                 // With Record 30 this produces "SELECT  top (30) ...". A zero or negative count
                 // leaves the query without a limit.
-                str2 = " top (" + num2.ToString() + ")";
+                recordTop = " top (" + record.ToString() + ")";
             }
             var parameters = new[] {
-                DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 0x7d0, "SELECT " + str2 + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_ShangHai] WHERE  OpenCode1 > -1 and [Term]>=@qi " + str + " ORDER BY [Term] DESC"),
+                DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 0x7d0, "SELECT " + recordTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_ShangHai] WHERE  OpenCode1 > -1 and [Term]>=@qi " + termRange + " ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(base.InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                 DbHelper.MakeInParam(base.InterfaceId, "@qi", DbType.Double, 4, term)
              };
@@ -361,18 +361,18 @@ namespace Lottery.Data.SqlServer.Frequency
         /// </summary>
         public IList<GP11x5Info_ShangHai> ToListByYear(DateTime SearchTime)
         {
-            DateTime t2 = SearchTime.Date;
+            DateTime start = SearchTime.Date;
             // The window covers the calendar day of SearchTime. For 2017-05-03 15:20 it runs from
             // 2017-05-03 00:00 to 2017-05-04 00:00.
-            DateTime t3 = SearchTime.AddDays(1.0).Date;
+            DateTime end = SearchTime.AddDays(1.0).Date;
             // Both bounds are strict, so a draw stamped exactly at midnight falls in neither day.
             // Despite the method name, only one day is returned.
-            string str = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_ShangHai] WHERE [OpenTime]>@start AND [Opentime]<@end ORDER BY [Term] asc";
+            string sql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_ShangHai] WHERE [OpenTime]>@start AND [Opentime]<@end ORDER BY [Term] asc";
             var parameters = new[] {
-                DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 400, str),
+                DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 400, sql),
                 DbHelper.MakeInParam(base.InterfaceId, "@params", DbType.Int64, 100, "@start datetime,@end datetime"),
-                DbHelper.MakeInParam(base.InterfaceId, "@start", DbType.Currency, 8, t2),
-                DbHelper.MakeInParam(base.InterfaceId, "@end", DbType.Currency, 8, t3)
+                DbHelper.MakeInParam(base.InterfaceId, "@start", DbType.Currency, 8, start),
+                DbHelper.MakeInParam(base.InterfaceId, "@end", DbType.Currency, 8, end)
              };
             IList<GP11x5Info_ShangHai> list = new List<GP11x5Info_ShangHai>();
             using (DataTable dataTable = DbHelper.ExecuteDatatable(base.InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameters))
