@@ -448,14 +448,14 @@ namespace Lottery.Data.SqlServer.Frequency
         {
             // Both bounds are midnights, and both comparisons below are strict. A draw opened
             // exactly at the starting midnight is not in the result.
-            DateTime dt1 = SearchTime.Date;
-            DateTime dt2 = SearchTime.AddDays(1).Date;
+            DateTime start = SearchTime.Date;
+            DateTime end = SearchTime.AddDays(1).Date;
             // Despite the method name, this reads one calendar day, ordered by Term ascending.
             string Sql = "SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenTime] FROM [GP_KL10F_ChongQing] WHERE [OpenTime]>@start AND [Opentime]<@end ORDER BY [Term] asc";
             DbParameter[] parameters = new DbParameter[]
 			{
-				DbHelper.MakeInParam(InterfaceId,"@start", DbType.DateTime, 8, dt1),
-				DbHelper.MakeInParam(InterfaceId,"@end", DbType.DateTime, 8, dt2)
+				DbHelper.MakeInParam(InterfaceId,"@start", DbType.DateTime, 8, start),
+				DbHelper.MakeInParam(InterfaceId,"@end", DbType.DateTime, 8, end)
 			};
             IList<KL10FInfo_ChongQing> list = new List<KL10FInfo_ChongQing>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, Sql, parameters))
@@ -493,15 +493,15 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<KL10FInfo_ChongQing> GetListByDate(DateTime Date)
         {
-            DateTime dt1 = Date.Date;
+            DateTime start = Date.Date;
             // The end is one second before the next midnight, and both ends are inclusive. A day
             // starting at 00:00:00 is therefore read up to 23:59:59.
-            DateTime dt2 = Date.Date.AddDays(1).AddSeconds(-1);
+            DateTime end = Date.Date.AddDays(1).AddSeconds(-1);
             string Sql = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenTime],[Addtime] FROM [GP_KL10F_ChongQing] WHERE [OpenTime]>=@start AND [Opentime]<=@end ORDER BY [Term] asc";
             DbParameter[] parameters = new DbParameter[]
 			{
-				DbHelper.MakeInParam(InterfaceId,"@start", DbType.DateTime, 8, dt1),
-				DbHelper.MakeInParam(InterfaceId,"@end", DbType.DateTime, 8, dt2)
+				DbHelper.MakeInParam(InterfaceId,"@start", DbType.DateTime, 8, start),
+				DbHelper.MakeInParam(InterfaceId,"@end", DbType.DateTime, 8, end)
 			};
             IList<KL10FInfo_ChongQing> list = new List<KL10FInfo_ChongQing>();
             using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.Text, Sql, parameters))
