@@ -279,9 +279,9 @@ namespace Lottery.Data.SqlServer.Frequency
         public IList<KL10FInfo_HuNan> GetListToEnd(long term, TrendChartSearchField fields)
         {
             IList<KL10FInfo_HuNan> lists = new List<KL10FInfo_HuNan>();
-            int CountHaoMa = fields == null ? 0 : fields.NumRepeat;
+            int numRepeat = fields == null ? 0 : fields.NumRepeat;
             string strWhere = "";
-            int numNum = 0;
+            int record = 0;
             if (fields != null)
             {
                 if (fields.Year > 0)
@@ -312,19 +312,19 @@ namespace Lottery.Data.SqlServer.Frequency
                 }
 
                 // A null fields object leaves this at 0.
-                numNum = fields.Record;
+                record = fields.Record;
             }
-            string num1 = "";
+            string recordTop = "";
             // With a cap of 0 or less there is no TOP clause, so every matching row from @qi
             // onward comes back.
-            if (numNum > 0)
-                num1 = " top (" + numNum + ")";
+            if (record > 0)
+                recordTop = " top (" + record + ")";
             // The year and range bounds are ints formatted into the statement text, while @qi is
             // bound as a parameter. The OpenCode1 > -1 condition drops any row whose first number
             // is negative. Rows are newest term first, so TOP keeps the latest terms in the range,
             // not the earliest.
             DbParameter[] parms = new DbParameter[]{
-                        DbHelper.MakeInParam(this.InterfaceId,"@statement",DbType.Int64,2000,"SELECT " + num1 + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8] FROM [GP_KL10F_HuNan] WHERE  OpenCode1 > -1 and [Term]>=@qi " + strWhere + " ORDER BY [Term] DESC"),
+                        DbHelper.MakeInParam(this.InterfaceId,"@statement",DbType.Int64,2000,"SELECT " + recordTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8] FROM [GP_KL10F_HuNan] WHERE  OpenCode1 > -1 and [Term]>=@qi " + strWhere + " ORDER BY [Term] DESC"),
                         DbHelper.MakeInParam(this.InterfaceId,"@params",DbType.Int64,10,"@qi int"),
                         DbHelper.MakeInParam(this.InterfaceId,"@qi",DbType.Double,4, term)
 			};
