@@ -173,19 +173,19 @@ namespace Lottery.Data.SqlServer.Frequency
 
             // For SearchTime 2015-03-07 14:20 the bounds become 2015-03-07T00:00:00 and
             // 2015-03-08T00:00:00.
-            DateTime dt = SearchTime.Date;
-            DateTime dt1 = SearchTime.AddDays(1).Date;
+            DateTime start = SearchTime.Date;
+            DateTime end = SearchTime.AddDays(1).Date;
 
 
             // The invariant-culture "yyyy-MM-ddTHH:mm:ss" form with the T separator is ISO 8601,
             // which SQL Server reads the same way under any language or DATEFORMAT setting.
-            string sqlCommandText = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenCode9],[OpenCode10],[OpenTime],[Addtime] FROM [GP_PK10_BeiJing] WHERE [OpenTime]>'" + dt.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' AND [Opentime]<'" + dt1.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' ORDER BY [Term] asc";
-            IList<GPpk10Info_BeiJing> iList = new List<GPpk10Info_BeiJing>();
-            using (DataTable dt2 = DbHelper.ExecuteDatatable(InterfaceId, sqlCommandText))
+            string sqlCommandText = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenCode9],[OpenCode10],[OpenTime],[Addtime] FROM [GP_PK10_BeiJing] WHERE [OpenTime]>'" + start.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' AND [Opentime]<'" + end.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' ORDER BY [Term] asc";
+            IList<GPpk10Info_BeiJing> list = new List<GPpk10Info_BeiJing>();
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, sqlCommandText))
             {
-                if (dt2 != null && dt2.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dataRow in dt2.Rows)
+                    foreach (DataRow dataRow in dt.Rows)
                     {
                         // Only the term, the ten codes and the open time are filled here; Id and
                         // Addtime keep their defaults.
@@ -207,12 +207,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         // OpenCode keeps the ten positions in order 1 to 10, so index 0 is
                         // OpenCode1.
                         pk10.OpenCode = new List<Int32>() { pk10.OpenCode1, pk10.OpenCode2, pk10.OpenCode3, pk10.OpenCode4, pk10.OpenCode5, pk10.OpenCode6, pk10.OpenCode7, pk10.OpenCode8, pk10.OpenCode9, pk10.OpenCode10 };
-                        iList.Add(pk10);
+                        list.Add(pk10);
                     }
                 }
-                dt2.Dispose();
+                dt.Dispose();
             }
-            return iList;
+            return list;
 
         }
 
@@ -223,21 +223,21 @@ namespace Lottery.Data.SqlServer.Frequency
         public IList<GPpk10Info_BeiJing> GetListByDate(DateTime Date)
         {
 
-            DateTime dt = Date.Date;
-            DateTime dt1 = new DateTime();
-            dt1 = Date.Date.AddDays(1);
+            DateTime start = Date.Date;
+            DateTime end = new DateTime();
+            end = Date.Date.AddDays(1);
             // Stepping back one second from the next midnight gives an inclusive end. For Date
             // 2015-03-07 the range is 2015-03-07T00:00:00 to 2015-03-07T23:59:59.
-            dt1 = dt1.AddSeconds(-1);
+            end = end.AddSeconds(-1);
             // The same culture-independent ISO 8601 format keeps the literal dates readable by SQL
             // Server.
-            string sqlCommandText = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenCode9],[OpenCode10],[OpenTime],[Addtime] FROM [GP_PK10_BeiJing] WHERE [OpenTime]>='" + dt.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' AND [Opentime]<='" + dt1.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' ORDER BY [Term] asc";
-            IList<GPpk10Info_BeiJing> iList = new List<GPpk10Info_BeiJing>();
-            using (DataTable dt2 = DbHelper.ExecuteDatatable(InterfaceId, sqlCommandText))
+            string sqlCommandText = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[OpenCode9],[OpenCode10],[OpenTime],[Addtime] FROM [GP_PK10_BeiJing] WHERE [OpenTime]>='" + start.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' AND [Opentime]<='" + end.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' ORDER BY [Term] asc";
+            IList<GPpk10Info_BeiJing> list = new List<GPpk10Info_BeiJing>();
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, sqlCommandText))
             {
-                if (dt2 != null && dt2.Rows.Count > 0)
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    foreach (DataRow dataRow in dt2.Rows)
+                    foreach (DataRow dataRow in dt.Rows)
                     {
                         // Unlike ToListByYear, this mapping also fills Id; Addtime is still left
                         // unset.
@@ -258,12 +258,12 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenTime = TypeConverter.ObjectToDateTime(dataRow["Opentime"])
                         };
                         pk10.OpenCode = new List<Int32>() { pk10.OpenCode1, pk10.OpenCode2, pk10.OpenCode3, pk10.OpenCode4, pk10.OpenCode5, pk10.OpenCode6, pk10.OpenCode7, pk10.OpenCode8, pk10.OpenCode9, pk10.OpenCode10 };
-                        iList.Add(pk10);
+                        list.Add(pk10);
                     }
                 }
-                dt2.Dispose();
+                dt.Dispose();
             }
-            return iList;
+            return list;
 
         }
 
@@ -276,7 +276,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns></returns>
         public IList<GPpk10Info_BeiJing> ToListForTrend(long term, LotterySearchField fields)
         {
-            IList<GPpk10Info_BeiJing> ipk10 = new List<GPpk10Info_BeiJing>();
+            IList<GPpk10Info_BeiJing> list = new List<GPpk10Info_BeiJing>();
 
             // sp_executesql runs the statement with @qi bound as a parameter. @params declares
             // @qi's SQL type, and @qi's value follows as a named argument.
@@ -311,12 +311,12 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                     };
                     pk10.OpenCode = new List<Int32>() { pk10.OpenCode1, pk10.OpenCode2, pk10.OpenCode3, pk10.OpenCode4, pk10.OpenCode5, pk10.OpenCode6, pk10.OpenCode7, pk10.OpenCode8, pk10.OpenCode9, pk10.OpenCode10 };
-                    ipk10.Add(pk10);
+                    list.Add(pk10);
                 }
                 dr.Dispose();
             }
 
-            return ipk10;
+            return list;
         }
 
 
