@@ -307,7 +307,7 @@ namespace Lottery.Data.SqlServer
             string whereStr = "";
             DbParameter[] paramsTerm;
             int numRepeat = fields == null ? 0 : fields.NumRepeat;
-            int recod = 0;
+            int record = 0;
             if (fields != null)
             {
                 if (fields.Year > 0)
@@ -328,14 +328,14 @@ namespace Lottery.Data.SqlServer
                 else if (fields.Record == 0)
                     fields.Record = 30;
 
-                recod = fields.Record;
+                record = fields.Record;
             }
 
             string topNum = "";
-            // recod stays 0 only when fields is null. In that case no TOP is added and every draw
+            // record stays 0 only when fields is null. In that case no TOP is added and every draw
             // from term onward is returned.
-            if (recod > 0)
-                topNum = " top (" + recod + ")";
+            if (record > 0)
+                topNum = " top (" + record + ")";
 
             // TOP, the extra filter and @qi are all ANDed together, so a year or term range is
             // further cut to terms at or above term. Rows whose OpenCode1 is negative are
