@@ -182,20 +182,19 @@ namespace Lottery.Data.SqlServer
         protected override TrendChartData LoadEntity(System.Data.IDataReader reader)
         {
             // Same mapping as the DataRow overload, so any column change must be made in both.
-            System.Data.IDataReader dr = reader;
             TrendChartData entity = new TrendChartData();
-            entity.Id = TypeConverter.ObjectToInt(dr["Id"]);
-            entity.ChartId = TypeConverter.ObjectToInt(dr["ChartId"]);
-            entity.Term = TypeConverter.ObjectToInt(dr["Term"]);
-            entity.RecordCount = TypeConverter.ObjectToInt(dr["RecordCount"]);
-            entity.AllMaxMiss = dr["AllMaxMiss"].ToString().Split(new char[1] { '|' });
-            entity.AllTimes = dr["AllTimes"].ToString().Split(new char[1] { '|' });
-            entity.AllAvgMiss = dr["AllAvgMiss"].ToString().Split(new char[1] { '|' });
-            entity.LastMiss = dr["LastMiss"].ToString().Split(new char[1] { '|' });
-            entity.LocalMiss = dr["LocalMiss"].ToString().Split(new char[1] { '|' });
-            entity.HtmlData = dr["HtmlData"].ToString().Trim();
-            entity.ChartType = (TrendChartType)Enum.Parse(typeof(TrendChartType), dr["ChartType"].ToString());
-            entity.Addtime = TypeConverter.ObjectToDateTime(dr["Addtime"], DateTime.MinValue);
+            entity.Id = TypeConverter.ObjectToInt(reader["Id"]);
+            entity.ChartId = TypeConverter.ObjectToInt(reader["ChartId"]);
+            entity.Term = TypeConverter.ObjectToInt(reader["Term"]);
+            entity.RecordCount = TypeConverter.ObjectToInt(reader["RecordCount"]);
+            entity.AllMaxMiss = reader["AllMaxMiss"].ToString().Split(new char[1] { '|' });
+            entity.AllTimes = reader["AllTimes"].ToString().Split(new char[1] { '|' });
+            entity.AllAvgMiss = reader["AllAvgMiss"].ToString().Split(new char[1] { '|' });
+            entity.LastMiss = reader["LastMiss"].ToString().Split(new char[1] { '|' });
+            entity.LocalMiss = reader["LocalMiss"].ToString().Split(new char[1] { '|' });
+            entity.HtmlData = reader["HtmlData"].ToString().Trim();
+            entity.ChartType = (TrendChartType)Enum.Parse(typeof(TrendChartType), reader["ChartType"].ToString());
+            entity.Addtime = TypeConverter.ObjectToDateTime(reader["Addtime"], DateTime.MinValue);
             return entity;
         }
         #endregion
