@@ -78,13 +78,13 @@ namespace Lottery.Data.SqlServer
              // The DELETE runs through sp_executesql: the statement text and its parameter
              // declaration are passed as values, and every placeholder in @statement must be
              // declared in @params ("@Id int").
-             DbParameter[] parameterss = {
+             DbParameter[] parameters = {
                     DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,150,"DELETE FROM [DT_Template] WHERE [Id]=@Id"),
                     DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@Id int"),
                     DbHelper.MakeInParam(InterfaceId,"@Id",DbType.Double,4,Id)};
 
             // True only if a row was actually deleted; an Id that does not exist returns false.
-            return DbHelper.ExecuteNonQuery(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameterss) > 0;
+            return DbHelper.ExecuteNonQuery(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parameters) > 0;
         }
 
         /// <summary>
