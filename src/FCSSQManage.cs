@@ -157,16 +157,16 @@ namespace Lottery.Data.SqlServer
             // If the procedure returns no second result set, recordCount stays 0 even when rows
             // were returned.
             recordCount = 0;
-            string fileName = "[Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenTime],[ShiJiHao],[KaiJiHao],[Detail],[Addtime]";
+            string field = "[Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenTime],[ShiJiHao],[KaiJiHao],[Detail],[Addtime]";
             // Pages run newest term first.
-            string fileOrder = "[Term] desc";
+            string orderBy = "[Term] desc";
             string tableName = "DT_FCSSQ";
             DbParameter[] parms ={
             DbHelper.MakeInParam(this.InterfaceId,"@pageSize",DbType.Double,4,pageSize),
 			DbHelper.MakeInParam(this.InterfaceId,"@page",DbType.Double,4,pageIndex),
             DbHelper.MakeInParam(this.InterfaceId, "@tableName", DbType.Int64, 500, tableName),
-            DbHelper.MakeInParam(this.InterfaceId, "@field", DbType.Int64, 1000, fileName),
-            DbHelper.MakeInParam(this.InterfaceId, "@orderField", DbType.Int64, 50, fileOrder),
+            DbHelper.MakeInParam(this.InterfaceId, "@field", DbType.Int64, 1000, field),
+            DbHelper.MakeInParam(this.InterfaceId, "@orderField", DbType.Int64, 50, orderBy),
             DbHelper.MakeInParam(this.InterfaceId, "@where", DbType.Int64, 2000, where)
                                  };
             IList<FCSSQInfo> list = new List<FCSSQInfo>();
