@@ -54,12 +54,12 @@ namespace Lottery.Data.SqlServer
                                     DbHelper.MakeInParam(InterfaceId,"@OpenTime",DbType.Currency,0,entity.OpenTime),
 									DbHelper.MakeInParam(InterfaceId,"@Detail",DbType.Int64,500,entity.Detail)
 			                        };
-            bool flag = false;
+            bool exists = false;
             // Existence is decided by Term alone, so saving a draw whose Term is already stored
             // updates that row instead of adding a second one.
-            DbParameter[] parms1 ={ DbHelper.MakeInParam(InterfaceId, "@Term", DbType.Double, 4, entity.Term) };
+            DbParameter[] termParms ={ DbHelper.MakeInParam(InterfaceId, "@Term", DbType.Double, 4, entity.Term) };
             //判断重复
-            IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, "SELECT TOP 1 Id FROM [DT_TCFJ31X7] WHERE [Term]= @Term", parms1);
+            IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, "SELECT TOP 1 Id FROM [DT_TCFJ31X7] WHERE [Term]= @Term", termParms);
             using (dr)
             {
                 if (dr.Read())
@@ -68,7 +68,7 @@ namespace Lottery.Data.SqlServer
                     // Otherwise the insert branch runs.
                     if (dr[0] != null && TypeConverter.ObjectToInt(dr["Id"]) > 0)
                     {
-                        flag = true;//存在
+                        exists = true;//存在
                         #region  修改
                         // The Id read from the reader is formatted into the statement text, while
                         // every other value goes through parameters. AddTime is reset to the
@@ -93,7 +93,7 @@ namespace Lottery.Data.SqlServer
                     }
                 }
             }
-            if (!flag)
+            if (!exists)
             {
                 #region 插入
 
@@ -106,7 +106,7 @@ namespace Lottery.Data.SqlServer
 
                 #endregion
             }
-            // This is reached only if flag is true without the update branch having returned,
+            // This is reached only if exists is true without the update branch having returned,
             // which the code above never leaves possible.
             return false;
         }
@@ -340,7 +340,7 @@ namespace Lottery.Data.SqlServer
             DbParameter[] parms;
             // When fields is null, NumRepeat is 0 and no extra filter or cap applies.
             int NumRepeat = fields == null ? 0 : fields.NumRepeat;
-            string str = "";
+            string where = "";
             int Limit = 0;
             if (fields != null)
             {
@@ -349,7 +349,7 @@ namespace Lottery.Data.SqlServer
                     // A year filter spans terms from Year*1000 through (Year+1)*1000, both ends
                     // inclusive, so Year 2015 covers terms 2015000 to 2016000. The Record cap is
                     // raised to 1500 so that a whole year fits under the TOP clause.
-                    str += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
+                    where += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
                     // This sets the caller's fields object, so the caller sees Record as 1500
                     // after this call.
                     fields.Record = 1500;
@@ -358,7 +358,7 @@ namespace Lottery.Data.SqlServer
                 {
                     // An explicit range is used only when both StartTerm and EndTerm are positive.
                     // If either is zero, the code falls through to the Record default.
-                    str += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
+                    where += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
                     fields.Record = 1500;
                 }
                 else if (fields.Record == 0)
@@ -369,14 +369,14 @@ namespace Lottery.Data.SqlServer
                 }
                 Limit = fields.Record;
             }
-            string Record = "";
+            string top = "";
             // Limit stays 0 only when fields is null. In that case no TOP clause is added and
             // every draw from @qi onward is returned.
-            if (Limit > 0) Record = " top (" + Limit.ToString() + ")";
+            if (Limit > 0) top = " top (" + Limit.ToString() + ")";
             // Only rows with OpenCode1 greater than -1 are kept. Results come newest first, so the
             // TOP cap keeps the latest terms, not the earliest.
             parms = new DbParameter[] {
-                                   DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,("SELECT "+Record+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[Opentime] FROM [DT_TCFJ31X7] WHERE  OpenCode1 > -1 and [Term]>=@qi "+str+" ORDER BY [Term] DESC")),
+                                   DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,("SELECT "+top+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[Opentime] FROM [DT_TCFJ31X7] WHERE  OpenCode1 > -1 and [Term]>=@qi "+where+" ORDER BY [Term] DESC")),
                                    DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
                                    DbHelper.MakeInParam(InterfaceId,"@qi",DbType.Double,4,term)
 			                     };
