@@ -42,12 +42,12 @@ namespace Lottery.Data.SqlServer
                 DbHelper.MakeInParam(InterfaceId,"@Detail",System.Data.DbType.Int64,500,entity.Detail)
              };
             bool isUpdate = false;
-            System.Data.Common.DbParameter[] parms = new System.Data.Common.DbParameter[]{
+            System.Data.Common.DbParameter[] termParms = new System.Data.Common.DbParameter[]{
                  DbHelper.MakeInParam(InterfaceId,"@Term",System.Data.DbType.Double,4,entity.Term)
             };
             // Term is the natural key here. Only the first matching row is looked at, so if a Term
             // were stored twice, only one of those rows would be updated.
-            using (IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, "SELECT TOP 1 Id FROM [DT_TCFJ36X7] WHERE [Term]= @Term", parms))
+            using (IDataReader dr = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, "SELECT TOP 1 Id FROM [DT_TCFJ36X7] WHERE [Term]= @Term", termParms))
             {
                 if (dr.Read())
                 {
@@ -314,7 +314,7 @@ namespace Lottery.Data.SqlServer
             DbParameter[] parms = null;
             // numRepeat is computed from fields but not used further in this method.
             var numRepeat = fields == null ? 0 : fields.NumRepeat;
-            var temp = "";
+            var strWhere = "";
             var rec = 0;
             if (fields != null)
             {
@@ -323,14 +323,14 @@ namespace Lottery.Data.SqlServer
                     // A year filter treats the Term as the year followed by a three-digit
                     // sequence. For example, Year 18 gives Term between 18000 and 19000. Both ends
                     // are inclusive, so 19000 itself also matches.
-                    temp = temp + " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
+                    strWhere = strWhere + " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
                     // A year or a term range raises the row cap to 1500, replacing any Record
                     // value the caller passed in.
                     fields.Record = 1500;
                 }
                 else if (fields.StartTerm > 0 && fields.EndTerm > 0)
                 {
-                    temp = temp + " and Term between " + fields.StartTerm + " and " + fields.EndTerm + " ";
+                    strWhere = strWhere + " and Term between " + fields.StartTerm + " and " + fields.EndTerm + " ";
                     fields.Record = 1500;
                 }
                 else if (fields.Record == 0) { fields.Record = 30; }
@@ -346,7 +346,7 @@ namespace Lottery.Data.SqlServer
             // The TOP clause is placed before the column list, and ordering is DESC. This makes
             // the row cap keep the newest draws, not the oldest.
             parms = new System.Data.Common.DbParameter[]{
-                DbHelper.MakeInParam(InterfaceId, "@statement",System.Data.DbType.Int64,2000,@"SELECT "+topstr+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[Opentime] FROM [DT_TCFJ36X7] WHERE  OpenCode1 > -1 and [Term]>=@qi "+temp+" ORDER BY [Term] DESC"),
+                DbHelper.MakeInParam(InterfaceId, "@statement",System.Data.DbType.Int64,2000,@"SELECT "+topstr+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenCode8],[Opentime] FROM [DT_TCFJ36X7] WHERE  OpenCode1 > -1 and [Term]>=@qi "+strWhere+" ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(InterfaceId, "@params",System.Data.DbType.Int64,10,"@qi int"),
                 DbHelper.MakeInParam(InterfaceId, "@qi",System.Data.DbType.Double,4,term)
             };
