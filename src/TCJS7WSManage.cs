@@ -51,12 +51,12 @@ namespace Lottery.Data.SqlServer
                 DbHelper.MakeInParam(InterfaceId,"@OpenTime",DbType.Currency,0,entity.OpenTime),
                 DbHelper.MakeInParam(InterfaceId,"@Detail",DbType.Int64,500,entity.Detail)
             };
-            bool Blog = false;
+            bool exists = false;
             DbParameter[] termParms = new DbParameter[]{
                 DbHelper.MakeInParam(InterfaceId,"@Term",DbType.Double,4,entity.Term)
             };
 
-            // This lookup decides between UPDATE and INSERT. With no matching Term, Blog stays
+            // This lookup decides between UPDATE and INSERT. With no matching Term, exists stays
             // false and control falls through to the INSERT below.
             using (IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.Text, "SELECT TOP 1 Id FROM [DT_TCJS7WS] WHERE [Term]= @Term", termParms))
             {
@@ -65,7 +65,7 @@ namespace Lottery.Data.SqlServer
                     // A row only counts as existing when its Id converts to a positive number.
                     if (reader[0] != null && TypeConverter.ObjectToInt(reader["Id"]) > 0)
                     {
-                        Blog = true;
+                        exists = true;
                         // The Id is written into the SQL text, while the draw values stay as
                         // parameters. AddTime is reset to the server time on every update, so it
                         // records the last save rather than the first.
@@ -89,7 +89,7 @@ namespace Lottery.Data.SqlServer
                 }
             }
 
-            if (!Blog)
+            if (!exists)
             {
                 // The INSERT has no column list, so its values go in by position. Their order
                 // (Term, OpenCode1 to OpenCode7, OpenTime, the server time, Detail) must follow
@@ -317,7 +317,7 @@ namespace Lottery.Data.SqlServer
         {
             IList<TCJS7WSInfo> lists = new List<TCJS7WSInfo>();
 
-            string strSql = "";
+            string strWhere = "";
             int record = 0;
             if (fields != null)
             {
@@ -325,14 +325,14 @@ namespace Lottery.Data.SqlServer
                 {
                     // This treats the issue as year times 1000 plus a sequence number. For Year
                     // 2019 the range is 2019000 to 2020000. BETWEEN includes both ends.
-                    strSql += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
+                    strWhere += " and Term between " + (fields.Year * 1000).ToString() + " and " + ((fields.Year + 1) * 1000).ToString() + " ";
                     fields.Record = 1500;
                 }
                 else if (fields.StartTerm > 0 && fields.EndTerm > 0)
                 {
                     // The range applies only when both StartTerm and EndTerm are positive. It also
                     // applies on top of the Term >= @qi condition below.
-                    strSql += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
+                    strWhere += " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
                     fields.Record = 1500;
                 }
                 else if (fields.Record == 0) { fields.Record = 30; }
@@ -348,16 +348,16 @@ namespace Lottery.Data.SqlServer
             // the ones closest to @qi. The condition OpenCode1 > -1 leaves out rows whose first
             // digit is negative.
             DbParameter[] parms = {
-									DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,"SELECT " + strTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_TCJS7WS] WHERE  OpenCode1 > -1 and [Term]>=@qi "+strSql+" ORDER BY [Term] DESC"),
+									DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,"SELECT " + strTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime] FROM [DT_TCJS7WS] WHERE  OpenCode1 > -1 and [Term]>=@qi "+strWhere+" ORDER BY [Term] DESC"),
 									DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
                                     DbHelper.MakeInParam(InterfaceId,"@qi",DbType.Double,4,term)
 								  };
 
-            using (DataTable reader = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
             {
-                if (reader != null && 0 < reader.Rows.Count)
+                if (dt != null && 0 < dt.Rows.Count)
                 {
-                    foreach (DataRow row in reader.Rows)
+                    foreach (DataRow row in dt.Rows)
                     {
                         TCJS7WSInfo item = new TCJS7WSInfo
                         {
@@ -376,7 +376,7 @@ namespace Lottery.Data.SqlServer
                         lists.Add(item);
                     }
                 }
-                reader.Dispose();
+                dt.Dispose();
             }
             return lists;
         }
@@ -388,11 +388,11 @@ namespace Lottery.Data.SqlServer
         public override IList<TCJS7WSInfo> ToList()
         {
             IList<TCJS7WSInfo> lists = new List<TCJS7WSInfo>();
-            using (DataTable reader = DbHelper.ExecuteDatatable(InterfaceId, "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime],[Detail] FROM [DT_TCJS7WS] ORDER BY [Term] ASC"))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[Opentime],[Detail] FROM [DT_TCJS7WS] ORDER BY [Term] ASC"))
             {
-                if (reader != null && 0 < reader.Rows.Count)
+                if (dt != null && 0 < dt.Rows.Count)
                 {
-                    foreach (DataRow row in reader.Rows)
+                    foreach (DataRow row in dt.Rows)
                     {
                         TCJS7WSInfo item = new TCJS7WSInfo
                         {
@@ -411,7 +411,7 @@ namespace Lottery.Data.SqlServer
                         lists.Add(item);
                     }
                 }
-                reader.Dispose();
+                dt.Dispose();
             }
             return lists;
         }
@@ -460,11 +460,11 @@ namespace Lottery.Data.SqlServer
         public TCJS7WSInfo GetMaxTermInfo()
         {
             IList<TCJS7WSInfo> lists = new List<TCJS7WSInfo>();
-            using (DataTable reader = DbHelper.ExecuteDatatable(InterfaceId, "SELECT TOP 1 [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenTime],[Addtime] FROM [DT_TCJS7WS] ORDER BY [Term] desc"))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, "SELECT TOP 1 [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenCode6],[OpenCode7],[OpenTime],[Addtime] FROM [DT_TCJS7WS] ORDER BY [Term] desc"))
             {
-                if (reader != null && 0 < reader.Rows.Count)
+                if (dt != null && 0 < dt.Rows.Count)
                 {
-                    foreach (DataRow row in reader.Rows)
+                    foreach (DataRow row in dt.Rows)
                     {
                         TCJS7WSInfo item = new TCJS7WSInfo
                         {
@@ -482,7 +482,7 @@ namespace Lottery.Data.SqlServer
                         lists.Add(item);
                     }
                 }
-                reader.Dispose();
+                dt.Dispose();
             }
             return lists.Count > 0 ? lists[0] : null;
         }
