@@ -249,14 +249,14 @@ namespace Lottery.Data.SqlServer.Frequency
             }
 
             //sql server 使用top
-            string sqlbase = "";
+            string top = "";
             // The row count goes into the SQL text rather than a parameter, so the statement text
             // changes with each distinct Record value.
-            if (record > 0) sqlbase = " top (" + record.ToString() + ")";
+            if (record > 0) top = " top (" + record.ToString() + ")";
 
             DbParameter[] parms = 
 			{
-				DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,"SELECT "+sqlbase+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_GuiZhou] WHERE  OpenCode1 > -1 and [Term]>=@qi "+and+" ORDER BY [Term] DESC"),
+				DbHelper.MakeInParam(InterfaceId,"@statement",DbType.Int64,2000,"SELECT "+top+" [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_GuiZhou] WHERE  OpenCode1 > -1 and [Term]>=@qi "+and+" ORDER BY [Term] DESC"),
 				DbHelper.MakeInParam(InterfaceId,"@params",DbType.Int64,10,"@qi int"),
 				DbHelper.MakeInParam(InterfaceId,"@qi",DbType.Double,4,term),
 			};
@@ -332,19 +332,19 @@ namespace Lottery.Data.SqlServer.Frequency
 
         public IList<GP11x5Info_GuiZhou> ToListByYear(DateTime SearchTime)
         {
-            DateTime date1 = SearchTime.Date;//最早
+            DateTime start = SearchTime.Date;//最早
             // AddDays(1).Date gives the next midnight regardless of the time part of SearchTime.
             // For example, 10 May 15:30 gives 11 May 00:00.
-            DateTime date2 = SearchTime.AddDays(1).Date;
-            // Both bounds are exclusive: date1 is midnight of the search day, so a draw stamped
-            // exactly at 00:00:00 is left out, and date2 is midnight of the next day. Despite the
+            DateTime end = SearchTime.AddDays(1).Date;
+            // Both bounds are exclusive: start is midnight of the search day, so a draw stamped
+            // exactly at 00:00:00 is left out, and end is midnight of the next day. Despite the
             // method name, this covers a single calendar day.
             string SQL = "SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_GuiZhou] WHERE [OpenTime]>@date1 AND [Opentime]<@date2 ORDER BY [Term] asc";
 
             DbParameter[] parms = 
 			{
-				DbHelper.MakeInParam(InterfaceId,"@date1",DbType.Currency,8,date1),
-				DbHelper.MakeInParam(InterfaceId,"@date2",DbType.Currency,8,date2),
+				DbHelper.MakeInParam(InterfaceId,"@date1",DbType.Currency,8,start),
+				DbHelper.MakeInParam(InterfaceId,"@date2",DbType.Currency,8,end),
 			};
 
             IList<GP11x5Info_GuiZhou> list = new List<GP11x5Info_GuiZhou>();
