@@ -247,25 +247,25 @@ namespace Lottery.Data.SqlServer.Frequency
             IList<GP11x5Info_HuBei> list = new List<GP11x5Info_HuBei>();
 
             // The term is sent as a parameter to sp_executesql rather than placed in the SQL text.
-            DbParameter[] params1 =
+            DbParameter[] parms =
             {
                 DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 200 , @"SELECT top 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime] FROM [GP_11x5_HuBei] WHERE [Term]<=@qi ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"), 
                 DbHelper.MakeInParam(InterfaceId, "@qi",DbType.Double,4, term)
             };
-            using (IDataReader DataType = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", params1))
+            using (IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
             {
-                while (DataType.Read())
+                while (reader.Read())
                 {
                     var gp = new GP11x5Info_HuBei
                     {
-                        Term = TypeConverter.ObjectToInt(DataType["Term"]),
-                        OpenCode1 = TypeConverter.ObjectToInt(DataType["OpenCode1"]),
-                        OpenCode2 = TypeConverter.ObjectToInt(DataType["OpenCode2"]),
-                        OpenCode3 = TypeConverter.ObjectToInt(DataType["OpenCode3"]),
-                        OpenCode4 = TypeConverter.ObjectToInt(DataType["OpenCode4"]),
-                        OpenCode5 = TypeConverter.ObjectToInt(DataType["OpenCode5"]),
-                        OpenTime = TypeConverter.ObjectToDateTime(DataType["OpenTime"])
+                        Term = TypeConverter.ObjectToInt(reader["Term"]),
+                        OpenCode1 = TypeConverter.ObjectToInt(reader["OpenCode1"]),
+                        OpenCode2 = TypeConverter.ObjectToInt(reader["OpenCode2"]),
+                        OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]),
+                        OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
+                        OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"]),
+                        OpenTime = TypeConverter.ObjectToDateTime(reader["OpenTime"])
                     };
                     gp.OpenCode = new List<int>
                                      {
@@ -277,7 +277,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                      };
                     list.Add(gp);
                 }
-                DataType.Dispose();
+                reader.Dispose();
             }
             return list;
         }
@@ -293,24 +293,24 @@ namespace Lottery.Data.SqlServer.Frequency
             // OpenTime is not read, so it keeps its default value.
             IList<GP11x5Info_HuBei> list = new List<GP11x5Info_HuBei>();
 
-            DbParameter[] params1 =
+            DbParameter[] parms =
             {
                 DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 200 , @"SELECT  [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_HuBei] WHERE [Term] >= @qi ORDER BY [Term] ASC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"), 
                 DbHelper.MakeInParam(InterfaceId, "@qi",DbType.Double,4, term)
             };
-            using (IDataReader DataType = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", params1))
+            using (IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
             {
-                while (DataType.Read())
+                while (reader.Read())
                 {
                     var gp = new GP11x5Info_HuBei
                     {
-                        Term = TypeConverter.ObjectToInt(DataType["Term"]),
-                        OpenCode1 = TypeConverter.ObjectToInt(DataType["OpenCode1"]),
-                        OpenCode2 = TypeConverter.ObjectToInt(DataType["OpenCode2"]),
-                        OpenCode3 = TypeConverter.ObjectToInt(DataType["OpenCode3"]),
-                        OpenCode4 = TypeConverter.ObjectToInt(DataType["OpenCode4"]),
-                        OpenCode5 = TypeConverter.ObjectToInt(DataType["OpenCode5"])
+                        Term = TypeConverter.ObjectToInt(reader["Term"]),
+                        OpenCode1 = TypeConverter.ObjectToInt(reader["OpenCode1"]),
+                        OpenCode2 = TypeConverter.ObjectToInt(reader["OpenCode2"]),
+                        OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]),
+                        OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
+                        OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"])
                     };
                     gp.OpenCode = new List<int>
                                      {
@@ -322,7 +322,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                      };
                     list.Add(gp);
                 }
-                DataType.Dispose();
+                reader.Dispose();
             }
             return list;
         }
@@ -368,19 +368,19 @@ namespace Lottery.Data.SqlServer.Frequency
                 record = fields.Record;
             }
 
-            string select = "";
+            string top = "";
             // TOP is added only for a positive count. The count is concatenated into the SQL as an
             // int, while the term stays a parameter.
             if (record > 0)
-                select = " top (" + record.ToString() + ")";
-            DbParameter[] params1 =
+                top = " top (" + record.ToString() + ")";
+            DbParameter[] parms =
             {
-                DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000 ,@"SELECT " + select + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] " +
+                DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 2000 ,@"SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] " +
                                                                               @" FROM [GP_11x5_HuBei] WHERE  OpenCode1 > -1 and [Term]>=@qi " + strTerm + @" ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                 DbHelper.MakeInParam(InterfaceId, "@qi",DbType.Double,4, term)
             };
-            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", params1))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
             {
                 if (dt != null && 0 < dt.Rows.Count)
                 {
@@ -432,25 +432,25 @@ namespace Lottery.Data.SqlServer.Frequency
             // first. For the newest term the list has one entry.
             IList<GP11x5Info_HuBei> list = new List<GP11x5Info_HuBei>();
 
-            DbParameter[] params1 =
+            DbParameter[] parms =
             {
                 DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 400 ,"SELECT TOP 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] "+
 @" FROM [GP_11x5_HuBei] WHERE [Term]>=@qi  ORDER BY [Term] ASC"),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 10, "@qi int"), 
                 DbHelper.MakeInParam(InterfaceId, "@qi",DbType.Double,4, term)
             };
-            using (IDataReader DataType = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", params1))
+            using (IDataReader reader = DbHelper.ExecuteReader(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
             {
-                while (DataType.Read())
+                while (reader.Read())
                 {
                     var gp = new GP11x5Info_HuBei
                     {
-                        Term = TypeConverter.ObjectToInt(DataType["Term"]),
-                        OpenCode1 = TypeConverter.ObjectToInt(DataType["OpenCode1"]),
-                        OpenCode2 = TypeConverter.ObjectToInt(DataType["OpenCode2"]),
-                        OpenCode3 = TypeConverter.ObjectToInt(DataType["OpenCode3"]),
-                        OpenCode4 = TypeConverter.ObjectToInt(DataType["OpenCode4"]),
-                        OpenCode5 = TypeConverter.ObjectToInt(DataType["OpenCode5"])
+                        Term = TypeConverter.ObjectToInt(reader["Term"]),
+                        OpenCode1 = TypeConverter.ObjectToInt(reader["OpenCode1"]),
+                        OpenCode2 = TypeConverter.ObjectToInt(reader["OpenCode2"]),
+                        OpenCode3 = TypeConverter.ObjectToInt(reader["OpenCode3"]),
+                        OpenCode4 = TypeConverter.ObjectToInt(reader["OpenCode4"]),
+                        OpenCode5 = TypeConverter.ObjectToInt(reader["OpenCode5"])
                     };
                     gp.OpenCode = new List<int>
                                      {
@@ -462,7 +462,7 @@ namespace Lottery.Data.SqlServer.Frequency
                                      };
                     list.Add(gp);
                 }
-                DataType.Dispose();
+                reader.Dispose();
             }
             return list;
         }
@@ -475,22 +475,22 @@ namespace Lottery.Data.SqlServer.Frequency
         {
             // The day runs from midnight of SearchTime to midnight of the next day, whatever time
             // of day SearchTime holds.
-            DateTime tody = SearchTime.Date;
-            DateTime tomorrow = SearchTime.AddDays(1).Date;
+            DateTime start = SearchTime.Date;
+            DateTime end = SearchTime.AddDays(1).Date;
             // Both bounds are strict, so a draw stamped exactly at the day's starting midnight is
             // not listed. Despite the method name, this is one day, not a year.
             string strSql = @"SELECT [Id],[Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5],[OpenTime],[Addtime] FROM [GP_11x5_HuBei] WHERE [OpenTime]>@start" +
 " AND [Opentime]<@end ORDER BY [Term] asc";
-            DbParameter[] params1 =
+            DbParameter[] parms =
             {
                 DbHelper.MakeInParam(InterfaceId, "@statement", DbType.Int64, 400, strSql),
                 DbHelper.MakeInParam(InterfaceId, "@params", DbType.Int64, 50, "@start datetime,@end datetime"),
-                DbHelper.MakeInParam(InterfaceId, "@start", DbType.Currency, 8, tody),
-                DbHelper.MakeInParam(InterfaceId, "@end", DbType.Currency, 8, tomorrow)
+                DbHelper.MakeInParam(InterfaceId, "@start", DbType.Currency, 8, start),
+                DbHelper.MakeInParam(InterfaceId, "@end", DbType.Currency, 8, end)
             };
             // An empty day yields an empty list, and the draws are ordered by term ascending.
             IList<GP11x5Info_HuBei> list = new List<GP11x5Info_HuBei>();
-            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", params1))
+            using (DataTable dt = DbHelper.ExecuteDatatable(InterfaceId, CommandType.StoredProcedure, "dbo.sp_executesql", parms))
             {
                 if (dt != null && 0 < dt.Rows.Count)
                 {
