@@ -57,9 +57,7 @@ namespace Lottery.Data.SqlServer.Frequency
             };
             // Save returns true only when the procedure returns a value above zero; a null or
             // non-numeric result counts as not saved.
-            object obj = DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_11x5_ZheJiang_save", parms);
-            int result = TypeConverter.ObjectToInt(obj);
-            return result > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "ugp_11x5_ZheJiang_save", parms)) > 0;
         }
 
         /// <summary>
@@ -77,9 +75,7 @@ namespace Lottery.Data.SqlServer.Frequency
                     DbType.Double,4,Id),
 			};
             strSql = string.Format("DELETE GP_11x5_ZheJiang WHERE Id = @Id");
-            object obj = DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, parms);
-            int result = TypeConverter.ObjectToInt(obj);
-            return result > 0;
+            return TypeConverter.ObjectToInt(DbHelper.ExecuteNonQuery(InterfaceId, CommandType.Text, strSql, parms)) > 0;
         }
 
         /// <summary>
