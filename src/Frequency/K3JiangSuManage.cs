@@ -102,11 +102,10 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["OpenTime"])
                         };
-                        K3Info_JiangSu k3JiangSu = info;
                         // OpenCode keeps the three dice in column order 1, 2, 3. Trend code reads
                         // them from this list.
-                        k3JiangSu.OpenCode = new List<int> {k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3};
-                        collection.Add(k3JiangSu);
+                        info.OpenCode = new List<int> {info.OpenCode1, info.OpenCode2, info.OpenCode3};
+                        collection.Add(info);
                     }
                 }
                 dt.Dispose();
@@ -206,9 +205,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode3 = TypeConverter.ObjectToInt(rdr["OpenCode3"]),
                         OpenTime = TypeConverter.ObjectToDateTime(rdr["OpenTime"])
                     };
-                    K3Info_JiangSu k3JiangSu = info;
-                    k3JiangSu.OpenCode = new List<int> { k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3 };
-                    collection.Add(k3JiangSu);
+                    info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3 };
+                    collection.Add(info);
                 }
                 rdr.Dispose();
             }
@@ -239,9 +237,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode2 = TypeConverter.ObjectToInt(rdr["OpenCode2"]),
                         OpenCode3 = TypeConverter.ObjectToInt(rdr["OpenCode3"]),
                     };
-                    K3Info_JiangSu k3JiangSu = info;
-                    k3JiangSu.OpenCode = new List<int> { k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3 };
-                    collection.Add(k3JiangSu);
+                    info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3 };
+                    collection.Add(info);
                 }
                 rdr.Dispose();
             }
@@ -311,9 +308,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode2 = TypeConverter.ObjectToInt(dr["OpenCode2"]),
                             OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"])
                         };
-                        K3Info_JiangSu k3JiangSu = info;
-                        k3JiangSu.OpenCode = new List<int> { k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3 };
-                        collection.Add(k3JiangSu);
+                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3 };
+                        collection.Add(info);
                     }
                 }
                 dt.Dispose();
@@ -346,9 +342,8 @@ namespace Lottery.Data.SqlServer.Frequency
                         OpenCode2 = TypeConverter.ObjectToInt(rdr["OpenCode2"]),
                         OpenCode3 = TypeConverter.ObjectToInt(rdr["OpenCode3"]),
                     };
-                    K3Info_JiangSu k3JiangSu = info;
-                    k3JiangSu.OpenCode = new List<int> { k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3 };
-                    collection.Add(k3JiangSu);
+                    info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3 };
+                    collection.Add(info);
                 }
                 rdr.Dispose();
             }
@@ -383,9 +378,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
-                        K3Info_JiangSu k3JiangSu = info;
-                        k3JiangSu.OpenCode = new List<int> { k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3 };
-                        collection.Add(k3JiangSu);
+                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3 };
+                        collection.Add(info);
                     }
                 }
                 dt.Dispose();
@@ -424,9 +418,8 @@ namespace Lottery.Data.SqlServer.Frequency
                             OpenCode3 = TypeConverter.ObjectToInt(dr["OpenCode3"]),
                             OpenTime = TypeConverter.ObjectToDateTime(dr["Opentime"])
                         };
-                        K3Info_JiangSu k3JiangSu = info;
-                        k3JiangSu.OpenCode = new List<int> { k3JiangSu.OpenCode1, k3JiangSu.OpenCode2, k3JiangSu.OpenCode3 };
-                        collection.Add(k3JiangSu);
+                        info.OpenCode = new List<int> { info.OpenCode1, info.OpenCode2, info.OpenCode3 };
+                        collection.Add(info);
                     }
                 }
                 dt.Dispose();
