@@ -352,7 +352,7 @@ namespace Lottery.Data.SqlServer.Frequency
 
         public IList<K3Info_JiangSu> ToListByYear(DateTime SearchTime)
         {
-            DateTime Date = SearchTime.Date;
+            DateTime StartDate = SearchTime.Date;
             DateTime EndDate = SearchTime.AddDays(1).Date;
             // The start bound is strict, so a draw stamped exactly at midnight of SearchTime's day
             // is not returned. The end bound is midnight of the next day, exclusive. For example,
@@ -360,7 +360,7 @@ namespace Lottery.Data.SqlServer.Frequency
             var strSql = "SELECT [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime] FROM [GP_K3_JiangSu] WHERE [OpenTime]>@StartDate AND [Opentime]<@EndDate ORDER BY [Term] asc";
             var parms = new[]
                 {
-                    DbHelper.MakeInParam(InterfaceId, "@StartDate", DbType.Currency, 8, Date),
+                    DbHelper.MakeInParam(InterfaceId, "@StartDate", DbType.Currency, 8, StartDate),
                     DbHelper.MakeInParam(InterfaceId, "@EndDate", DbType.Currency, 8, EndDate)
                 };
             IList<K3Info_JiangSu> collection = new List<K3Info_JiangSu>();
