@@ -198,8 +198,8 @@ namespace Lottery.Data.SqlServer.Frequency
             string sqlString = "SELECT top 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenTime] FROM [GP_KY481_HeNan] WHERE [Term]<=@qi ORDER BY [Term] DESC";
 
             DbParameter[] parms = new DbParameter[] {           
-                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,(int)200,sqlString),
-                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,(int)10,"@qi int"),
+                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,200,sqlString),
+                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,10,"@qi int"),
                     DbHelper.MakeInParam(InterfaceId,"@qi",(DbType)SqlDbType.Int,4,term)
             };
 
@@ -235,8 +235,8 @@ namespace Lottery.Data.SqlServer.Frequency
             string sqlString = "SELECT  [Term],[OpenCode1],[OpenCode2],[OpenCode3] FROM [GP_KY481_HeNan] WHERE [Term] >= @qi ORDER BY [Term] ASC";
 
             DbParameter[] parms = new DbParameter[] {           
-                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,(int)200,sqlString),
-                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,(int)10,"@qi int"),
+                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,200,sqlString),
+                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,10,"@qi int"),
                     DbHelper.MakeInParam(InterfaceId,"@qi",(DbType)SqlDbType.Int,4,term)
             };
 
@@ -303,8 +303,8 @@ namespace Lottery.Data.SqlServer.Frequency
             string sqlString = "SELECT " + top + " [Term],[OpenCode1],[OpenCode2],[OpenCode3] FROM [GP_KY481_HeNan] WHERE  OpenCode1 > -1 and [Term]>=@qi " + where + " ORDER BY [Term] DESC";
 
             DbParameter[] parms = new DbParameter[] {           
-                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,(int)2000,sqlString),
-                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,(int)10,"@qi int"),
+                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,2000,sqlString),
+                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,10,"@qi int"),
                     DbHelper.MakeInParam(InterfaceId,"@qi",(DbType)SqlDbType.Int,4,term)
             };
 
@@ -338,8 +338,8 @@ namespace Lottery.Data.SqlServer.Frequency
             string sqlString = "SELECT TOP 2 [Term],[OpenCode1],[OpenCode2],[OpenCode3] FROM [GP_KY481_HeNan] WHERE [Term]>=@qi  ORDER BY [Term] ASC";
 
             DbParameter[] parms = new DbParameter[] {           
-                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,(int)400,sqlString),
-                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,(int)10,"@qi int"),
+                    DbHelper.MakeInParam(InterfaceId,"@statement",(DbType)SqlDbType.NVarChar,400,sqlString),
+                    DbHelper.MakeInParam(InterfaceId,"@params",(DbType)SqlDbType.NVarChar,10,"@qi int"),
                     DbHelper.MakeInParam(InterfaceId,"@qi",(DbType)SqlDbType.Int,4,term)
             };
 
