@@ -63,7 +63,7 @@ namespace Lottery.Data.SqlServer.Frequency
         /// <returns>返回一个对象实体</returns>
         public override XYSCInfo_HuNan Get<TKey>(TKey key)
         {
-            XYSCInfo_HuNan infoPlayer = null;
+            XYSCInfo_HuNan entity = null;
             DbParameter[] parms = new DbParameter[]
             {
                 DbHelper.MakeInParam(InterfaceId, "@Id",(DbType)System.Data.SqlDbType.Int, 4, key),
@@ -78,13 +78,13 @@ namespace Lottery.Data.SqlServer.Frequency
                 // Returns null when no row has this Id.
                 if (dr.Read())
                 {
-                    infoPlayer = LoadEntity(dr);
+                    entity = LoadEntity(dr);
                 }
                 // The using block already disposes the reader; this call runs first and the second
                 // dispose does nothing.
                 dr.Dispose();
             }
-            return infoPlayer;
+            return entity;
         }
         /// <summary>
         /// 获取对象通用列表
