@@ -29,7 +29,7 @@ DbHelper.MakeInParam(InterfaceId, "@OpenCode1", DbType.Double, 4, entity.OpenCod
 DbHelper.MakeInParam(InterfaceId, "@OpenTime", DbType.Currency, 0, entity.OpenTime),
 DbHelper.MakeInParam(InterfaceId, "@ShiJiHao", DbType.Int64, 0, entity.ShiJiHao),
 DbHelper.MakeInParam(InterfaceId, "@KaiJiHao", DbType.Int64, 0, entity.KaiJiHao),
-DbHelper.MakeInParam(InterfaceId, "@Detail", DbType.Int64, 0x1f4, entity.Detail)};
+DbHelper.MakeInParam(InterfaceId, "@Detail", DbType.Int64, 500, entity.Detail)};
             // The save procedure reports success as a scalar above zero. A null or non-numeric
             // result counts as failure.
             return ((DbHelper.ExecuteScalar(InterfaceId, CommandType.StoredProcedure, "usp_HC1_save", dbParams).ObjectToInt() > 0));

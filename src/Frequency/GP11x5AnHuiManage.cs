@@ -6,7 +6,6 @@ using Lottery.Common;
 using Lottery.Entity;
 using Lottery.Entity.Lottery.Frequency;
 using Lottery.Entity.Lottery.LotterySearchField;
-using Lottery.Entity.Lottery.Frequency;
 using Lottery.Interface;
 using Lottery.Interface.Infrastructure.Lottery.Frequency;
 

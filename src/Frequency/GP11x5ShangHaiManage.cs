@@ -263,14 +263,14 @@ namespace Lottery.Data.SqlServer.Frequency
                 if (fields.Year > 0)
                 {
                     termRange = termRange + " and Term between " + ((fields.Year * 1000)).ToString() + " and " + (((fields.Year + 1) * 1000)).ToString() + " ";
-                    // Year and range searches are capped at 1500 rows (0x5dc). Any Record the
+                    // Year and range searches are capped at 1500 rows. Any Record the
                     // caller set is replaced.
-                    fields.Record = 0x5dc;
+                    fields.Record = 1500;
                 }
                 else if ((fields.StartTerm > 0) && (fields.EndTerm > 0))
                 {
                     termRange = termRange + " and Term between " + fields.StartTerm.ToString() + " and " + fields.EndTerm.ToString() + " ";
-                    fields.Record = 0x5dc;
+                    fields.Record = 1500;
                 }
                 else if (fields.Record == 0)
                 {
@@ -288,7 +288,7 @@ namespace Lottery.Data.SqlServer.Frequency
                 recordTop = " top (" + record.ToString() + ")";
             }
             var parameters = new[] {
-                DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 0x7d0, "SELECT " + recordTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_ShangHai] WHERE  OpenCode1 > -1 and [Term]>=@qi " + termRange + " ORDER BY [Term] DESC"),
+                DbHelper.MakeInParam(base.InterfaceId, "@statement", DbType.Int64, 2000, "SELECT " + recordTop + " [Term],[OpenCode1],[OpenCode2],[OpenCode3],[OpenCode4],[OpenCode5] FROM [GP_11x5_ShangHai] WHERE  OpenCode1 > -1 and [Term]>=@qi " + termRange + " ORDER BY [Term] DESC"),
                 DbHelper.MakeInParam(base.InterfaceId, "@params", DbType.Int64, 10, "@qi int"),
                 DbHelper.MakeInParam(base.InterfaceId, "@qi", DbType.Double, 4, term)
              };
